@@ -38,7 +38,7 @@ namespace _cyvaTor
             m_timer.AutoReset = false;
             m_timer.Elapsed += new System.Timers.ElapsedEventHandler(timer_Elapsed);
 
-            briteza.Lcdcfg.GetDir(out m_lcdcfgpath, true);
+            briteza.Lcdcfg.GetDir(ref m_lcdcfgpath, true);
             m_lcdcfgfilename = "lcdcfg.xml";
             m_watcher = new FileSystemWatcher(m_lcdcfgpath, m_lcdcfgfilename);
             m_watcher.Changed += m_watcher_Changed;
@@ -70,6 +70,13 @@ namespace _cyvaTor
             Microsoft.Win32.SystemEvents.DisplaySettingsChanged += new EventHandler(SystemEvents_DisplaySettingsChanged);
             
             AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(VirtualLCD_Loaded), true);
+
+            // Drag, right-click hide and the position save on close.
+            MouseLeftButtonDown += wndLCD_MouseLeftButtonDown;
+            MouseMove += wndLCD_MouseMove;
+            MouseLeftButtonUp += wndLCD_MouseLeftButtonUp;
+            MouseRightButtonUp += wndLCD_MouseRightButtonUp;
+            Closing += wndLCD_Closing;
         }
 
         public void Dispose()

@@ -1,4 +1,5 @@
 using System;
+using CfgData = _tortaNor;
 using System.Collections.Generic;
 using System.Xml;
 

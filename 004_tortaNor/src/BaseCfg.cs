@@ -10,7 +10,7 @@ namespace _tortaNor
     /// Loads the installed base configuration: axis actions, button actions and devices with their
     /// axes, button info and button banks.
     /// </summary>
-    public class BaseCfg : CfgXmlBaseClass
+    public class BaseCfg : _galdaZo.BaseXml
     {
         private ButtonUI buttonUI;
 

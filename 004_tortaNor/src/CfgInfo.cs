@@ -170,16 +170,11 @@ namespace _tortaNor
                 if (xNode == null)
                     xNode = parentNode.AppendChild(xmlDocument.CreateElement("WindowCaption"));
                 xNode.InnerText = CfgSignature.WindowCaption;
-                // PerfectMatch is written by leaving the attribute out, since reading without it
-                // yields Anywhere instead. An attribute already on an existing node is not removed
-                // here.
-                if (CfgSignature.WindowCaptionSearch != WindowCaptionSearch.PerfectMatch)
-                {
-                    // save the extra substring attribute
-                    XmlAttribute substringLocationAttribute = xNode.OwnerDocument.CreateAttribute("SubStringLocation");
-                    substringLocationAttribute.InnerText = CfgSignature.WindowCaptionSearch.ToString();
-                    xNode.Attributes.SetNamedItem(substringLocationAttribute);
-                }
+                // save the extra substring attribute, PerfectMatch too, since reading without it
+                // yields Anywhere
+                XmlAttribute substringLocationAttribute = xNode.OwnerDocument.CreateAttribute("SubStringLocation");
+                substringLocationAttribute.InnerText = CfgSignature.WindowCaptionSearch.ToString();
+                xNode.Attributes.SetNamedItem(substringLocationAttribute);
             }
             else
             {

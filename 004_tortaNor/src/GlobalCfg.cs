@@ -4,7 +4,7 @@ namespace _tortaNor
     /// Global device settings loaded from one XML file. Each setting object keeps its value plus a
     /// CfgPropertyState telling which file it came from, or that it is missing.
     /// </summary>
-    public class GlobalCfg : CfgXmlBaseClass
+    public class GlobalCfg : _galdaZo.BaseXml
     {
         private OverallScale overallScale;
         public OverallScale OverallScale { get { return overallScale; } set { overallScale = value; } }

@@ -219,7 +219,7 @@ namespace _tortaNor
 
                 if (macroEntry.Type == MacroType.KeyStroke)
                 {
-                    XmlNode keystroke = node.AppendChild(node.OwnerDocument.CreateElement("Keystroke", ""));
+                    XmlNode keystroke = node.AppendChild(node.OwnerDocument.CreateElement("KeyStroke", ""));
                     // Usage IDs are written as uppercase hex with no prefix (for example 28
                     // becomes "1C"), which matches the HexNumber parse on load.
                     keystroke.InnerText = macroEntry.KeyStroke.UsageID.ToString("X");

@@ -1,4 +1,5 @@
 using System;
+using OutputActionModifierMask = _tortaNor.ModifierMask;
 using System.Xml;
 
 namespace _tortaNor

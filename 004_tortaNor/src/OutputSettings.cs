@@ -74,15 +74,13 @@ namespace _tortaNor
         {
             ActionID = (AxisOutputActionID)src.ActionID.Clone();
             Min = (OutputMin)src.Min.Clone();
-            // Only ActionID and Min are copied from src; every other setting is reset to its
-            // default, so a clone does not keep the source's Max, Scale, Reversed and the rest.
-            Max = new OutputMax();
-            Scale = new OutputScale();
-            Reversed = new OutputReversed();
-            MaxEventRate = new OutputMaxEventRate();
-            ModifierMask = new OutputModifierMask();
-            Keystroke = new OutputKeystroke();
-            RepeatStyle = new OutputRepeatStyle();
+            Max = (OutputMax)src.Max.Clone();
+            Scale = (OutputScale)src.Scale.Clone();
+            Reversed = (OutputReversed)src.Reversed.Clone();
+            MaxEventRate = (OutputMaxEventRate)src.MaxEventRate.Clone();
+            ModifierMask = (OutputModifierMask)src.ModifierMask.Clone();
+            Keystroke = (OutputKeystroke)src.Keystroke.Clone();
+            RepeatStyle = (OutputRepeatStyle)src.RepeatStyle.Clone();
         }
 
         /// <summary>

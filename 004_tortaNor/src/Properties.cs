@@ -44,7 +44,7 @@ namespace _tortaNor
 	/// LanguageCfg
 	///		language configuration
 	/// </summary>
-	public class LanguageCfg : CfgXmlBaseClass
+	public class LanguageCfg : _galdaZo.BaseXml
 	{
 		/// <summary>
 		/// Both tables are non-generic Hashtables. Keys and values are untyped, and a duplicate key

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BriteZaInput;
 
 namespace _tortaNor {
     #region ThresholdTrackBar

@@ -7,12 +7,10 @@ using System.Reflection;
 using System.Xml.Schema;
 
 using System.Windows.Forms;
-using WinFormsLib;
 using Microsoft.Win32;
 using System.Globalization;
 using System.Resources;
 
-using PerformMacroHH;
 
 #endregion
 

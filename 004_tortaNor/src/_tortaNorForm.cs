@@ -464,7 +464,7 @@ namespace _tortaNor
             else
             {
                 String appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                appDataPath += @"\3Dconnexion\obviRoWare\Cfg\";
+                appDataPath += @"\dravaNo\obviRoWare\Cfg\";
                 // The file is named after the module without its extension. "game.exe" becomes
                 // "game.xml" in the per-user Cfg folder, so each executable has one user cfg file.
                 String fileName = appDataPath + System.IO.Path.GetFileNameWithoutExtension(moduleName) + ".xml";

@@ -49,7 +49,7 @@ namespace _tortaNor
             // First go through the templates in the user's Application Data
             // Cfg dir, which may hold extra templates.
             String signaturesDir = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) 
-                + @"\3Dconnexion\obviRoWare\Cfg";
+                + @"\dravaNo\obviRoWare\Cfg";
             // Only used to name the file in the error messages below. The per-file catches swallow
             // every exception, so these messages only appear for failures outside a single file's
             // load, such as enumerating the user folder.

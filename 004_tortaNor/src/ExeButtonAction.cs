@@ -1,0 +1,21 @@
+namespace _tortaNor
+{
+    /// <summary>
+    /// Button action that names an executable and the argument passed to it.
+    /// </summary>
+    public class ExeButtonAction:ButtonAction
+    {
+        public ExeButtonAction(string ID, string Name, string Type, 
+                               string Executable, string Arg)
+            : base(ID, Name, Type)
+        {
+            this.Executable = Executable;
+            this.Arg = Arg;
+        }
+
+        private string executable;
+        public string Executable { get { return executable; } set { executable = value; } }
+        private string arg;
+        public string Arg { get { return arg; } set { arg = value; } }
+    }
+}

@@ -1,8 +1,10 @@
 #!/usr/bin/env bash
-# Starts one of the Windows Forms programs under Mono: ./start.sh galdaZo
+# Starts one of the Windows Forms programs under Mono: ./start.sh galdaZo | tortaNor
 # It does the installer's part first: the registry value "Home Directory" of
 # HKEY_LOCAL_MACHINE\SOFTWARE\dravaNo\obviRoWare (Mono keeps it under /etc/mono/registry)
-# points at this checkout's install/ folder; MONO_IOMAP lets the code's backslash paths resolve;
+# points at this checkout's install/ folder, "Version" there is the installed version, and the
+# key HKEY_LOCAL_MACHINE\SOFTWARE\dravaNo\obviRoRemote marks the remote server as installed
+# (tortaNor then shows its Touch page); MONO_IOMAP lets the code's backslash paths resolve;
 # without a display the program runs on a new Xvfb.
 # ./start.sh --install DIR does only the installer's part, for the install folder DIR (tests use it).
 set -euo pipefail
@@ -11,7 +13,9 @@ here=$(cd "$(dirname "$0")" && pwd)
 install() {
     local home=$1 key=/etc/mono/registry/LocalMachine/software/dravano/obviroware
     mkdir -p "$key"
-    printf '<values>\n<value name="Home Directory" type="string">%s/</value>\n</values>\n' "$home" > "$key/values.xml"
+    printf '<values>\n<value name="Home Directory" type="string">%s/</value>\n<value name="Version" type="string">1.0.0</value>\n</values>\n' "$home" > "$key/values.xml"
+    mkdir -p "$key/../obviroremote"
+    printf '<values>\n<value name="Home Directory" type="string">%s/</value>\n</values>\n' "$home" > "$key/../obviroremote/values.xml"
     # MONO_IOMAP serves the runtime's file calls, but libgdiplus (images) and a started process's
     # working directory take the path as it is: each installed folder and file is also reachable
     # under its backslash name.
@@ -25,7 +29,8 @@ install() {
 case "${1:-}" in
     --install) install "$(cd "$2" && pwd)"; exit 0 ;;
     galdaZo) exe="$here/002_galdaZo/bin/Debug/net48/galdaZo.exe" ;;
-    *) echo "usage: $0 galdaZo | --install DIR" >&2; exit 2 ;;
+    tortaNor) exe="$here/004_tortaNor/bin/Debug/net48/tortaNor.exe" ;;
+    *) echo "usage: $0 galdaZo | tortaNor | --install DIR" >&2; exit 2 ;;
 esac
 shift
 [ -f "$exe" ] || dotnet build "$here/obviRoWare.sln" >/dev/null

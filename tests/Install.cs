@@ -31,6 +31,8 @@ namespace Tests
             // Mono keeps the registry keys it has read: the value is set here too.
             Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\dravaNo\obviRoWare", "Home Directory", Home);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", AppData);
+            // The window settings (LocalApplicationData under Mono) stay out of the user's home.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
             Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
         }
 

@@ -33,6 +33,7 @@ namespace _tortaNor
     /// </summary>
     public class AddLaunchApplicationForm : Form
     {
+        private class Button : System.Windows.Forms.Button { }
         /// <summary>
         /// WindowFromPoint takes the point by value in screen coordinates, so the POINT struct
         /// below is marshalled field by field as two ints; the implicit conversion from Point lets

@@ -13,6 +13,7 @@ namespace _tortaNor
     /// </summary>
     public class AddLaunchDLLForm : Form
     {
+        private class Button : System.Windows.Forms.Button { }
         private static TargetCursor TargetCursor = new TargetCursor();
 
         private _tortaNorForm theForm;

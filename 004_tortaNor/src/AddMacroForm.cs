@@ -11,6 +11,7 @@ namespace _tortaNor
     /// </summary>
     public class AddMacroForm : Form
     {
+        private class Button : System.Windows.Forms.Button { }
         private IContainer components;
         private Label AddMacro_AddMacro_Label;
         private Button AddMacro_OK_Button;
@@ -36,6 +37,8 @@ namespace _tortaNor
             // table.
             this.macroDetails.MacroTable = macroTable;
             this.macroDetails.MacroName = "";
+            // OK keeps the form open until the details control accepts the name.
+            this.FormClosing += delegate(object sender, FormClosingEventArgs e) { e.Cancel = this.DialogResult == DialogResult.OK && !this.macroDetails.CheckName(); };
         }
 
         #endregion

@@ -76,8 +76,8 @@ namespace _tortaNor
             }
                 else
                 {
-                    Name_TextBox.Visible = Executable_TextBox.Visible = value;
-                    Name_ReadOnlyLabel.Visible = Executable_ReadOnlyLabel.Visible = !value;
+                    Name_TextBox.Visible = Executable_TextBox.Visible = !value;
+                    Name_ReadOnlyLabel.Visible = Executable_ReadOnlyLabel.Visible = value;
                 }
             }
         }

@@ -79,7 +79,7 @@ namespace _tortaNor
 			{
 				if ((m_selectedAxis == null) || ((string)m_selectedAxis.Tag != value))
 				{
-					foreach (Object control in Controls)
+					foreach (Object control in tableLayoutPanel.Controls)
 					{
 						if (control.GetType() == typeof(PictureBox))
 						{
@@ -161,7 +161,7 @@ namespace _tortaNor
 
 		public void SelectAxis(string axisName)
 		{
-			foreach (Object control in Controls)
+			foreach (Object control in tableLayoutPanel.Controls)
 			{
 				if (control.GetType() == typeof(PictureBox))
 				{

@@ -699,6 +699,12 @@ namespace _tortaNor
             public ToolsPage()
             {
             }
+            public void DeviceGroupBox_OnPaint(object sender, PaintEventArgs e)
+            {
+            }
+            public void SoftwareInformationGroupBox_OnPaint(object sender, PaintEventArgs e)
+            {
+            }
             public void LoadGUIFromCfg()
             {
                 _tortaNorForm theForm = (_tortaNorForm)this.FindForm();
@@ -725,7 +731,7 @@ namespace _tortaNor
                     theForm.Tools_YourDeviceValue_Label.Text = "No Device";
                     theForm.Tools_FirmwareVersionValue_Label.Text = "0.0";
                 }
-                theForm.Tools_obviRoWareVersionValue_Label.Text = theForm.Get3DxWareVersion();
+                theForm.Tools_obviRoWareVersionValue_Label.Text = theForm.GetobviRoWareVersion();
                 // GetValue returns null when the key is absent and "" when only the value is
                 // absent. The ?? covers the first case, so the label shows empty text.
                 theForm.Tools_obviRoWinCoreVersionValue_Label.Text = (Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\dravaNo\\obviRoWare", "Version", "") ?? "").ToString();

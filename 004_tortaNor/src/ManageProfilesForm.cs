@@ -1,0 +1,89 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace _tortaNor
+{
+	/// <summary>
+	/// The profile-management dialog: the profiles with the details of the selected one (editable
+	/// for user profiles only), export of a user profile, import of a profile file, and a mail
+	/// to support with the selected profile attached.
+	/// </summary>
+	public class ManageProfilesForm : Form
+	{
+		private _tortaNorForm theForm;
+		private ListBox Profiles_ListBox = new ListBox();
+		private CfgDetails cfgDetails = new CfgDetails();
+
+		public ManageProfilesForm(_tortaNorForm theForm)
+		{
+			this.theForm = theForm;
+			Text = "Manage Profiles";
+			ClientSize = new Size(670, 310);
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			MaximizeBox = MinimizeBox = ShowInTaskbar = false;
+			StartPosition = FormStartPosition.CenterParent;
+			Label label = new Label();
+			label.Text = "Profiles:";
+			label.SetBounds(12, 12, 250, 17);
+			Profiles_ListBox.SetBounds(12, 32, 260, 264);
+			Profiles_ListBox.DisplayMember = "DisplayName";
+			Profiles_ListBox.DataSource = theForm.cfgList;
+			Profiles_ListBox.SelectedIndexChanged += new EventHandler(Profiles_ListBox_SelectedIndexChanged);
+			cfgDetails.Location = new Point(284, 32);
+			System.Windows.Forms.Button close = NewButton("Close", 528, 270, null);
+			close.DialogResult = DialogResult.OK;
+			Controls.AddRange(new Control[] { label, Profiles_ListBox, cfgDetails,
+				NewButton("Export...", 284, 140, Export_Button_Click), NewButton("Import...", 284, 174, Import_Button_Click),
+				NewButton("Mail to support...", 284, 208, Mail_Button_Click), close });
+			CancelButton = close;
+			Profiles_ListBox_SelectedIndexChanged(this, EventArgs.Empty);
+		}
+
+		private System.Windows.Forms.Button NewButton(string text, int x, int y, EventHandler click)
+		{
+			System.Windows.Forms.Button button = new System.Windows.Forms.Button();
+			button.Text = text;
+			button.SetBounds(x, y, 130, 28);
+			if (click != null)
+				button.Click += click;
+			return button;
+		}
+
+		private CfgInfo SelectedCfg
+		{
+			get { return (CfgInfo)Profiles_ListBox.SelectedItem; }
+		}
+
+		private void Profiles_ListBox_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			cfgDetails.BindDetails(SelectedCfg);
+			cfgDetails.ReadOnly = SelectedCfg == null || SelectedCfg.DefaultFlag;
+		}
+
+		private void Export_Button_Click(object sender, EventArgs e)
+		{
+			new Export(theForm).ShowDialog(this);
+		}
+
+		private void Import_Button_Click(object sender, EventArgs e)
+		{
+			new Import().ShowDialog(this);
+		}
+
+		/// <summary>
+		/// The mail goes out through the user's mail program, which the attachment field names the
+		/// file for.
+		/// </summary>
+		private void Mail_Button_Click(object sender, EventArgs e)
+		{
+			if (SelectedCfg == null)
+				return;
+			MailDialog mailDialog = new MailDialog("Profile " + SelectedCfg.DisplayName, SelectedCfg.FileName,
+				"Please find attached my profile \"" + SelectedCfg.DisplayName + "\".");
+			if (mailDialog.ShowDialog(this) == DialogResult.OK)
+				System.Diagnostics.Process.Start("mailto:" + mailDialog.To + "?subject=" + Uri.EscapeDataString(mailDialog.Subject)
+					+ "&body=" + Uri.EscapeDataString(mailDialog.Body));
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace _tortaNor
+{
+    /// <summary>
+    /// The Win32 calls of the program and its main window. Under Mono the App.config maps
+    /// user32.dll and gdi32.dll to the stand-in library built from stubs/native.
+    /// </summary>
+    internal static class NativeMethods
+    {
+        [StructLayout(LayoutKind.Sequential)]
+        public struct RECT
+        {
+            public int left;
+            public int top;
+            public int right;
+            public int bottom;
+        }
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool SetForegroundWindow(IntPtr hWnd);
+
+        [DllImport("gdi32.dll")]
+        public static extern int GetClipBox(IntPtr hdc, out RECT lprc);
+    }
+}

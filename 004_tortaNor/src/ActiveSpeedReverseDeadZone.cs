@@ -22,7 +22,7 @@ namespace _tortaNor
 
 		public ActiveSpeedReverseDeadZone()
 		{
-			Size = new Size(440, 100);
+			Size = new Size(340, 100);
 			activeCheckBox.Text = "Active";
 			activeCheckBox.SetBounds(4, 4, 100, 24);
 			reverseCheckBox.Text = "Reverse";
@@ -40,8 +40,8 @@ namespace _tortaNor
 		{
 			Label label = new Label();
 			label.Text = text;
-			label.SetBounds(120, y + 8, 80, 17);
-			trackBar.SetBounds(200, y, 236, 45);
+			label.SetBounds(104, y + 8, 64, 17);
+			trackBar.SetBounds(170, y, 166, 45);
 			trackBar.TickStyle = TickStyle.None;
 			Controls.Add(label);
 			Controls.Add(trackBar);

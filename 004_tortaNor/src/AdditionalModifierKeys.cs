@@ -20,16 +20,16 @@ namespace _tortaNor
 
 		public AdditionalModifierKeys()
 		{
-			Size = new Size(220, 130);
+			Size = new Size(150, 200);
 			Label label = new Label();
 			label.Text = "Hold with the motion:";
-			label.SetBounds(4, 4, 212, 17);
+			label.SetBounds(4, 4, 146, 17);
 			Controls.Add(label);
 			for (int i = 0; i < Masks.Length; i++)
 			{
 				checkBoxes[i] = new CheckBox();
 				checkBoxes[i].Text = Texts[i];
-				checkBoxes[i].SetBounds(i < 4 ? 4 : 110, 24 + (i % 4) * 24, 106, 24);
+				checkBoxes[i].SetBounds(4, 24 + i * 24, 146, 24);
 				checkBoxes[i].CheckedChanged += new EventHandler(Modifier_CheckBox_CheckedChanged);
 				Controls.Add(checkBoxes[i]);
 			}

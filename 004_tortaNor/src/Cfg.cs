@@ -4241,10 +4241,10 @@ namespace _tortaNor
         /// <returns></returns>
         public DoubleWithState Reset_AppOverallScale(DoubleWithState appOverallScale)
         {
-            // This assumes a user app cfg exists whenever the value is in user state. The user cfg
-            // is passed to GetBest, but its entry is now Missing, so default or the 1.0 fallback
-            // wins.
-            if (appOverallScale.State == CfgPropertyState.FromUserCfg)
+            // The user cfg's own entry is checked: a value saved in this session still reads
+            // ChangedNotSaved here. The user cfg is passed to GetBest, but its entry is now
+            // Missing, so default or the 1.0 fallback wins.
+            if (m_appUserCfg != null && m_appUserCfg.AppOverallScale.State == CfgPropertyState.FromUserCfg)
             {
                 m_appUserCfg.AppOverallScale.State = CfgPropertyState.Missing;
                 m_appUserCfg.Save();

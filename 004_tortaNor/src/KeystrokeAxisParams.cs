@@ -22,7 +22,7 @@ namespace _tortaNor
 			Label label = new Label();
 			label.Text = "Key:";
 			label.SetBounds(38, 12, 40, 17);
-			keyTextBox.SetBounds(80, 9, 136, 20);
+			keyTextBox.SetBounds(80, 9, 88, 20);
 			keyTextBox.ReadOnly = true;
 			keyTextBox.BackColor = SystemColors.Window;
 			keyTextBox.KeyDown += new KeyEventHandler(Key_TextBox_KeyDown);

@@ -491,6 +491,7 @@ namespace _tortaNor
 			CurrentCfg.AppOverallScale = CurrentCfg.Reset_AppOverallScale( CurrentCfg.AppOverallScale );
 
 			CurrentCfg.AxisFilter = CurrentCfg.ResetAxisFilter( CurrentDevice, CurrentCfg.AxisFilter );
+			motionPage.LoadGUIFromCfg();
 		}
 
 		private void motionPage_Enter( object sender, EventArgs e )
@@ -528,13 +529,23 @@ namespace _tortaNor
 			Settings.Default.LastAxisActionID = CurrentAxis.Input.ActionID.Value.Value;
 		}
 
+		// Mono raises Enter again each time the focus moves inside the page; the page is loaded
+		// once each time it is entered.
+		private bool advancedMotionPageEntered;
+
 		private void advancedMotionPage_Enter( object sender, EventArgs e )
 		{
+			if( advancedMotionPageEntered )
+			{
+				return;
+			}
+			advancedMotionPageEntered = true;
 			advancedMotionPage.LoadGUIFromCfg( this );
 		}
 
 		private void advancedMotionPage_Leave( object sender, EventArgs e )
 		{
+			advancedMotionPageEntered = false;
 		}
 
 		private void AdvancedMotion_AxisActionTypes_ComboBox_Fill( Cfg cfg )
@@ -549,6 +560,8 @@ namespace _tortaNor
 				}
 			}
 			axisActionTypesListBindingSource.DataSource = axisActionsList;
+			// The box shows the list's position; Mono leaves it empty after the list is replaced.
+			AdvancedMotion_AxisActionTypes_ComboBox.SelectedIndex = axisActionTypesListBindingSource.Position;
 		}
 
 		private void AdvancedMotion_CfgChanged( object sender, CurrentDataEventArgs e )

@@ -36,6 +36,8 @@ shift
 [ -f "$exe" ] || dotnet build "$here/obviRoWare.sln" >/dev/null
 install "$here/install"
 export MONO_IOMAP=all
+# Mono's inotify file watcher takes the path as it is; its managed (polling) watcher resolves it.
+export MONO_MANAGED_WATCHER=1
 # The programs read texts for the user's culture; under the C locale Mono has none.
 case "${LANG:-C}" in C|C.*|POSIX) export LANG=en_US.UTF-8 ;; esac
 if [ -z "${DISPLAY:-}" ]; then

@@ -34,6 +34,8 @@ namespace Tests
             // The window settings (LocalApplicationData under Mono) stay out of the user's home.
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
             Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+            // As start.sh: the file watchers that Mono chooses by this value resolve the code's paths.
+            Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "1");
         }
 
         static string RepoRoot()

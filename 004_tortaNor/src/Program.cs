@@ -15,13 +15,14 @@ namespace _tortaNor
                 string name = "tortaNor_is_the_name_of_the_process";
                 bool ok = false;
                 // The named mutex marks the running copy. It is created unowned, so this process
-                // owns it only after a successful WaitOne.
-                System.Threading.Mutex _mutex = new System.Threading.Mutex(ok, name);
+                // owns it only after a successful wait. It is the Win32 mutex, because Mono keeps a
+                // named System.Threading.Mutex within one process.
+                IntPtr _mutex = NativeMethods.CreateMutex(IntPtr.Zero, ok, name);
                 try
                 {
                     // A zero timeout checks without blocking. An exception here leaves ok false,
                     // so the second-copy path runs.
-                    ok = _mutex.WaitOne(0);
+                    ok = NativeMethods.WaitForSingleObject(_mutex, 0) == 0;
                 }
                 catch
                 {
@@ -44,7 +45,7 @@ namespace _tortaNor
                     } else{
                         try
                         {
-                            ok = _mutex.WaitOne(10);
+                            ok = NativeMethods.WaitForSingleObject(_mutex, 10) == 0;
                         }
                         catch { }
                     }    
@@ -89,16 +90,16 @@ namespace _tortaNor
 
                     try
                     {
-                        // Release only when owned, because releasing an unowned mutex throws.
-                        if (ok) _mutex.ReleaseMutex();
-                        _mutex.Close();
+                        // Release only when owned, because releasing an unowned mutex fails.
+                        if (ok) NativeMethods.ReleaseMutex(_mutex);
+                        NativeMethods.CloseHandle(_mutex);
                     }
                     catch
                     {
                     }
                     finally
                     {
-                        _mutex = null;
+                        _mutex = IntPtr.Zero;
                         GC.Collect();
                     }
         }

@@ -826,6 +826,12 @@ namespace _tortaNor
             {
                 return;
             }
+            // Changes still pending here were kept by Cancel in SelectedValueChanged, which put the
+            // selection back on the current cfg: it is not reloaded over them.
+            if (ChangesMadeNotSaved && cfgToLoad.DisplayNameID == CurrentCfg.CfgInfo.DisplayNameID)
+            {
+                return;
+            }
             LoadNewCurrentCfg(cfgToLoad);
             
             // While the list is open, focus stays with the combo box. This keeps keyboard

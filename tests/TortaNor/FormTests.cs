@@ -23,7 +23,7 @@ namespace Tests.TortaNor
         /// Runs Program.Main. Once the window has loaded a profile, check runs on it and the
         /// window is closed as the user closes it. Returns the texts of the message boxes shown.
         /// </summary>
-        static string RunProgram(Action<_tortaNorForm> check)
+        internal static string RunProgram(Action<_tortaNorForm> check)
         {
             Exception failure = null;
             int ticks = 0;

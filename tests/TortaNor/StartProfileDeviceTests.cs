@@ -110,8 +110,11 @@ namespace Tests.TortaNor
             RunWith(new[] { "-exeName", "BLENDER.EXE", "-advanced", "-resizable" }, form =>
             {
                 Assert.Equal("Blender", form.CurrentCfg.CfgInfo.DisplayNameID);
-                Assert.True(form.AdvancedFeatures);
                 Assert.True(form.AutoScroll);
+                // A push on the cap selects its axis in the Advanced Motion table.
+                Queue(form.CurrentDevice, (int)SiApp.SiEventType.SI_MOTION_EVENT, 0, 0, 0, 400);
+                Deliver(form);
+                Assert.Equal("HIDMultiAxis_Y", form.AdvancedMotion_SelectAxisTable.SelectedValue);
             });
 
             // With arguments but no profile named, LastApp is passed over for the last viewed one.
@@ -167,6 +170,12 @@ namespace Tests.TortaNor
             SiApp.QueueEvent(device.DevHdl, spwEvent);
         }
 
+        /// <summary>A window message, at which the window takes the devices' queued events.</summary>
+        static void Deliver(_tortaNorForm form)
+        {
+            Install.Call(form, "WndProc", Message.Create(form.Handle, 0x0400, IntPtr.Zero, IntPtr.Zero));
+        }
+
         [Fact]
         public void Devices_PickedOrPushedHardOrButtonPressed_BecomeCurrent_AndTheLastIsKept()
         {
@@ -175,7 +184,6 @@ namespace Tests.TortaNor
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Install.Field<TabPage>(form, "toolsPage");
                 Label device = Install.Field<Label>(form, "Tools_YourDeviceValue_Label");
                 DeviceInfoList devices = Install.Field<DeviceInfoList>(form, "DeviceInfoList");
-                Action message = () => Install.Call(form, "WndProc", Message.Create(form.Handle, 0x0400, IntPtr.Zero, IntPtr.Zero));
                 Assert.Equal("SpaceNavigator", device.Text);
 
                 Install.Field<ComboBox>(form, "CurrentDevice_ComboBox").SelectedIndex = 1;
@@ -183,15 +191,15 @@ namespace Tests.TortaNor
                 Assert.Equal("SpaceMouse Pro", device.Text);
 
                 Queue(devices["SpaceNavigator"], (int)SiApp.SiEventType.SI_MOTION_EVENT, 0, 200, 0, 150);
-                message();
+                Deliver(form);
                 Assert.Equal("SpaceMouse Pro", form.CurrentDevice.Name);
                 Queue(devices["SpaceNavigator"], (int)SiApp.SiEventType.SI_MOTION_EVENT, 0, 200, 0, 200);
-                message();
+                Deliver(form);
                 Assert.Equal("SpaceNavigator", form.CurrentDevice.Name);
                 Assert.Equal("SpaceNavigator", device.Text);
 
                 Queue(devices["SpaceMouse Pro"], (int)SiApp.SiEventType.SI_BUTTON_EVENT, 1 << 4);
-                message();
+                Deliver(form);
                 Assert.Equal("SpaceMouse Pro", form.CurrentDevice.Name);
             });
             settings.Reload();

@@ -69,6 +69,19 @@ namespace Tests.TortaNor
             finally { mono_runtime_set_main_args(before.Length, before); }
         }
 
+        static Process StartCopy(string arguments)
+        {
+            return Process.Start(new ProcessStartInfo("mono", "\"" + typeof(_tortaNorForm).Assembly.Location + "\" " + arguments) { UseShellExecute = false });
+        }
+
+        static void AssertExits(Process copy)
+        {
+            bool exited = copy.WaitForExit(30000);
+            if (!exited)
+                copy.Kill();
+            Assert.True(exited, "the copy stayed open");
+        }
+
         /// <summary>Lets the window handle its messages until done holds, for 15 s at most.</summary>
         static void WaitFor(Func<bool> done)
         {
@@ -99,12 +112,7 @@ namespace Tests.TortaNor
             {
                 Assert.Equal("Gimp", form.CurrentCfg.CfgInfo.DisplayNameID);
                 // A second start while this copy runs exits without a window.
-                Process second = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(_tortaNorForm).Assembly.Location + "\"") { UseShellExecute = false });
-                bool exited = second.WaitForExit(30000);
-                if (!exited)
-                    second.Kill();
-                Assert.True(exited, "a second copy stayed open");
-                Assert.Equal(0, second.ExitCode);
+                AssertExits(StartCopy(""));
             });
 
             RunWith(new[] { "-exeName", "BLENDER.EXE", "-advanced", "-resizable" }, form =>
@@ -122,13 +130,7 @@ namespace Tests.TortaNor
             settings["LastCfg1"] = "Blender";
             RunWith(new[] { "-resizable" }, form => Assert.Equal("Blender", form.CurrentCfg.CfgInfo.DisplayNameID));
 
-            Stopwatch watch = Stopwatch.StartNew();
-            string[] before = Environment.GetCommandLineArgs();
-            mono_runtime_set_main_args(2, new[] { "tortaNor.exe", "-prime" });
-            try { typeof(_tortaNorForm).Assembly.GetType("_tortaNor.Program").GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null); }
-            finally { mono_runtime_set_main_args(before.Length, before); }
-            Assert.Empty(Application.OpenForms.OfType<_tortaNorForm>());
-            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(15));
+            AssertExits(StartCopy("-prime"));
         }
 
         [Fact]

@@ -265,7 +265,8 @@ namespace _tortaNor
         {
             foreach (CfgInfo cfgInfo in this)
             {
-                if (string.Compare(cfgInfo.FileName, fileName, true) == 0)
+                // Either separator may stand in a path (Mono lists a folder's files with '/').
+                if (string.Compare(cfgInfo.FileName.Replace('\\', '/'), fileName.Replace('\\', '/'), true) == 0)
                 {
                     return cfgInfo;
                 }

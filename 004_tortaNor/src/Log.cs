@@ -24,6 +24,9 @@ namespace _tortaNor
 
 		public static void Message(string text)
 		{
+			// The level is read again for each message, so that switching the debug log on or off
+			// counts as soon as the global settings are saved.
+			Init();
 			if (!enabled)
 				return;
 			File.AppendAllText(fileName, DateTime.Now.ToString("s") + " " + text);

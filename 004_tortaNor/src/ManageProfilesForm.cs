@@ -7,7 +7,8 @@ namespace _tortaNor
 	/// <summary>
 	/// The profile-management dialog: the profiles with the details of the selected one (editable
 	/// for user profiles only), export of a user profile, import of a profile file, and a mail
-	/// to support with the selected profile attached.
+	/// to support with the selected profile attached; "New Profile..." opens the main window's
+	/// profile-management page.
 	/// </summary>
 	public class ManageProfilesForm : Form
 	{
@@ -35,7 +36,7 @@ namespace _tortaNor
 			close.DialogResult = DialogResult.OK;
 			Controls.AddRange(new Control[] { label, Profiles_ListBox, cfgDetails,
 				NewButton("Export...", 284, 140, Export_Button_Click), NewButton("Import...", 284, 174, Import_Button_Click),
-				NewButton("Mail to support...", 284, 208, Mail_Button_Click), close });
+				NewButton("Mail to support...", 284, 208, Mail_Button_Click), NewButton("New Profile...", 284, 242, NewProfile_Button_Click), close });
 			CancelButton = close;
 			Profiles_ListBox_SelectedIndexChanged(this, EventArgs.Empty);
 		}
@@ -59,6 +60,15 @@ namespace _tortaNor
 		{
 			cfgDetails.BindDetails(SelectedCfg);
 			cfgDetails.ReadOnly = SelectedCfg == null || SelectedCfg.DefaultFlag;
+		}
+
+		/// <summary>
+		/// A profile for another program is made on the main window's profile-management page.
+		/// </summary>
+		private void NewProfile_Button_Click(object sender, EventArgs e)
+		{
+			DialogResult = DialogResult.OK;
+			theForm.ShowCfgManagementPage();
 		}
 
 		private void Export_Button_Click(object sender, EventArgs e)

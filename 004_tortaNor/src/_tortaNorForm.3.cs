@@ -701,6 +701,8 @@ namespace _tortaNor
 		private void Touch_RestoreDefaults_Button_Click( object sender, EventArgs e )
 		{
 			remoteServerConfiguration.SetDefault();
+			// The bound boxes show the defaults (Mono does not refresh them on PropertyChanged).
+			remoteServerConfigurationBindingSource.ResetBindings( false );
 			return;
 		}
 

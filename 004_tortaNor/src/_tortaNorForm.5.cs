@@ -154,6 +154,51 @@ namespace _tortaNor
             }
         }
 
+        #region Profile management page
+
+        /// <summary>
+        /// Shows the profile-management page (Manage Profiles, "New Profile...") as a tab after the
+        /// others, with the running programs and the current profile's program. The tab shown
+        /// before is kept in tabPageBeforeCfgManagementPage; choosing another tab takes the page away.
+        /// </summary>
+        internal void ShowCfgManagementPage()
+        {
+            CfgMgt_RunningProgramsListBox.Items.Clear();
+            foreach (RunningProcess process in new RunningProcessList())
+                CfgMgt_RunningProgramsListBox.Items.Add(process.ModuleName);
+            FillQualifiersForm(CurrentCfg.CfgInfo.CfgSignature);
+            UseThisNewExeName(CurrentCfg.CfgInfo.CfgSignature.ModuleName);
+            if (!tabControl.TabPages.Contains(CfgManagementPage))
+            {
+                tabPageBeforeCfgManagementPage = tabControl.SelectedTab;
+                tabControl.TabPages.Add(CfgManagementPage);
+                tabControl.SelectedIndexChanged += CfgManagementPage_Left;
+            }
+            tabControl.SelectedTab = CfgManagementPage;
+        }
+
+        private void CfgManagementPage_Left(object sender, EventArgs e)
+        {
+            if (tabControl.SelectedTab != CfgManagementPage)
+            {
+                tabControl.SelectedIndexChanged -= CfgManagementPage_Left;
+                tabControl.TabPages.Remove(CfgManagementPage);
+            }
+        }
+
+        /// <summary>
+        /// Closing on the profile-management page goes back to the tab before it first, so that
+        /// the last tab saved is one that the next start has.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (tabControl.SelectedTab == CfgManagementPage)
+                tabControl.SelectedTab = tabPageBeforeCfgManagementPage;
+            base.OnFormClosing(e);
+        }
+
+        #endregion
+
         #region Half axes
 
         /// <summary>

@@ -689,8 +689,6 @@ namespace _tortaNor
 			this.statusStrip.Items.Add(this.toolStripStatusLabel);
 			this.toolStripStatusLabel.Name = "toolStripStatusLabel";
 			this.Touch_Enable_CheckBox.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.remoteServerConfigurationBindingSource, "Enabled", true));
-			this.Touch_ServerName_TextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.remoteServerConfigurationBindingSource, "ServiceName", true));
-			this.Touch_Password_MaskedTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.remoteServerConfigurationBindingSource, "Password", true));
 			this.tabControl.Controls.Add(this.motionPage);
 			this.tabControl.Controls.Add(this.advancedMotionPage);
 			this.tabControl.Controls.Add(this.buttonsPage);
@@ -749,6 +747,10 @@ namespace _tortaNor
 			this.Touch_ServerName_TextBox.Validating += new System.ComponentModel.CancelEventHandler(this.Touch_ServerName_TextBox_Validating);
 			this.Touch_Password_MaskedTextBox.TextChanged += new System.EventHandler(this.Touch_Password_MaskedTextBox_TextChanged);
 			this.Touch_Password_MaskedTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.Touch_Password_MaskedTextBox_Validating);
+			// Bound after the Validating handlers: Mono runs a binding's own Validating handler, which
+			// writes the text to the source, in the order the handlers were added.
+			this.Touch_ServerName_TextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.remoteServerConfigurationBindingSource, "ServiceName", true));
+			this.Touch_Password_MaskedTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.remoteServerConfigurationBindingSource, "Password", true));
 			this.Touch_RestoreDefaults_Button.Click += new System.EventHandler(this.Touch_RestoreDefaults_Button_Click);
 			this.toolsPage.Enter += new System.EventHandler(this.toolsPage_Enter);
 			this.Tools_Device_GroupBox.Paint += new System.Windows.Forms.PaintEventHandler(this.Tools_Device_GroupBox_Paint);

@@ -1,0 +1,221 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using _tortaNor;
+using Xunit;
+
+namespace Tests.TortaNor
+{
+    /// <summary>
+    /// The Touch and Tools pages and the profile-management page of the main window, started as
+    /// Program.Main starts it and driven as the user drives it.
+    /// </summary>
+    public class TouchToolsProfileTests : IDisposable
+    {
+        readonly Install install = new Install();
+
+        public void Dispose() { install.Dispose(); }
+
+        /// <summary>
+        /// Runs Program.Main; once a profile is loaded, check runs on the window, which is then
+        /// closed. Returns the texts of the message boxes shown, which are closed unless the check
+        /// answers them itself.
+        /// </summary>
+        static string RunProgram(Action<_tortaNorForm> check, bool closeMessages = true)
+        {
+            Exception failure = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                _tortaNorForm form = Application.OpenForms.OfType<_tortaNorForm>().FirstOrDefault();
+                if (form == null || form.CurrentCfg == null)
+                    return;
+                timer.Stop();
+                try { check(form); }
+                catch (Exception e) { failure = e; }
+                form.ChangesMadeNotSaved = false;
+                form.Close();
+                if (failure != null && !form.IsDisposed)
+                    Application.ExitThread();
+            };
+            timer.Start();
+            MethodInfo main = typeof(_tortaNorForm).Assembly.GetType("_tortaNor.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+            string messages = "";
+            if (closeMessages)
+                messages = Install.MessagesOf(() => main.Invoke(null, null));
+            else
+                main.Invoke(null, null);
+            timer.Dispose();
+            if (failure != null)
+                throw new Exception(failure.Message, failure);
+            return messages;
+        }
+
+        /// <summary>Runs the action; each modal form it opens is handed to the next step.</summary>
+        static void Modal(Action action, params Action<Form>[] steps)
+        {
+            int next = 0;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (form != null && next < steps.Length)
+                {
+                    Action<Form> step = steps[next++];
+                    form.BeginInvoke((Action)(() => step(form)));
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            Assert.Equal(steps.Length, next);
+        }
+
+        static T Control<T>(_tortaNorForm form, string name) { return Install.Field<T>(form, name); }
+
+        static void Validate(Control box)
+        {
+            Install.Call(box, "OnValidating", new CancelEventArgs());
+        }
+
+        [Fact]
+        public void Touch_EnableNameShortPasswordRefusedRestoreDefaultsAndApplySaves()
+        {
+            string server = (string)typeof(RemoteServerConfiguration).GetField("userXmlFileName", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            string messages = RunProgram(form =>
+            {
+                Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "touchPage");
+                CheckBox enable = Control<CheckBox>(form, "Touch_Enable_CheckBox");
+                TextBox name = Control<TextBox>(form, "Touch_ServerName_TextBox");
+                MaskedTextBox password = Control<MaskedTextBox>(form, "Touch_Password_MaskedTextBox");
+                enable.Checked = false;
+                Assert.False(name.Enabled || password.Enabled);
+                enable.Checked = true;
+                Assert.True(name.Enabled && password.Enabled);
+
+                name.Text = "myserver";
+                Validate(name);
+                password.Text = "abcd";
+                Validate(password);
+                password.Text = "ab";
+                Validate(password);
+                Assert.Equal("abcd", password.Text);
+                Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
+                string saved = File.ReadAllText(server);
+                Assert.Contains("<Name>myserver</Name>", saved);
+                Assert.Contains("<Password>abcd</Password>", saved);
+
+                Control<System.Windows.Forms.Button>(form, "Touch_RestoreDefaults_Button").PerformClick();
+                Assert.Equal("1234", password.Text);
+                Assert.NotEqual("myserver", name.Text);
+                Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
+                Assert.DoesNotContain("<Password>", File.ReadAllText(server));
+                Assert.DoesNotContain("<Name>", File.ReadAllText(server));
+            });
+            Assert.Equal("The Password must be 3 or more characters\n", messages);
+        }
+
+        [Fact]
+        public void Tools_VersionsLEDsOnScreenDisplayDebugLogAndRepair()
+        {
+            string log = Path.Combine(install.AppData, "dravaNo/obviRoWare/tortaNor.log");
+            string global = Path.Combine(install.AppData, "dravaNo/obviRoWare/Cfg/Global_User.xml");
+            RunProgram(form =>
+            {
+                Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "toolsPage");
+                Application.DoEvents();
+                Assert.Equal(new[] { "SpaceNavigator", "4.32", "1.0.0" }, new[] { "Tools_YourDeviceValue_Label", "Tools_FirmwareVersionValue_Label", "Tools_obviRoWinCoreVersionValue_Label" }.Select(l => Control<Label>(form, l).Text));
+                CheckBox osd = Control<CheckBox>(form, "Tools_OSDEnabled_CheckBox");
+                Assert.False(osd.Visible);
+                Control<ComboBox>(form, "CurrentDevice_ComboBox").SelectedIndex = 1;
+                Application.DoEvents();
+                Assert.Equal("SpaceMouse Pro", Control<Label>(form, "Tools_YourDeviceValue_Label").Text);
+                Assert.True(osd.Visible);
+
+                CheckBox leds = Control<CheckBox>(form, "Tools_LEDsEnabled_CheckBox");
+                leds.Checked = false;
+                Assert.Equal(new uint[] { 0, 0 }, new[] { 1, 2 }.Select(h => SiApp.Find((IntPtr)h).LEDs));
+                leds.Checked = true;
+                Assert.Equal(new uint[] { 0xffffffff, 0xffffffff }, new[] { 1, 2 }.Select(h => SiApp.Find((IntPtr)h).LEDs));
+
+                CheckBox debugLog = Control<CheckBox>(form, "Tools_DebugLog_CheckBox");
+                debugLog.Checked = true;
+                Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
+                Assert.Contains("<LogLevel>FFFFFFFF</LogLevel>", File.ReadAllText(global));
+                Log.Message("on\r\n");
+                Assert.EndsWith("on\r\n", File.ReadAllText(log));
+                debugLog.Checked = false;
+                Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
+                Log.Message("off\r\n");
+                Assert.EndsWith("on\r\n", File.ReadAllText(log));
+
+                // The help file and the repair program are missing: help does nothing, repair throws.
+                Install.Call(form, "_obviRoHelpButton_Click", null, EventArgs.Empty);
+                Exception missing = Assert.Throws<TargetInvocationException>(() => Install.Call(form, "RefreshInstallationButton_Click", null, EventArgs.Empty));
+                Assert.IsType<System.ComponentModel.Win32Exception>(missing.InnerException);
+                string started = install.Home + "started";
+                File.WriteAllText(install.Home + "obviRoRepair.exe", "#!/bin/sh\ntouch '" + started + "'\n");
+                System.Diagnostics.Process.Start("chmod", "+x " + install.Home + "obviRoRepair.exe").WaitForExit();
+                Install.Call(form, "CheckForUpdatesButton_Click", null, EventArgs.Empty);
+                for (int i = 0; i < 50 && !File.Exists(started); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.True(File.Exists(started));
+                // The next start (settings stay in memory) finds the first device again.
+                Control<ComboBox>(form, "CurrentDevice_ComboBox").SelectedIndex = 0;
+            });
+        }
+
+        [Fact]
+        public void ProfileManagement_BrowsedProgramQualifiersTransportSaveAndDelete()
+        {
+            string userCfg = Path.Combine(install.AppData, "dravaNo/obviRoWare/Cfg/");
+            RunProgram(form =>
+            {
+                ManageProfilesForm manage = new ManageProfilesForm(form);
+                manage.Show();
+                Install.Call(manage, "NewProfile_Button_Click", null, EventArgs.Empty);
+                System.Windows.Forms.TabControl tabs = Install.Field<System.Windows.Forms.TabControl>(form, "tabControl");
+                Assert.Equal("Profiles", tabs.SelectedTab.Text);
+
+                Modal(() => Install.Call(form, "CfgMgt_BrowseToExecutableButton_Click", null, EventArgs.Empty), dialog =>
+                {
+                    object fileDialog = dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fileDialog);
+                    ((ComboBox)field("fileNameComboBox")).Text = "/usr/bin/xmessage";
+                    ((System.Windows.Forms.Button)field("openSaveButton")).PerformClick();
+                });
+                Assert.Equal("xmessage", Control<TextBox>(form, "CfgMgt_ExecutableNameTextBox").Text);
+                Assert.Equal("My xmessage cfg", Control<TextBox>(form, "CfgMgt_CfgNameTextBox").Text);
+                Modal(() => Install.Call(form, "CfgMgt_QualifiersButton_Click", null, EventArgs.Empty), dialog =>
+                {
+                    ((ExeQualifiersForm)dialog).ClassName = "XMessage";
+                    Install.Field<System.Windows.Forms.Button>(dialog, "ExeQualifiers_OKButton").PerformClick();
+                });
+                Control<ComboBox>(form, "CfgMgt_TransportComboBox").SelectedIndex = 1;
+                CheckedListBox axes = Control<CheckedListBox>(form, "CfgMgt_AxisActionsCheckedListBox");
+                axes.SetItemChecked(1, true);
+                Install.Call(form, "CfgMgt_SaveButton_Click", null, EventArgs.Empty);
+
+                CfgInfo made = form.cfgList[form.cfgList.FindExecutableNameIndex("xmessage")];
+                Assert.Same(made, form.CurrentCfg.CfgInfo);
+                Assert.Equal("My xmessage cfg", made.DisplayName);
+                string saved = File.ReadAllText(userCfg + "xmessage.xml");
+                Assert.Contains("<Transport>KMJ</Transport>", saved);
+                Assert.Contains("XMessage", saved);
+                Assert.Contains(((AxisAction)axes.Items[1]).ID, saved);
+                // The file watchers put the new profile in the picker.
+                Install.Call(form, "CfgFilesChanged", new object[] { null });
+
+                Assert.Equal("My xmessage cfg", Control<ComboBox>(form, "CurrentCfgName_ComboBox").Text);
+
+                tabs.SelectedIndex = 0;
+                Assert.DoesNotContain(tabs.TabPages.Cast<TabPage>(), p => p.Text == "Profiles");
+                Modal(() => Install.Call(form, "CfgMgt_DeleteButton_Click", null, EventArgs.Empty), box => box.DialogResult = DialogResult.Yes);
+                Assert.False(File.Exists(userCfg + "xmessage.xml"));
+            }, false);
+        }
+    }
+}

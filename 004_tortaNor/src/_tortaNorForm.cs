@@ -284,10 +284,8 @@ namespace _tortaNor
             try
             {
                 Point parentPt = new Point(e.X, e.Y);
-                // e.X and e.Y are relative to the picture box, but they are converted with the
-                // form's PointToScreen. The screen point is therefore offset by the box's position
-                // inside the form.
-                Point cursorPt = PointToScreen(parentPt);
+                // e.X and e.Y are relative to the picture box.
+                Point cursorPt = CfgMgt_FinderToolPictureBox.PointToScreen(parentPt);
                 IntPtr winPtr = WindowFromPoint(cursorPt);
                 uint processPtr = 0;
                 GetWindowThreadProcessId(winPtr, out processPtr);

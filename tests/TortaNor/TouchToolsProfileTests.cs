@@ -76,6 +76,14 @@ namespace Tests.TortaNor
 
         static T Control<T>(_tortaNorForm form, string name) { return Install.Field<T>(form, name); }
 
+        static string Output(string file, string arguments)
+        {
+            System.Diagnostics.Process process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+
         static void Validate(Control box)
         {
             Install.Call(box, "OnValidating", new CancelEventArgs());
@@ -169,7 +177,7 @@ namespace Tests.TortaNor
         }
 
         [Fact]
-        public void ProfileManagement_BrowsedProgramQualifiersTransportSaveAndDelete()
+        public void ProfileManagement_FinderBrowseQualifiersTransportSaveAndDelete()
         {
             string userCfg = Path.Combine(install.AppData, "dravaNo/obviRoWare/Cfg/");
             RunProgram(form =>
@@ -179,6 +187,21 @@ namespace Tests.TortaNor
                 Install.Call(manage, "NewProfile_Button_Click", null, EventArgs.Empty);
                 System.Windows.Forms.TabControl tabs = Install.Field<System.Windows.Forms.TabControl>(form, "tabControl");
                 Assert.Equal("Profiles", tabs.SelectedTab.Text);
+
+                // The finder tool dropped on an X program's window (one that names its process).
+                System.Diagnostics.Process xmessage = System.Diagnostics.Process.Start("xmessage", "-geometry +0+0 finder");
+                try
+                {
+                    string window = "";
+                    for (int i = 0; i < 50 && !window.StartsWith("0x"); i++)
+                        window = Output("xwininfo", "-name xmessage").Split(new[] { "Window id: " }, StringSplitOptions.None).Last();
+                    Output("xprop", "-id " + window.Split(' ')[0] + " -f _NET_WM_PID 32c -set _NET_WM_PID " + xmessage.Id);
+                    PictureBox finder = Control<PictureBox>(form, "CfgMgt_FinderToolPictureBox");
+                    System.Drawing.Point box = finder.PointToScreen(System.Drawing.Point.Empty);
+                    Install.Call(form, "CfgMgt_FinderToolPictureBox_MouseUp", finder, new MouseEventArgs(MouseButtons.Left, 1, 5 - box.X, 5 - box.Y, 0));
+                    Assert.Equal("xmessage", Control<TextBox>(form, "CfgMgt_ExecutableNameTextBox").Text);
+                }
+                finally { xmessage.Kill(); }
 
                 Modal(() => Install.Call(form, "CfgMgt_BrowseToExecutableButton_Click", null, EventArgs.Empty), dialog =>
                 {

@@ -616,14 +616,16 @@ namespace _tortaNor
 			this.toolsPage.Controls.Add(this.Tools_RestoreDefaults_Button);
 			// CfgMgt_UserCfgListBox
 			this.CfgMgt_UserCfgListBox.Name = "CfgMgt_UserCfgListBox";
-			this.CfgMgt_UserCfgListBox.Location = new System.Drawing.Point(8, 8);
-			this.CfgMgt_UserCfgListBox.Size = new System.Drawing.Size(270, 95);
+			this.CfgMgt_UserCfgListBox.Location = new System.Drawing.Point(8, 26);
+			this.CfgMgt_UserCfgListBox.Size = new System.Drawing.Size(270, 77);
 			this.CfgManagementPage.Controls.Add(this.CfgMgt_UserCfgListBox);
+			this.CfgManagementPage.Controls.Add(new System.Windows.Forms.Label() { Text = "User profiles:", Location = new System.Drawing.Point(8, 8), Size = new System.Drawing.Size(270, 16) });
 			// CfgMgt_RunningProgramsListBox
 			this.CfgMgt_RunningProgramsListBox.Name = "CfgMgt_RunningProgramsListBox";
-			this.CfgMgt_RunningProgramsListBox.Location = new System.Drawing.Point(286, 8);
-			this.CfgMgt_RunningProgramsListBox.Size = new System.Drawing.Size(270, 95);
+			this.CfgMgt_RunningProgramsListBox.Location = new System.Drawing.Point(286, 26);
+			this.CfgMgt_RunningProgramsListBox.Size = new System.Drawing.Size(270, 77);
 			this.CfgManagementPage.Controls.Add(this.CfgMgt_RunningProgramsListBox);
+			this.CfgManagementPage.Controls.Add(new System.Windows.Forms.Label() { Text = "Running programs:", Location = new System.Drawing.Point(286, 8), Size = new System.Drawing.Size(270, 16) });
 			// CfgMgt_FinderToolPictureBox
 			this.CfgMgt_FinderToolPictureBox.Name = "CfgMgt_FinderToolPictureBox";
 			this.CfgMgt_FinderToolPictureBox.Location = new System.Drawing.Point(8, 110);
@@ -645,12 +647,14 @@ namespace _tortaNor
 			this.CfgMgt_CfgNameTextBox.Location = new System.Drawing.Point(156, 145);
 			this.CfgMgt_CfgNameTextBox.Size = new System.Drawing.Size(400, 20);
 			this.CfgManagementPage.Controls.Add(this.CfgMgt_CfgNameTextBox);
+			this.CfgManagementPage.Controls.Add(new System.Windows.Forms.Label() { Text = "Profile name:", Location = new System.Drawing.Point(48, 148), Size = new System.Drawing.Size(100, 16) });
 			// CfgMgt_TransportComboBox
 			this.CfgMgt_TransportComboBox.Name = "CfgMgt_TransportComboBox";
 			this.CfgMgt_TransportComboBox.Location = new System.Drawing.Point(156, 175);
 			this.CfgMgt_TransportComboBox.Size = new System.Drawing.Size(200, 21);
 			this.CfgMgt_TransportComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.CfgManagementPage.Controls.Add(this.CfgMgt_TransportComboBox);
+			this.CfgManagementPage.Controls.Add(new System.Windows.Forms.Label() { Text = "Transport:", Location = new System.Drawing.Point(48, 178), Size = new System.Drawing.Size(100, 16) });
 			// CfgMgt_QualifiersButton
 			this.CfgMgt_QualifiersButton.Name = "CfgMgt_QualifiersButton";
 			this.CfgMgt_QualifiersButton.Location = new System.Drawing.Point(364, 173);

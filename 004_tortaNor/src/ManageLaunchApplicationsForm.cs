@@ -50,8 +50,8 @@ namespace _tortaNor
 				Actions_ListView.Columns.Add("Function", 80);
 			Actions_ListView.Columns.Add("Argument", 74);
 			Controls.AddRange(new Control[] { label, Actions_ListView,
-				NewButton("Add...", 464, 32, Add_Button_Click), NewButton("Remove", 464, 66, Remove_Button_Click),
-				NewButton("OK", 376, 262, OK_Button_Click), NewButton("Cancel", 464, 262, null) });
+				ManageMacrosForm.NewButton(this, "Add...", 464, 32, Add_Button_Click), ManageMacrosForm.NewButton(this, "Remove", 464, 66, Remove_Button_Click),
+				ManageMacrosForm.NewButton(this, "OK", 376, 262, OK_Button_Click), ManageMacrosForm.NewButton(this, "Cancel", 464, 262, null) });
 			FillList();
 		}
 
@@ -63,19 +63,6 @@ namespace _tortaNor
 		private IList ActionList(AppUserCfg appUserCfg)
 		{
 			return axisOrButton == AxisOrButton.Button ? (IList)appUserCfg.buttonActionList : appUserCfg.axisActionList;
-		}
-
-		private System.Windows.Forms.Button NewButton(string text, int x, int y, EventHandler click)
-		{
-			System.Windows.Forms.Button button = new System.Windows.Forms.Button();
-			button.Text = text;
-			button.SetBounds(x, y, 84, 28);
-			if (click != null)
-				button.Click += click;
-			else
-				CancelButton = button;
-			button.DialogResult = click == null ? DialogResult.Cancel : DialogResult.None;
-			return button;
 		}
 
 		private static string Property(OutputAction action, string name)

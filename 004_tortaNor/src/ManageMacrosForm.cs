@@ -36,12 +36,16 @@ namespace _tortaNor
 			Macros_ListView.Columns.Add("Name", 190);
 			Macros_ListView.Columns.Add("Type", 100);
 			Controls.AddRange(new Control[] { label, Macros_ListView,
-				NewButton("Add...", 324, 32, Add_Button_Click), NewButton("Delete", 324, 66, Delete_Button_Click),
-				NewButton("OK", 236, 262, OK_Button_Click), NewButton("Cancel", 324, 262, null) });
+				NewButton(this, "Add...", 324, 32, Add_Button_Click), NewButton(this, "Delete", 324, 66, Delete_Button_Click),
+				NewButton(this, "OK", 236, 262, OK_Button_Click), NewButton(this, "Cancel", 324, 262, null) });
 			FillList();
 		}
 
-		private System.Windows.Forms.Button NewButton(string text, int x, int y, EventHandler click)
+		/// <summary>
+		/// A button of the list dialogs (this one and ManageLaunchApplicationsForm); without a click
+		/// handler it is the dialog's Cancel button.
+		/// </summary>
+		internal static System.Windows.Forms.Button NewButton(Form form, string text, int x, int y, EventHandler click)
 		{
 			System.Windows.Forms.Button button = new System.Windows.Forms.Button();
 			button.Text = text;
@@ -49,7 +53,7 @@ namespace _tortaNor
 			if (click != null)
 				button.Click += click;
 			else
-				CancelButton = button;
+				form.CancelButton = button;
 			button.DialogResult = click == null ? DialogResult.Cancel : DialogResult.None;
 			return button;
 		}

@@ -21,9 +21,10 @@ namespace Tests.TortaNor
 
         /// <summary>
         /// Runs Program.Main. Once the window has loaded a profile, check runs on it and the
-        /// window is closed as the user closes it. Returns the texts of the message boxes shown.
+        /// window is closed as the user closes it, without pending changes. Returns the texts of
+        /// the message boxes shown, which are closed unless the check answers them itself.
         /// </summary>
-        internal static string RunProgram(Action<_tortaNorForm> check)
+        internal static string RunProgram(Action<_tortaNorForm> check, bool closeMessages = true)
         {
             Exception failure = null;
             int ticks = 0;
@@ -38,13 +39,21 @@ namespace Tests.TortaNor
                 try { Assert.True(loaded, "no window with a profile"); check(form); }
                 catch (Exception e) { failure = e; }
                 if (form != null)
+                {
+                    // Changes a check leaves pending are dropped, so that closing does not ask.
+                    form.ChangesMadeNotSaved = false;
                     form.Close();
+                }
                 else
                     Application.ExitThread();
             };
             timer.Start();
             MethodInfo main = typeof(_tortaNorForm).Assembly.GetType("_tortaNor.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-            string messages = Install.MessagesOf(() => main.Invoke(null, null));
+            string messages = "";
+            if (closeMessages)
+                messages = Install.MessagesOf(() => main.Invoke(null, null));
+            else
+                main.Invoke(null, null);
             timer.Dispose();
             if (failure != null)
                 throw new Exception(failure.Message, failure);

@@ -25,43 +25,15 @@ namespace Tests.TortaNor
 
         public void Dispose() { install.Dispose(); }
 
-        /// <summary>
-        /// Runs Program.Main; once a profile is loaded, check runs on the window on the given page
-        /// and the window is closed. Returns the texts of the message boxes shown.
-        /// </summary>
+        /// <summary>Runs the program as FormTests does, with check on the given page.</summary>
         static string RunProgram(int page, Action<_tortaNorForm> check)
         {
-            Exception failure = null;
-            int ticks = 0;
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
+            return FormTests.RunProgram(form =>
             {
-                _tortaNorForm form = Application.OpenForms.OfType<_tortaNorForm>().FirstOrDefault();
-                if ((form == null || form.CurrentCfg == null) && ++ticks < 200)
-                    return;
-                timer.Stop();
-                try
-                {
-                    Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedIndex = page;
-                    Application.DoEvents();
-                    check(form);
-                }
-                catch (Exception e) { failure = e; }
-                if (form != null)
-                {
-                    form.ChangesMadeNotSaved = false;
-                    form.Close();
-                }
-                else
-                    Application.ExitThread();
-            };
-            timer.Start();
-            MethodInfo main = typeof(_tortaNorForm).Assembly.GetType("_tortaNor.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-            string messages = Install.MessagesOf(() => main.Invoke(null, null));
-            timer.Dispose();
-            if (failure != null)
-                throw new Exception(failure.Message, failure);
-            return messages;
+                Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedIndex = page;
+                Application.DoEvents();
+                check(form);
+            });
         }
 
         /// <summary>Queues a device event for the current device and lets the window take it.</summary>

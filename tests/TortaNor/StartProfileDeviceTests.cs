@@ -46,18 +46,6 @@ namespace Tests.TortaNor
             File.WriteAllText(userCfg + name + ".xml", "<AppCfg Default='false'><AppInfo><Name>" + name + "</Name><ExecutableName>" + name.ToLower() + ".exe</ExecutableName><Transport>S80</Transport></AppInfo>" + settingsXml + "</AppCfg>");
         }
 
-        /// <summary>
-        /// Runs the program as FormTests does; changes left pending by a failed check are dropped,
-        /// so that closing does not ask.
-        /// </summary>
-        static string Run(Action<_tortaNorForm> check)
-        {
-            return FormTests.RunProgram(form =>
-            {
-                try { check(form); }
-                finally { if (!form.IsDisposed) form.ChangesMadeNotSaved = false; }
-            });
-        }
 
         /// <summary>Runs the program with these command-line arguments after its own name.</summary>
         static string RunWith(string[] arguments, Action<_tortaNorForm> check)
@@ -65,7 +53,7 @@ namespace Tests.TortaNor
             string[] before = Environment.GetCommandLineArgs();
             string[] args = new[] { typeof(_tortaNorForm).Assembly.Location }.Concat(arguments).ToArray();
             mono_runtime_set_main_args(args.Length, args);
-            try { return Run(check); }
+            try { return FormTests.RunProgram(check); }
             finally { mono_runtime_set_main_args(before.Length, before); }
         }
 
@@ -136,7 +124,7 @@ namespace Tests.TortaNor
         [Fact]
         public void ProfileList_ShowAllRow_AsksBeforeLeavingChanges_AndLoadsTheChosenProfile()
         {
-            string messages = Run(form =>
+            string messages = FormTests.RunProgram(form =>
             {
                 ComboBox profiles = Profiles(form);
                 Func<string[]> rows = () => profiles.Items.Cast<CategorizedListElement>().Select(e => e.DisplayNameID).ToArray();
@@ -181,7 +169,7 @@ namespace Tests.TortaNor
         [Fact]
         public void Devices_PickedOrPushedHardOrButtonPressed_BecomeCurrent_AndTheLastIsKept()
         {
-            Run(form =>
+            FormTests.RunProgram(form =>
             {
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Install.Field<TabPage>(form, "toolsPage");
                 Label device = Install.Field<Label>(form, "Tools_YourDeviceValue_Label");
@@ -212,7 +200,7 @@ namespace Tests.TortaNor
         public void ApplyAndOK_SaveProfileAndGlobalSettings_CancelAsksFirst()
         {
             bool stillOpen = false;
-            string messages = Run(form =>
+            string messages = FormTests.RunProgram(form =>
             {
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Install.Field<TabPage>(form, "toolsPage");
                 Install.Field<CheckBox>(form, "Tools_LEDsEnabled_CheckBox").Checked = false;
@@ -241,7 +229,7 @@ namespace Tests.TortaNor
         [Fact]
         public void Drag_OnTheWindowItselfMovesIt()
         {
-            Run(form =>
+            FormTests.RunProgram(form =>
             {
                 Point start = form.Location;
                 Action<int, int, int> at = (x, y, msg) => Install.Call(form, "WndProc", Message.Create(form.Handle, msg, new IntPtr(msg == 0x0202 ? 0 : 1), new IntPtr((y << 16) | x)));
@@ -258,7 +246,7 @@ namespace Tests.TortaNor
         public void FileWatchers_PickUpProfilesCreatedChangedAndDeletedOnDisk()
         {
             File.Delete(userCfg + "Blender.xml");
-            Run(form =>
+            FormTests.RunProgram(form =>
             {
                 Func<string, bool> listed = id => form.cfgList.FindDisplayNameIDCfgInfo(id) != null;
                 Assert.False(listed("Blender"));

@@ -19,41 +19,6 @@ namespace Tests.TortaNor
 
         public void Dispose() { install.Dispose(); }
 
-        /// <summary>
-        /// Runs Program.Main; once a profile is loaded, check runs on the window, which is then
-        /// closed. Returns the texts of the message boxes shown, which are closed unless the check
-        /// answers them itself.
-        /// </summary>
-        static string RunProgram(Action<_tortaNorForm> check, bool closeMessages = true)
-        {
-            Exception failure = null;
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                _tortaNorForm form = Application.OpenForms.OfType<_tortaNorForm>().FirstOrDefault();
-                if (form == null || form.CurrentCfg == null)
-                    return;
-                timer.Stop();
-                try { check(form); }
-                catch (Exception e) { failure = e; }
-                form.ChangesMadeNotSaved = false;
-                form.Close();
-                if (failure != null && !form.IsDisposed)
-                    Application.ExitThread();
-            };
-            timer.Start();
-            MethodInfo main = typeof(_tortaNorForm).Assembly.GetType("_tortaNor.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-            string messages = "";
-            if (closeMessages)
-                messages = Install.MessagesOf(() => main.Invoke(null, null));
-            else
-                main.Invoke(null, null);
-            timer.Dispose();
-            if (failure != null)
-                throw new Exception(failure.Message, failure);
-            return messages;
-        }
-
         /// <summary>Runs the action; each modal form it opens is handed to the next step.</summary>
         static void Modal(Action action, params Action<Form>[] steps)
         {
@@ -93,7 +58,7 @@ namespace Tests.TortaNor
         public void Touch_EnableNameShortPasswordRefusedRestoreDefaultsAndApplySaves()
         {
             string server = (string)typeof(RemoteServerConfiguration).GetField("userXmlFileName", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            string messages = RunProgram(form =>
+            string messages = FormTests.RunProgram(form =>
             {
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "touchPage");
                 CheckBox enable = Control<CheckBox>(form, "Touch_Enable_CheckBox");
@@ -131,7 +96,7 @@ namespace Tests.TortaNor
         {
             string log = Path.Combine(install.AppData, "dravaNo/obviRoWare/tortaNor.log");
             string global = Path.Combine(install.AppData, "dravaNo/obviRoWare/Cfg/Global_User.xml");
-            RunProgram(form =>
+            FormTests.RunProgram(form =>
             {
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "toolsPage");
                 Application.DoEvents();
@@ -180,7 +145,7 @@ namespace Tests.TortaNor
         public void ProfileManagement_FinderBrowseQualifiersTransportSaveAndDelete()
         {
             string userCfg = Path.Combine(install.AppData, "dravaNo/obviRoWare/Cfg/");
-            RunProgram(form =>
+            FormTests.RunProgram(form =>
             {
                 ManageProfilesForm manage = new ManageProfilesForm(form);
                 manage.Show();

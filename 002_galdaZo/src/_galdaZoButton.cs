@@ -48,11 +48,13 @@ namespace _galdaZo
 
         protected override void OnMouseEnter(EventArgs e)
         {
+            base.OnMouseEnter(e);
             this.Image = Image.FromFile(applet.IconSelectedFileName);
             this.Cursor = Cursors.Hand;
         }
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             this.Image = Image.FromFile(applet.IconFileName);
             this.Cursor = Cursors.Default;
         }
@@ -71,8 +73,8 @@ namespace _galdaZo
         private void _galdaZoButton_MouseClick(object sender, MouseEventArgs e)
         {
             // An applet whose XML gives no Command, LocaleSpecificCommand or OpenURL has a null
-            // Command and does nothing on click.
-            if (applet.Command != null)
+            // Command and does nothing on click. The right button opens the context menu only.
+            if (applet.Command != null && e.Button == MouseButtons.Left)
             {
                 try
                 {

@@ -45,6 +45,13 @@ namespace Tests.GaldaZo
             Assert.Equal(new[] { new Point(24, 72), new Point(120, 72), new Point(216, 72) }, buttons.Select(b => b.Location));
             Assert.Contains(form.Controls.OfType<Label>(), l => l.Text == "Message" && l.Location == new Point(120, 152));
             Assert.Equal("Shows a greeting", Install.Field<ToolTip>(form, "toolTip1").GetToolTip(buttons[1]));
+            // Mono's ToolTip starts from the MouseEnter and MouseLeave events.
+            int raised = 0;
+            buttons[1].MouseEnter += delegate { raised++; };
+            buttons[1].MouseLeave += delegate { raised++; };
+            Install.Call(buttons[1], "OnMouseEnter", EventArgs.Empty);
+            Install.Call(buttons[1], "OnMouseLeave", EventArgs.Empty);
+            Assert.Equal(2, raised);
             Assert.Equal("Show at system startup", Install.Field<Label>(form, "ShowAtStartupLabel").Text);
         }
 
@@ -85,6 +92,10 @@ namespace Tests.GaldaZo
             for (int i = 0; i < 50 && !File.Exists(install.Home + "galdaZo/started"); i++)
                 Thread.Sleep(100);
             Assert.True(File.Exists(install.Home + "galdaZo/started"));
+
+            // The right button opens the menu only: a command that cannot start shows no error.
+            applet.Command = "/nonexistent/tool";
+            Assert.Equal("", Install.MessagesOf(() => Install.Call(button, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0))));
         }
 
         [Fact]

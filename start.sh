@@ -4,7 +4,8 @@
 # HKEY_LOCAL_MACHINE\SOFTWARE\dravaNo\obviRoWare (Mono keeps it under /etc/mono/registry)
 # points at this checkout's install/ folder, "Version" there is the installed version, and the
 # key HKEY_LOCAL_MACHINE\SOFTWARE\dravaNo\obviRoRemote marks the remote server as installed
-# (tortaNor then shows its Touch page); MONO_IOMAP lets the code's backslash paths resolve;
+# (tortaNor then shows its Touch page), and the install folder gets the repair program's stand-in
+# as obviRoRepair.exe; MONO_IOMAP lets the code's backslash paths resolve;
 # without a display the program runs on a new Xvfb.
 # ./start.sh --install DIR does only the installer's part, for the install folder DIR (tests use it).
 set -euo pipefail
@@ -16,6 +17,7 @@ install() {
     printf '<values>\n<value name="Home Directory" type="string">%s/</value>\n<value name="Version" type="string">1.0.0</value>\n</values>\n' "$home" > "$key/values.xml"
     mkdir -p "$key/../obviroremote"
     printf '<values>\n<value name="Home Directory" type="string">%s/</value>\n</values>\n' "$home" > "$key/../obviroremote/values.xml"
+    cp "$here/stubs/obviRoRepair.sh" "$home/obviRoRepair.exe"
     # MONO_IOMAP serves the runtime's file calls, but libgdiplus (images) and a started process's
     # working directory take the path as it is: each installed folder and file is also reachable
     # under its backslash name.

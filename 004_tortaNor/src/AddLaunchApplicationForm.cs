@@ -205,11 +205,10 @@ namespace _tortaNor
             Point aPoint = Point.Empty;
             try
             {
-                Point localCrossOver = new Point(e.X, e.Y);
-                // e.X and e.Y are relative to the picture box. Because the mouse was captured on
-                // MouseDown, they can lie far outside it, and converting to screen coordinates
-                // locates the window the user released over.
-                aPoint = FinderTool_PictureBox.PointToScreen(localCrossOver);
+                // The mouse was captured on MouseDown, so the release can lie far outside the
+                // box; the pointer's screen position locates the window the user released over
+                // (under Mono a release left of the box comes with e.Y = -1).
+                aPoint = Control.MousePosition;
                 windowAtCrossover = WindowFromPoint(aPoint);
                 GetWindowThreadProcessId(windowAtCrossover, out pID);
                 // Each step in this chain can throw, for example with an access error for a

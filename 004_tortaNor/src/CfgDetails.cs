@@ -10,6 +10,9 @@ namespace _tortaNor
         /// Not read or written anywhere in this class.
         /// </summary>
         int m_bIsTyping = 0;
+        // The profile and its signature shown; the controls stay bound to these sources.
+        private BindingSource cfgInfoSource = new BindingSource();
+        private BindingSource cfgSignatureSource = new BindingSource();
 
         public CfgDetails()
         {
@@ -17,25 +20,27 @@ namespace _tortaNor
         }
 
         /// <summary>
-        /// Clears old bindings first, so rebinding to another profile never leaves a control tied
-        /// to the previous one. With null, the four controls are blanked instead.
+        /// The controls are bound once, to sources that then follow the profile: Mono leaves a
+        /// cleared binding hooked to its control, where it would write the next profile's text
+        /// into the previous one. With null, the four controls are blanked instead.
         /// </summary>
         public void BindDetails(CfgInfo cfgInfo)
         {
-            Name_TextBox.DataBindings.Clear();
-            Name_ReadOnlyLabel.DataBindings.Clear();
-            Executable_TextBox.DataBindings.Clear();
-            Executable_ReadOnlyLabel.DataBindings.Clear();
+            cfgInfoSource.DataSource = cfgInfo;
+            // Binds to the signature object rather than the profile, because ModuleName lives
+            // on CfgSignature. Replacing cfgInfo.CfgSignature afterwards needs a fresh
+            // BindDetails call.
+            cfgSignatureSource.DataSource = cfgInfo == null ? null : cfgInfo.CfgSignature;
 
             if (cfgInfo != null)
             {
-                Name_TextBox.DataBindings.Add("Text", cfgInfo, "DisplayName", false, DataSourceUpdateMode.OnPropertyChanged);
-                Name_ReadOnlyLabel.DataBindings.Add("Text", cfgInfo, "DisplayName", false, DataSourceUpdateMode.OnPropertyChanged);
-                // Binds to the signature object rather than the profile, because ModuleName lives
-                // on CfgSignature. Replacing cfgInfo.CfgSignature afterwards needs a fresh
-                // BindDetails call.
-                Executable_TextBox.DataBindings.Add("Text", cfgInfo.CfgSignature, "ModuleName", false, DataSourceUpdateMode.OnPropertyChanged);
-                Executable_ReadOnlyLabel.DataBindings.Add("Text", cfgInfo.CfgSignature, "ModuleName", false, DataSourceUpdateMode.OnPropertyChanged);
+                if (Name_TextBox.DataBindings.Count == 0)
+                {
+                    Name_TextBox.DataBindings.Add("Text", cfgInfoSource, "DisplayName", false, DataSourceUpdateMode.OnPropertyChanged);
+                    Name_ReadOnlyLabel.DataBindings.Add("Text", cfgInfoSource, "DisplayName", false, DataSourceUpdateMode.OnPropertyChanged);
+                    Executable_TextBox.DataBindings.Add("Text", cfgSignatureSource, "ModuleName", false, DataSourceUpdateMode.OnPropertyChanged);
+                    Executable_ReadOnlyLabel.DataBindings.Add("Text", cfgSignatureSource, "ModuleName", false, DataSourceUpdateMode.OnPropertyChanged);
+                }
             }
             else
             {

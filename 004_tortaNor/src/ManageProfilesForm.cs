@@ -29,7 +29,8 @@ namespace _tortaNor
 			label.SetBounds(12, 12, 250, 17);
 			Profiles_ListBox.SetBounds(12, 32, 260, 264);
 			Profiles_ListBox.DisplayMember = "DisplayName";
-			Profiles_ListBox.DataSource = theForm.cfgList;
+			// Each profile once, as the profile picker lists them: a user copy hides its default.
+			Profiles_ListBox.DataSource = theForm.cfgList.FilteredList;
 			Profiles_ListBox.SelectedIndexChanged += new EventHandler(Profiles_ListBox_SelectedIndexChanged);
 			cfgDetails.Location = new Point(284, 32);
 			System.Windows.Forms.Button close = NewButton("Close", 528, 270, null);

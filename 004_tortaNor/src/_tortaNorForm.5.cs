@@ -36,6 +36,8 @@ namespace _tortaNor
             remoteServerConfiguration = new RemoteServerConfiguration();
             remoteServerConfiguration.Load();
             remoteServerConfigurationBindingSource.DataSource = remoteServerConfiguration;
+            // The server name and password fields follow the saved state from the start.
+            Touch_Enable_CheckBox_CheckedChanged(Touch_Enable_CheckBox, EventArgs.Empty);
 
             CfgMgt_FinderToolPictureBox.Image = Properties.Resources.Finder;
 
@@ -146,7 +148,7 @@ namespace _tortaNor
         {
             try
             {
-                return FileVersionInfo.GetVersionInfo(Application.ExecutablePath).ProductVersion ?? "";
+                return FileVersionInfo.GetVersionInfo(typeof(_tortaNorForm).Assembly.Location).ProductVersion ?? "";
             }
             catch (Exception)
             {

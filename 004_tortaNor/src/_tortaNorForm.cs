@@ -283,9 +283,9 @@ namespace _tortaNor
 
             try
             {
-                Point parentPt = new Point(e.X, e.Y);
-                // e.X and e.Y are relative to the picture box.
-                Point cursorPt = CfgMgt_FinderToolPictureBox.PointToScreen(parentPt);
+                // The pointer's screen position: under Mono a release left of the box comes with
+                // e.Y = -1.
+                Point cursorPt = Control.MousePosition;
                 IntPtr winPtr = WindowFromPoint(cursorPt);
                 uint processPtr = 0;
                 GetWindowThreadProcessId(winPtr, out processPtr);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Windows.Forms;
 using _tortaNor;
 using Xunit;
@@ -176,42 +175,52 @@ namespace Tests.TortaNor
         }
 
         [Fact]
-        public void Profiles_ExportImportAndSupportMail()
+        public void Profiles_EachListedOnceAndOnlyShownBySelecting_ExportImportAndSupportMail()
         {
+            // The user's copy of the shipped Desktop, and a profile of another program.
             File.WriteAllText(userCfg + "Desktop.xml", "<AppCfg Default='false'><AppInfo><Name>STR_DESKTOP</Name><ExecutableName>explorer.exe</ExecutableName><Transport>S80</Transport></AppInfo></AppCfg>");
-            _tortaNorForm panel = (_tortaNorForm)FormatterServices.GetUninitializedObject(typeof(_tortaNorForm));
-            typeof(_tortaNorForm).GetField("cfgList", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(panel, new CfgList(new Cfg(null)));
-            ManageProfilesForm profiles = new ManageProfilesForm(panel);
-            profiles.Show();
-            ListBox list = Install.Field<ListBox>(profiles, "Profiles_ListBox");
-            list.SelectedItem = list.Items.Cast<CfgInfo>().First(c => !c.DefaultFlag);
-            Assert.True(Install.Field<TextBox>(Install.Field<CfgDetails>(profiles, "cfgDetails"), "Name_TextBox").Visible);
-
-            string exported = install.Home + "exported.xml";
-            Modal(() => Install.Call(profiles, "Export_Button_Click", null, EventArgs.Empty),
-                Step("Export", f => Install.Call(f, "SaveToFile_Button_Click", null, EventArgs.Empty)),
-                ChooseFile(exported),
-                Click("Export", "Close_Button"));
-            Assert.Equal(File.ReadAllText(userCfg + "Desktop.xml"), File.ReadAllText(exported));
-
-            string other = install.Home + "Other.xml";
-            File.WriteAllText(other, "<AppCfg/>");
-            Modal(() => Install.Call(profiles, "Import_Button_Click", null, EventArgs.Empty),
-                Step("Import", f => Install.Call(f, "Browse_Button_Click", null, EventArgs.Empty)),
-                ChooseFile(other),
-                Click("Import", "Close_Button"));
-            Assert.Equal("<AppCfg/>", File.ReadAllText(userCfg + "Other.xml"));
-
-            MailDialog mail = null;
-            Modal(() => Install.Call(profiles, "Mail_Button_Click", null, EventArgs.Empty), Step("MailDialog", f =>
+            File.WriteAllText(userCfg + "xclock.xml", "<AppCfg Default='false'><AppInfo><Name>Clock Profile</Name><ExecutableName>xclock</ExecutableName><Transport>S80</Transport></AppInfo></AppCfg>");
+            FormTests.RunProgram(panel =>
             {
-                mail = (MailDialog)f;
-                Install.Field<System.Windows.Forms.Button>(f, "MailDialog_To3DxSupportButton").PerformClick();
-                Install.Field<System.Windows.Forms.Button>(f, "MailDialog_CancelButton").PerformClick();
-            }));
-            Assert.Equal(new[] { "support@devicevendor.example", "Profile Desktop" }, new[] { mail.To, mail.Subject });
-            Assert.Contains("Desktop", mail.Body);
-            Assert.EndsWith("Desktop.xml", Install.Field<TextBox>(mail, "MailDialog_AttachmentTextBox").Text);
+                ManageProfilesForm profiles = new ManageProfilesForm(panel);
+                profiles.Show();
+                ListBox list = Install.Field<ListBox>(profiles, "Profiles_ListBox");
+                Func<string[]> shown = () => list.Items.Cast<CfgInfo>().SelectMany(c => new[] { c.DisplayName, c.CfgSignature.ModuleName }).ToArray();
+                string[] profilesShown = { "Clock Profile", "xclock", "Desktop", "explorer.exe" };
+                Assert.Equal(profilesShown, shown());
+                list.SelectedIndex = 1;
+                list.SelectedIndex = 0;
+                Assert.Equal(profilesShown, shown());
+                CfgDetails details = Install.Field<CfgDetails>(profiles, "cfgDetails");
+                Assert.True(Install.Field<TextBox>(details, "Name_TextBox").Visible);
+                Assert.Equal("xclock", Install.Field<TextBox>(details, "Executable_TextBox").Text);
+
+                string exported = install.Home + "exported.xml";
+                Modal(() => Install.Call(profiles, "Export_Button_Click", null, EventArgs.Empty),
+                    Step("Export", f => Install.Call(f, "SaveToFile_Button_Click", null, EventArgs.Empty)),
+                    ChooseFile(exported),
+                    Click("Export", "Close_Button"));
+                Assert.Equal(File.ReadAllText(userCfg + "xclock.xml"), File.ReadAllText(exported));
+
+                string other = install.Home + "Other.xml";
+                File.WriteAllText(other, "<AppCfg/>");
+                Modal(() => Install.Call(profiles, "Import_Button_Click", null, EventArgs.Empty),
+                    Step("Import", f => Install.Call(f, "Browse_Button_Click", null, EventArgs.Empty)),
+                    ChooseFile(other),
+                    Click("Import", "Close_Button"));
+                Assert.Equal("<AppCfg/>", File.ReadAllText(userCfg + "Other.xml"));
+
+                MailDialog mail = null;
+                Modal(() => Install.Call(profiles, "Mail_Button_Click", null, EventArgs.Empty), Step("MailDialog", f =>
+                {
+                    mail = (MailDialog)f;
+                    Install.Field<System.Windows.Forms.Button>(f, "MailDialog_To3DxSupportButton").PerformClick();
+                    Install.Field<System.Windows.Forms.Button>(f, "MailDialog_CancelButton").PerformClick();
+                }));
+                Assert.Equal(new[] { "support@devicevendor.example", "Profile Clock Profile" }, new[] { mail.To, mail.Subject });
+                Assert.Contains("Clock Profile", mail.Body);
+                Assert.EndsWith("xclock.xml", Install.Field<TextBox>(mail, "MailDialog_AttachmentTextBox").Text);
+            });
         }
 
         [Fact]

@@ -129,7 +129,13 @@ namespace Tests.TortaNor
                 ComboBox profiles = Profiles(form);
                 Func<string[]> rows = () => profiles.Items.Cast<CategorizedListElement>().Select(e => e.DisplayNameID).ToArray();
                 string[] groups = { "STR_LAST_VIEWED_PROFILES", "STR_DESKTOP", "STR_RUNNING_APPLICATION_PROFILES", "STR_SHOW_ALL_PROFILES" };
-                Assert.Equal(groups.Concat(new[] { "Blender", "STR_DESKTOP", "Gimp" }), rows());
+                // Opening the list, after the watchers added a profile, loads none.
+                WriteProfile("Atom", "");
+                WaitFor(() => form.cfgList.FindDisplayNameIDCfgInfo("Atom") != null);
+                Install.Call(profiles, "OnDropDown", EventArgs.Empty);
+                Assert.Equal("STR_DESKTOP", form.CurrentCfg.CfgInfo.DisplayNameID);
+                Assert.Equal("STR_DESKTOP", ((CategorizedListElement)profiles.SelectedItem).DisplayNameID);
+                Assert.Equal(groups.Concat(new[] { "Atom", "Blender", "STR_DESKTOP", "Gimp" }), rows());
                 // The "show all" row folds the full list away and keeps the current profile chosen.
                 ChooseProfile(form, "STR_SHOW_ALL_PROFILES");
                 Assert.Equal(groups, rows());

@@ -58,14 +58,21 @@ namespace Tests.TortaNor
         public void Touch_EnableNameShortPasswordRefusedRestoreDefaultsAndApplySaves()
         {
             string server = (string)typeof(RemoteServerConfiguration).GetField("userXmlFileName", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            FormTests.RunProgram(form =>
+            {
+                Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "touchPage");
+                Control<CheckBox>(form, "Touch_Enable_CheckBox").Checked = false;
+                Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
+            });
+            Assert.Contains("<Enable>False</Enable>", File.ReadAllText(server));
             string messages = FormTests.RunProgram(form =>
             {
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "touchPage");
                 CheckBox enable = Control<CheckBox>(form, "Touch_Enable_CheckBox");
                 TextBox name = Control<TextBox>(form, "Touch_ServerName_TextBox");
                 MaskedTextBox password = Control<MaskedTextBox>(form, "Touch_Password_MaskedTextBox");
-                enable.Checked = false;
-                Assert.False(name.Enabled || password.Enabled);
+                // Disabled and saved: the next start shows the fields locked, with nothing to save.
+                Assert.Equal(new[] { false, false, false, false }, new[] { enable.Checked, name.Enabled, password.Enabled, form.ChangesMadeNotSaved });
                 enable.Checked = true;
                 Assert.True(name.Enabled && password.Enabled);
 
@@ -100,7 +107,7 @@ namespace Tests.TortaNor
             {
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "toolsPage");
                 Application.DoEvents();
-                Assert.Equal(new[] { "SpaceNavigator", "4.32", "1.0.0" }, new[] { "Tools_YourDeviceValue_Label", "Tools_FirmwareVersionValue_Label", "Tools_obviRoWinCoreVersionValue_Label" }.Select(l => Control<Label>(form, l).Text));
+                Assert.Equal(new[] { "SpaceNavigator", "4.32", "1.0.0", "1.0.0" }, new[] { "Tools_YourDeviceValue_Label", "Tools_FirmwareVersionValue_Label", "Tools_obviRoWareVersionValue_Label", "Tools_obviRoWinCoreVersionValue_Label" }.Select(l => Control<Label>(form, l).Text));
                 CheckBox osd = Control<CheckBox>(form, "Tools_OSDEnabled_CheckBox");
                 Assert.False(osd.Visible);
                 Control<ComboBox>(form, "CurrentDevice_ComboBox").SelectedIndex = 1;
@@ -125,17 +132,16 @@ namespace Tests.TortaNor
                 Log.Message("off\r\n");
                 Assert.EndsWith("on\r\n", File.ReadAllText(log));
 
-                // The help file and the repair program are missing: help does nothing, repair throws.
+                // The help file is missing: help does nothing. Check for Updates and Repair start
+                // the installed repair program (here one that notes each start).
                 Install.Call(form, "_obviRoHelpButton_Click", null, EventArgs.Empty);
-                Exception missing = Assert.Throws<TargetInvocationException>(() => Install.Call(form, "RefreshInstallationButton_Click", null, EventArgs.Empty));
-                Assert.IsType<System.ComponentModel.Win32Exception>(missing.InnerException);
                 string started = install.Home + "started";
-                File.WriteAllText(install.Home + "obviRoRepair.exe", "#!/bin/sh\ntouch '" + started + "'\n");
-                System.Diagnostics.Process.Start("chmod", "+x " + install.Home + "obviRoRepair.exe").WaitForExit();
+                File.WriteAllText(install.Home + "obviRoRepair.exe", "#!/bin/sh\necho started >> '" + started + "'\n");
                 Install.Call(form, "CheckForUpdatesButton_Click", null, EventArgs.Empty);
-                for (int i = 0; i < 50 && !File.Exists(started); i++)
+                Install.Call(form, "RefreshInstallationButton_Click", null, EventArgs.Empty);
+                for (int i = 0; i < 50 && (!File.Exists(started) || File.ReadAllLines(started).Length < 2); i++)
                     System.Threading.Thread.Sleep(100);
-                Assert.True(File.Exists(started));
+                Assert.Equal(2, File.ReadAllLines(started).Length);
                 // The next start (settings stay in memory) finds the first device again.
                 Control<ComboBox>(form, "CurrentDevice_ComboBox").SelectedIndex = 0;
             });
@@ -162,8 +168,10 @@ namespace Tests.TortaNor
                         window = Output("xwininfo", "-name xmessage").Split(new[] { "Window id: " }, StringSplitOptions.None).Last();
                     Output("xprop", "-id " + window.Split(' ')[0] + " -f _NET_WM_PID 32c -set _NET_WM_PID " + xmessage.Id);
                     PictureBox finder = Control<PictureBox>(form, "CfgMgt_FinderToolPictureBox");
+                    // Released over the window left of the box, where Mono's e.Y comes as -1.
                     System.Drawing.Point box = finder.PointToScreen(System.Drawing.Point.Empty);
-                    Install.Call(form, "CfgMgt_FinderToolPictureBox_MouseUp", finder, new MouseEventArgs(MouseButtons.Left, 1, 5 - box.X, 5 - box.Y, 0));
+                    Cursor.Position = new System.Drawing.Point(5, 5);
+                    Install.Call(form, "CfgMgt_FinderToolPictureBox_MouseUp", finder, new MouseEventArgs(MouseButtons.Left, 1, 5 - box.X, -1, 0));
                     Assert.Equal("xmessage", Control<TextBox>(form, "CfgMgt_ExecutableNameTextBox").Text);
                 }
                 finally { xmessage.Kill(); }

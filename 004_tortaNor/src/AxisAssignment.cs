@@ -21,7 +21,15 @@ namespace _tortaNor
 		public AxisList AxisList
 		{
 			get { return axisList; }
-			set { axisList = value; Invalidate(); }
+			set
+			{
+				axisList = value;
+				// An input split into halves shows its halves: a whole axis of a less specific
+				// file stays beside them in the merged list.
+				if (axisList != null && axisList.Exists(delegate(Axis axis) { return !IsWholeAxis(axis); }))
+					axisList.RemoveAll(IsWholeAxis);
+				Invalidate();
+			}
 		}
 
 		public Image SplitAxisImage

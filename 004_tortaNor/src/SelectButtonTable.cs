@@ -45,8 +45,11 @@ namespace _tortaNor
 
 		public SelectButtonTable()
 		{
-			tableLayoutPanel.Dock = DockStyle.Fill;
-			tableLayoutPanel.AutoScroll = true;
+			// The table grows with its rows and this control scrolls it: Mono shows no scroll bar
+			// for a TableLayoutPanel's own AutoScroll.
+			tableLayoutPanel.Dock = DockStyle.Top;
+			tableLayoutPanel.AutoSize = true;
+			AutoScroll = true;
 			tableLayoutPanel.CellBorderStyle = TableLayoutPanelCellBorderStyle.Single;
 			tableLayoutPanel.ColumnCount = 2;
 			tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40F));

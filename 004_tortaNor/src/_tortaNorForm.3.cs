@@ -213,14 +213,21 @@ namespace _tortaNor
 					buttonActionsList.Add( action );
 				}
 			}
-			{ // throw in place holder for unmatched Macro actions
-				ButtonAction action = new ButtonAction( "ignored", "ignored", "Macro" );
+			foreach( string type in new string[] { "Macro", "Exe", "DLL" } )
+			{ // throw in place holder for unmatched Macro, Exe and DLL actions, which are managed
+				ButtonAction action = new ButtonAction( "ignored", "ignored", type );
 				action.LocalizedType = cfg.LocalizeTypeName( action );
 				if( !OutputActionTypeInList( buttonActionsList, action ) )
 				{
 					buttonActionsList.Add( action );
 				}
-				buttonActionTypesListBindingSource.DataSource = buttonActionsList;
+			}
+			// The type chosen before stays chosen, so that it and the filtered action list agree.
+			object selectedType = Buttons_ButtonActionTypes_ComboBox.SelectedValue;
+			buttonActionTypesListBindingSource.DataSource = buttonActionsList;
+			if( selectedType != null )
+			{
+				Buttons_ButtonActionTypes_ComboBox.SelectedValue = selectedType;
 			}
 		}
 
@@ -290,10 +297,12 @@ namespace _tortaNor
 
 			Buttons_ButtonActions_ListBox.RaiseSelectionChangedEvents = old;
 
-			if( selectedValue == "Macro" )
+			string manageText = selectedValue == "Macro" ? "STR_MANAGE_MACROS" : selectedValue == "Exe" ? "STR_MANAGE_APPLICATIONS"
+				: selectedValue == "DLL" ? "STR_MANAGE_DLL_FUNCTIONS" : null;
+			if( manageText != null )
 			{
 				Buttons_ManageActions_Button.Show();
-				Buttons_ManageActions_Button.Text = CurrentCfg.LocalizeString( "STR_MANAGE_MACROS" );
+				Buttons_ManageActions_Button.Text = CurrentCfg.LocalizeString( manageText );
 			}
 			else
 			{

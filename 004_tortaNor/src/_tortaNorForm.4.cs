@@ -574,6 +574,10 @@ namespace _tortaNor
                     return;
                 }
                 bool autoRefreshLists = false;
+                // The action list changes under the dialogs; its selection events are muted
+                // meanwhile, so that no button is given the row that then happens to be selected.
+                bool raiseChanges = theForm.Buttons_ButtonActions_ListBox.RaiseSelectionChangedEvents;
+                theForm.Buttons_ButtonActions_ListBox.RaiseSelectionChangedEvents = false;
                 // An unrecognised type opens no dialog and changes nothing.
                 switch (selectedAction.Type)
                 {
@@ -614,6 +618,9 @@ namespace _tortaNor
                         Manage_ButtonActions_AppCommand();
                         break;
                 }
+                theForm.Buttons_ButtonActions_ListBox.RaiseSelectionChangedEvents = raiseChanges;
+                // The list shows the selected button's action again.
+                theForm.Buttons_AssignedActions_Table_SelectedValueChanged(theForm.Buttons_AssignedActions_Table, EventArgs.Empty);
                 // Only the macro path marks the form as changed. The DLL and Exe dialogs save the
                 // per-application configuration themselves on OK.
                 if (autoRefreshLists)

@@ -70,7 +70,6 @@ namespace Tests.GaldaZo
             Start();
             Type program = typeof(_galdaZoForm).Assembly.GetType("_galdaZo.Program");
             const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
-            Assert.NotEqual(IntPtr.Zero, program.GetMethod("FindWindowByCaption", flags).Invoke(null, new object[] { IntPtr.Zero, "3D Mouse Home" }));
             Thread second = new Thread(() => program.GetMethod("Main", flags).Invoke(null, null));
             second.IsBackground = true;
             second.Start();

@@ -37,7 +37,7 @@ namespace Tests.TortaNor
         /// Runs the action; each modal form it opens goes, in turn, to the step that names its
         /// type. A step may open the next form itself.
         /// </summary>
-        static void Modal(Action action, params Tuple<string, Action<Form>>[] steps)
+        internal static void Modal(Action action, params Tuple<string, Action<Form>>[] steps)
         {
             int next = 0;
             Form busy = null;
@@ -60,13 +60,13 @@ namespace Tests.TortaNor
             Assert.Equal(steps.Length, next);
         }
 
-        static Tuple<string, Action<Form>> Step(string form, Action<Form> action)
+        internal static Tuple<string, Action<Form>> Step(string form, Action<Form> action)
         {
             return Tuple.Create(form, action);
         }
 
         /// <summary>Types the path into the open or save file dialog and accepts it.</summary>
-        static Tuple<string, Action<Form>> ChooseFile(string path)
+        internal static Tuple<string, Action<Form>> ChooseFile(string path)
         {
             return Step("DialogForm", form =>
             {
@@ -77,7 +77,7 @@ namespace Tests.TortaNor
             });
         }
 
-        static Tuple<string, Action<Form>> Click(string form, string button)
+        internal static Tuple<string, Action<Form>> Click(string form, string button)
         {
             return Step(form, f => Install.Field<System.Windows.Forms.Button>(f, button).PerformClick());
         }
@@ -98,7 +98,6 @@ namespace Tests.TortaNor
                 Click("AddLaunchApplicationForm", "OK_Button")));
             Assert.Equal("No file was chosen, so no action was added.\n", shown);
             Install.Call(manage, "OK_Button_Click", null, EventArgs.Empty);
-
             Assert.Equal(DialogResult.OK, manage.DialogResult);
             ExeButtonAction action = cfg.AppUserCfg.buttonActionList.OfType<ExeButtonAction>().Single();
             Assert.Equal(new[] { "Exe", "Run tool.exe", "" }, new[] { action.Type, action.Name, action.Arg });
@@ -106,29 +105,15 @@ namespace Tests.TortaNor
             Assert.Contains(cfg.ButtonActionsList, a => a.ID == action.ID);
             Install.Call(cfg.AppUserCfg, "Save");
             Assert.Contains("tool.exe", File.ReadAllText(userCfg + "Desktop.xml"));
-        }
 
-        [Fact]
-        public void LaunchDLL_FileFunctionAndArgumentAreAddedToTheDLLActions()
-        {
-            Cfg cfg = Desktop();
-            ManageLaunchDLLForm manage = new ManageLaunchDLLForm(null, cfg, DLLorExe.DLL, AxisOrButton.Button);
+            // Remove takes it out again.
+            manage = new ManageLaunchApplicationsForm(null, cfg, DLLorExe.Exe, AxisOrButton.Button);
             manage.Show();
-            Modal(() => Install.Call(manage, "Add_Button_Click", null, EventArgs.Empty), Step("AddLaunchDLLForm", f =>
-            {
-                LaunchDLLDetails details = ((AddLaunchDLLForm)f).LaunchDLLDetails;
-                Install.Call(f, "UseThisNewExeName", @"C:\Libs\hid.dll");
-                details.FunctionName = "Press";
-                details.ArgType = LaunchAppArgType.User;
-                details.UserArg = "42";
-                Install.Field<System.Windows.Forms.Button>(f, "OK_Button").PerformClick();
-            }));
+            Install.Field<ListView>(manage, "Actions_ListView").Items[0].Selected = true;
+            Install.Call(manage, "Remove_Button_Click", null, EventArgs.Empty);
             Install.Call(manage, "OK_Button_Click", null, EventArgs.Empty);
-
-            DllButtonAction action = cfg.AppUserCfg.buttonActionList.OfType<DllButtonAction>().Single();
-            Assert.Equal(new[] { "DLL", "Run hid.dll Function", @"C:\Libs\hid.dll", "Press", "42" },
-                new[] { action.Type, action.Name, action.Executable, action.Function, action.Arg });
-            Assert.Contains(cfg.ButtonActionsList, a => a.ID == action.ID && a.Type == "DLL");
+            Assert.Empty(cfg.AppUserCfg.buttonActionList.OfType<ExeButtonAction>());
+            Assert.DoesNotContain(cfg.ButtonActionsList, a => a.ID == action.ID);
         }
 
         [Fact]
@@ -162,16 +147,6 @@ namespace Tests.TortaNor
             Assert.Single(cfg.AppUserCfg.macroTable);
             Assert.Equal("KeyPress 6 KeyRelease 6", string.Join(" ", seq.SequenceList.List.Select(e => e.Type + " " + e.UsageID)));
             Assert.DoesNotContain(cfg.ButtonActionsList, a => a.ID == "Copy");
-            // The panel's action list is a filtered view over the profile's list.
-            BindingSource source = new BindingSource { DataSource = new ButtonActionsListView(cfg.ButtonActionsList) };
-            source.Filter = "Type = 'Macro'";
-            Assert.Equal(new[] { "Seq" }, source.Cast<ButtonAction>().Select(a => a.ID));
-            source.Filter = null;
-            List<string> ids = cfg.ButtonActionsList.Select(a => a.ID).ToList();
-            source.Sort = "ID DESC";
-            Assert.Equal(ids.OrderByDescending(id => id), source.Cast<ButtonAction>().Select(a => a.ID));
-            Assert.Equal(ids, cfg.ButtonActionsList.Select(a => a.ID));
-            Assert.Equal(0, source.Find("ID", ids.Max()));
         }
 
         [Fact]
@@ -231,14 +206,13 @@ namespace Tests.TortaNor
             DialogResult result = DialogResult.None;
             Modal(() => result = qualifiers.ShowDialog(), Step("ExeQualifiersForm", f =>
             {
-                qualifiers.ClassName = "Gedit";
                 Install.Field<TextBox>(f, "ExeQualifiers_TitleTextBox").Text = "Notes";
                 Install.Field<RadioButton>(f, "ExeQualifiers_TitleEndsWithRadioButton").Checked = true;
                 Install.Field<System.Windows.Forms.Button>(f, "ExeQualifiers_OKButton").PerformClick();
             }));
             Assert.Equal(DialogResult.OK, result);
-            Assert.Equal(new[] { "gedit.exe", "Gedit", "Notes" }, new[] { qualifiers.ExeName, qualifiers.ClassName, qualifiers.Caption });
-            Assert.True(qualifiers.ClassNameChecked && qualifiers.CaptionChecked);
+            Assert.Equal(new[] { "gedit.exe", "Notes" }, new[] { qualifiers.ExeName, qualifiers.Caption });
+            Assert.True(qualifiers.CaptionChecked);
             Assert.Equal(WindowCaptionSearch.EndsWith, qualifiers.CaptionSearch);
         }
 

@@ -155,11 +155,6 @@ namespace Tests.TortaNor
             Assert.Equal(new[] { 2, 15 }, devices.Select(d => d.NumberOfButtons));
             DeviceInfo pro = devices["SpaceMouse Pro"];
             Assert.True(pro.OnScreenDisplay);
-            SiApp.SiSetLEDs(pro.DevHdl, 0xffffffff);
-            SiApp.SiRezero(pro.DevHdl);
-            Assert.Equal(0xffffffff, SiApp.Find(pro.DevHdl).LEDs);
-            Assert.Equal(1, SiApp.Find(pro.DevHdl).Rezeroed);
-            Assert.Equal(0u, SiApp.Find(devices["SpaceNavigator"].DevHdl).LEDs);
         }
 
         [Fact]

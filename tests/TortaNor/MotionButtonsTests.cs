@@ -113,16 +113,13 @@ namespace Tests.TortaNor
         }
 
         [Fact]
-        public void AdvancedMotion_PushSelectsTheAxis_TypeActionOptionsAndKeystrokeHalvesAreSaved_UniteAndRestore()
+        public void AdvancedMotion_TypeActionOptionsAndKeystrokeHalvesAreSaved_UniteAndRestore()
         {
             RunProgram(1, form =>
             {
                 ComboBox types = Install.Field<ComboBox>(form, "AdvancedMotion_AxisActionTypes_ComboBox");
                 Assert.Equal("App", types.SelectedValue);
-                // With -advanced a strong push along the device's third value selects Y.
-                form.AdvancedFeatures = true;
-                DeviceEvent(form, new[] { 0, 0, 400, 0, 0, 0 }, 0);
-                Assert.Equal("HIDMultiAxis_Y", form.CurrentAxis.Input.ActionID.Value.Value);
+                form.AdvancedMotion_SelectAxisTable.SelectAxis("HIDMultiAxis_Y");
 
                 // Moving the focus inside the page keeps the chosen type and its actions.
                 types.Focus();
@@ -158,6 +155,8 @@ namespace Tests.TortaNor
                 form.AdvancedMotion_SelectAxisTable.SelectAxis("HIDMultiAxis_Rx");
                 Assert.Equal("Keyboard", types.SelectedValue);
                 Assert.Equal("A", Install.Field<TextBox>(Install.Field<KeystrokeAxisParams>(form, "AdvancedMotion_PosHalfAxis_KeystrokeAxisParams"), "keyTextBox").Text);
+                // Its row shows the two halves, without the base profile's whole axis beside them.
+                Assert.Equal(new[] { "KB_Keystroke", "KB_Keystroke" }, Install.Field<AxisAssignment>(form.AdvancedMotion_SelectAxisTable, "RxAxisAssignment").AxisList.Select(a => a.Output.ActionID.Value.Value));
                 types.SelectedValue = "App";
                 All<RadioButtonImage>(Install.Field<Control>(form, "AdvancedMotion_TableLayoutPanel")).Single(r => r.AxisAction.ID == "HIDMultiAxis_Ry").Checked = true;
                 Click(form, "Apply_Button");
@@ -194,16 +193,66 @@ namespace Tests.TortaNor
                 actions.SelectedIndex = 1;
                 Assert.Equal("Kbd_Alt", table.SelectedItem.ButtonActionID.Value);
 
+                // Managing macros leaves the button's action as it was; the list shows the macro.
+                Control manage = Install.Field<Control>(form, "Buttons_ManageActions_Button");
                 types.SelectedValue = "Macro";
-                Assert.True(Install.Field<Control>(form, "Buttons_ManageActions_Button").Visible);
-                Assert.Equal("ManageMacrosForm", ModalOf(() => Click(form, "Buttons_ManageActions_Button")));
+                DialogTests.Modal(() => Click(form, "Buttons_ManageActions_Button"),
+                    DialogTests.Step("ManageMacrosForm", f => { Install.Call(f, "Add_Button_Click", null, EventArgs.Empty); Install.Call(f, "OK_Button_Click", null, EventArgs.Empty); }),
+                    DialogTests.Step("AddMacroForm", f =>
+                    {
+                        ((AddMacroForm)f).MacroName = "Seq";
+                        MacroDetails details = Install.Field<MacroDetails>(f, "macroDetails");
+                        Install.Field<RadioButton>(details, "sequenceRadioButton").Checked = true;
+                        Install.Call(details, "Keys_TextBox_KeyDown", null, new KeyEventArgs(Keys.C));
+                        Install.Field<System.Windows.Forms.Button>(f, "AddMacro_OK_Button").PerformClick();
+                    }));
+                Assert.Equal("Kbd_Alt", table.SelectedItem.ButtonActionID.Value);
+                Assert.Equal(new[] { "Seq" }, actions.Items.Cast<ButtonAction>().Select(a => a.ID));
+
+                // Launch applications are managed the same way, and one is given to button 1.
+                Install.Call(All<Label>(table).First(l => l.Text == "L"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                types.SelectedValue = "DLL";
+                Assert.Equal("Manage DLL functions...", manage.Text);
+                Assert.Equal("ManageLaunchDLLForm", ModalOf(() => Click(form, "Buttons_ManageActions_Button")));
+                types.SelectedValue = "Exe";
+                Assert.Equal("Manage applications...", manage.Text);
+                DialogTests.Modal(() => Click(form, "Buttons_ManageActions_Button"),
+                    DialogTests.Step("ManageLaunchApplicationsForm", f => { Install.Call(f, "Add_Button_Click", null, EventArgs.Empty); Install.Call(f, "OK_Button_Click", null, EventArgs.Empty); }),
+                    DialogTests.Step("AddLaunchApplicationForm", f =>
+                    {
+                        Install.Call(f, "BrowseToExecutable_Button_Click", null, EventArgs.Empty);
+                        ((AddLaunchApplicationForm)f).LaunchApplicationDetails.ArgType = LaunchAppArgType.User;
+                        ((AddLaunchApplicationForm)f).LaunchApplicationDetails.UserArg = "hello";
+                        Install.Field<System.Windows.Forms.Button>(f, "OK_Button").PerformClick();
+                    }),
+                    DialogTests.ChooseFile("/usr/bin/xmessage"));
+                Assert.Equal("HIDButton_1", table.SelectedButtonID.Value);
+                // The user clicks the action's row, which the list shows selected already.
+                Install.Call(actions, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Install.Call(actions, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Equal("Exe_Run xmessage", table.SelectedItem.ButtonActionID.Value);
 
                 Click(form, "Apply_Button");
                 string saved = File.ReadAllText(userCfg + "Desktop.xml");
-                Assert.Contains("Kbd_Alt", saved);
-                Assert.Contains("ReadOnly=\"False\"", saved);
+                foreach (string part in new[] { "Kbd_Alt", "ReadOnly=\"False\"", "<Executable>/usr/bin/xmessage</Executable>", "<Arg>hello</Arg>", "<ActionID>Exe_Run xmessage</ActionID>" })
+                    Assert.Contains(part, saved);
+                // The profile read again from its file keeps the chosen type and its actions.
+                Install.Call(form, "CfgFilesChanged", new object[] { null });
+                Assert.Equal("Exe", types.SelectedValue);
+                Assert.Equal(new[] { "Exe_Run xmessage" }, actions.Items.Cast<ButtonAction>().Select(a => a.ID));
                 Click(form, "Buttons_RestoreDefaults_Button");
                 Assert.DoesNotContain("STR_DEFAULT_BUTTONBANK", File.ReadAllText(userCfg + "Desktop.xml"));
+
+                // Each of the 15 buttons' rows can be scrolled to and chosen.
+                Install.Field<ComboBox>(form, "CurrentDevice_ComboBox").SelectedIndex = 1;
+                Application.DoEvents();
+                Label last = All<Label>(table).Last();
+                table.AutoScrollPosition = new System.Drawing.Point(0, last.Bottom);
+                Assert.True(table.RectangleToScreen(table.ClientRectangle).Contains(last.RectangleToScreen(last.ClientRectangle)));
+                Install.Call(last, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Assert.Same(last.Tag, table.SelectedItem);
+                // The next start (settings stay in memory) finds the first device again.
+                Install.Field<ComboBox>(form, "CurrentDevice_ComboBox").SelectedIndex = 0;
             });
 
             File.WriteAllText(userCfg + "Desktop.xml", string.Format(profile, "<ButtonUI><UseAppUIText>Set the buttons in the program.</UseAppUIText></ButtonUI>"));

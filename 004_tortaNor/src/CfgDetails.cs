@@ -17,6 +17,15 @@ namespace _tortaNor
         public CfgDetails()
         {
             InitializeComponent();
+            // Binds to the signature object rather than the profile, because ModuleName lives
+            // on CfgSignature. Replacing cfgInfo.CfgSignature afterwards needs a fresh
+            // BindDetails call.
+            cfgInfoSource.DataSource = typeof(CfgInfo);
+            cfgSignatureSource.DataSource = typeof(CfgSignature);
+            Name_TextBox.DataBindings.Add("Text", cfgInfoSource, "DisplayName", false, DataSourceUpdateMode.OnPropertyChanged);
+            Name_ReadOnlyLabel.DataBindings.Add("Text", cfgInfoSource, "DisplayName", false, DataSourceUpdateMode.OnPropertyChanged);
+            Executable_TextBox.DataBindings.Add("Text", cfgSignatureSource, "ModuleName", false, DataSourceUpdateMode.OnPropertyChanged);
+            Executable_ReadOnlyLabel.DataBindings.Add("Text", cfgSignatureSource, "ModuleName", false, DataSourceUpdateMode.OnPropertyChanged);
         }
 
         /// <summary>
@@ -27,22 +36,9 @@ namespace _tortaNor
         public void BindDetails(CfgInfo cfgInfo)
         {
             cfgInfoSource.DataSource = cfgInfo;
-            // Binds to the signature object rather than the profile, because ModuleName lives
-            // on CfgSignature. Replacing cfgInfo.CfgSignature afterwards needs a fresh
-            // BindDetails call.
             cfgSignatureSource.DataSource = cfgInfo == null ? null : cfgInfo.CfgSignature;
 
-            if (cfgInfo != null)
-            {
-                if (Name_TextBox.DataBindings.Count == 0)
-                {
-                    Name_TextBox.DataBindings.Add("Text", cfgInfoSource, "DisplayName", false, DataSourceUpdateMode.OnPropertyChanged);
-                    Name_ReadOnlyLabel.DataBindings.Add("Text", cfgInfoSource, "DisplayName", false, DataSourceUpdateMode.OnPropertyChanged);
-                    Executable_TextBox.DataBindings.Add("Text", cfgSignatureSource, "ModuleName", false, DataSourceUpdateMode.OnPropertyChanged);
-                    Executable_ReadOnlyLabel.DataBindings.Add("Text", cfgSignatureSource, "ModuleName", false, DataSourceUpdateMode.OnPropertyChanged);
-                }
-            }
-            else
+            if (cfgInfo == null)
             {
                 Name_TextBox.Text = "";
                 Name_ReadOnlyLabel.Text = "";

@@ -808,12 +808,9 @@ namespace _tortaNor
         private void CurrentCfgName_ComboBox_DropDown(object sender, EventArgs e)
         {
             Trace.WriteLine("CurrentCfgName_ComboBox_DropDown");
-            // Opening the list never changes the current cfg: the rebuilt list does not reach the
-            // handlers, and the current cfg is selected in it again.
-            bool raiseChanges = CurrentCfgName_ComboBox.RaiseSelectionChangedEvents;
-            CurrentCfgName_ComboBox.RaiseSelectionChangedEvents = false;
-            CfgNameList.RebuildList(cfgList);
-            CurrentCfgName_ComboBox.RaiseSelectionChangedEvents = raiseChanges;
+            // Opening the list never changes the current cfg: the current cfg is selected in the
+            // rebuilt list again.
+            RebuildCfgNameList();
             SelectCurrentCfgInComboBox();
         }
 

@@ -288,6 +288,18 @@ namespace _tortaNor
         #region Profile files changed on disk
 
         /// <summary>
+        /// Rebuilds the profile picker's list without raising its selection events, so that the
+        /// row now at the selected index is not loaded.
+        /// </summary>
+        private void RebuildCfgNameList()
+        {
+            bool raiseChanges = CurrentCfgName_ComboBox.RaiseSelectionChangedEvents;
+            CurrentCfgName_ComboBox.RaiseSelectionChangedEvents = false;
+            CfgNameList.RebuildList(cfgList);
+            CurrentCfgName_ComboBox.RaiseSelectionChangedEvents = raiseChanges;
+        }
+
+        /// <summary>
         /// A profile, global or language file was written, created, deleted or renamed: the
         /// profile list is read again, and the current profile is reloaded unless it holds
         /// unsaved changes.
@@ -299,10 +311,7 @@ namespace _tortaNor
                 return;
             }
             cfgList.RefillList(CurrentCfg);
-            bool raiseChanges = CurrentCfgName_ComboBox.RaiseSelectionChangedEvents;
-            CurrentCfgName_ComboBox.RaiseSelectionChangedEvents = false;
-            CfgNameList.RebuildList(cfgList);
-            CurrentCfgName_ComboBox.RaiseSelectionChangedEvents = raiseChanges;
+            RebuildCfgNameList();
 
             if (!ChangesMadeNotSaved)
             {

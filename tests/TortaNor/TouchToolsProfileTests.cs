@@ -19,25 +19,6 @@ namespace Tests.TortaNor
 
         public void Dispose() { install.Dispose(); }
 
-        /// <summary>Runs the action; each modal form it opens is handed to the next step.</summary>
-        static void Modal(Action action, params Action<Form>[] steps)
-        {
-            int next = 0;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-                if (form != null && next < steps.Length)
-                {
-                    Action<Form> step = steps[next++];
-                    form.BeginInvoke((Action)(() => step(form)));
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
-            Assert.Equal(steps.Length, next);
-        }
 
         static T Control<T>(_tortaNorForm form, string name) { return Install.Field<T>(form, name); }
 
@@ -176,20 +157,14 @@ namespace Tests.TortaNor
                 }
                 finally { xmessage.Kill(); }
 
-                Modal(() => Install.Call(form, "CfgMgt_BrowseToExecutableButton_Click", null, EventArgs.Empty), dialog =>
-                {
-                    object fileDialog = dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-                    Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fileDialog);
-                    ((ComboBox)field("fileNameComboBox")).Text = "/usr/bin/xmessage";
-                    ((System.Windows.Forms.Button)field("openSaveButton")).PerformClick();
-                });
+                DialogTests.Modal(() => Install.Call(form, "CfgMgt_BrowseToExecutableButton_Click", null, EventArgs.Empty), DialogTests.ChooseFile("/usr/bin/xmessage"));
                 Assert.Equal("xmessage", Control<TextBox>(form, "CfgMgt_ExecutableNameTextBox").Text);
                 Assert.Equal("My xmessage cfg", Control<TextBox>(form, "CfgMgt_CfgNameTextBox").Text);
-                Modal(() => Install.Call(form, "CfgMgt_QualifiersButton_Click", null, EventArgs.Empty), dialog =>
+                DialogTests.Modal(() => Install.Call(form, "CfgMgt_QualifiersButton_Click", null, EventArgs.Empty), DialogTests.Step("ExeQualifiersForm", dialog =>
                 {
                     ((ExeQualifiersForm)dialog).ClassName = "XMessage";
                     Install.Field<System.Windows.Forms.Button>(dialog, "ExeQualifiers_OKButton").PerformClick();
-                });
+                }));
                 Control<ComboBox>(form, "CfgMgt_TransportComboBox").SelectedIndex = 1;
                 CheckedListBox axes = Control<CheckedListBox>(form, "CfgMgt_AxisActionsCheckedListBox");
                 axes.SetItemChecked(1, true);
@@ -209,7 +184,7 @@ namespace Tests.TortaNor
 
                 tabs.SelectedIndex = 0;
                 Assert.DoesNotContain(tabs.TabPages.Cast<TabPage>(), p => p.Text == "Profiles");
-                Modal(() => Install.Call(form, "CfgMgt_DeleteButton_Click", null, EventArgs.Empty), box => box.DialogResult = DialogResult.Yes);
+                DialogTests.Modal(() => Install.Call(form, "CfgMgt_DeleteButton_Click", null, EventArgs.Empty), DialogTests.Step("MessageBoxForm", box => box.DialogResult = DialogResult.Yes));
                 Assert.False(File.Exists(userCfg + "xmessage.xml"));
             }, false);
         }

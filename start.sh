@@ -23,6 +23,8 @@ install() {
     # under its backslash name.
     for dir in "$home"/*/; do
         sub=$(basename "$dir")
+        # The links made by an earlier start match too; they get no links of their own.
+        case "$sub" in *\\) continue ;; esac
         ln -sfn "$sub" "$home/$sub\\"
         for file in "$dir"*; do ln -sfn "$sub/$(basename "$file")" "$home/$sub\\$(basename "$file")"; done
     done

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace _tortaNor
 {
@@ -15,6 +16,9 @@ namespace _tortaNor
 		private _tortaNorForm theForm;
 		private ListBox Profiles_ListBox = new ListBox();
 		private CfgDetails cfgDetails = new CfgDetails();
+		// The profile the details show, with its name and executable as they were when shown.
+		private CfgInfo shownCfg;
+		private string shownName, shownModuleName;
 
 		public ManageProfilesForm(_tortaNorForm theForm)
 		{
@@ -59,8 +63,41 @@ namespace _tortaNor
 
 		private void Profiles_ListBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			SaveShownCfg();
 			cfgDetails.BindDetails(SelectedCfg);
 			cfgDetails.ReadOnly = SelectedCfg == null || SelectedCfg.DefaultFlag;
+			shownCfg = SelectedCfg;
+			if (shownCfg != null)
+			{
+				shownName = shownCfg.DisplayName;
+				shownModuleName = shownCfg.CfgSignature.ModuleName;
+			}
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			SaveShownCfg();
+			base.OnFormClosed(e);
+		}
+
+		/// <summary>
+		/// A user profile whose name or executable was edited in the details is written to its own
+		/// file; an edited name becomes the Name it is saved under.
+		/// </summary>
+		private void SaveShownCfg()
+		{
+			if (shownCfg == null || shownCfg.DefaultFlag
+				|| (shownCfg.DisplayName == shownName && shownCfg.CfgSignature.ModuleName == shownModuleName))
+				return;
+			if (shownCfg.DisplayName != shownName)
+				shownCfg.DisplayNameID = shownCfg.DisplayName;
+			shownName = shownCfg.DisplayName;
+			shownModuleName = shownCfg.CfgSignature.ModuleName;
+			XmlDocument xmlDocument = new XmlDocument();
+			xmlDocument.Load(shownCfg.FileName);
+			shownCfg.WriteToXml(xmlDocument, new XmlNamespaceManager(xmlDocument.NameTable));
+			xmlDocument.Save(shownCfg.FileName);
+			Profiles_ListBox.Invalidate();
 		}
 
 		/// <summary>
@@ -84,7 +121,7 @@ namespace _tortaNor
 
 		/// <summary>
 		/// The mail goes out through the user's mail program, which the attachment field names the
-		/// file for.
+		/// file for. Failures to launch are ignored, as for the help file.
 		/// </summary>
 		private void Mail_Button_Click(object sender, EventArgs e)
 		{
@@ -93,8 +130,16 @@ namespace _tortaNor
 			MailDialog mailDialog = new MailDialog("Profile " + SelectedCfg.DisplayName, SelectedCfg.FileName,
 				"Please find attached my profile \"" + SelectedCfg.DisplayName + "\".");
 			if (mailDialog.ShowDialog(this) == DialogResult.OK)
-				System.Diagnostics.Process.Start("mailto:" + mailDialog.To + "?subject=" + Uri.EscapeDataString(mailDialog.Subject)
-					+ "&body=" + Uri.EscapeDataString(mailDialog.Body));
+			{
+				try
+				{
+					System.Diagnostics.Process.Start("mailto:" + mailDialog.To + "?subject=" + Uri.EscapeDataString(mailDialog.Subject)
+						+ "&body=" + Uri.EscapeDataString(mailDialog.Body));
+				}
+				catch (Exception)
+				{
+				}
+			}
 		}
 	}
 }

@@ -131,7 +131,11 @@ namespace _tortaNor
             //the computer
             foreach (Process clsProcess in Process.GetProcesses())
             {
-                if (clsProcess.ProcessName == name && clsProcess.Id != Process.GetCurrentProcess().Id)
+                string processName;
+                // A process that has exited since the list was taken has no name to read.
+                try { processName = clsProcess.ProcessName; }
+                catch (InvalidOperationException) { continue; }
+                if (processName == name && clsProcess.Id != Process.GetCurrentProcess().Id)
                 {
                     return clsProcess;
 

@@ -223,11 +223,16 @@ namespace _tortaNor
 				}
 			}
 			// The type chosen before stays chosen, so that it and the filtered action list agree.
+			// Else the box shows the list's position; Mono leaves it empty after the list is replaced.
 			object selectedType = Buttons_ButtonActionTypes_ComboBox.SelectedValue;
 			buttonActionTypesListBindingSource.DataSource = buttonActionsList;
 			if( selectedType != null )
 			{
 				Buttons_ButtonActionTypes_ComboBox.SelectedValue = selectedType;
+			}
+			if( Buttons_ButtonActionTypes_ComboBox.SelectedIndex < 0 )
+			{
+				Buttons_ButtonActionTypes_ComboBox.SelectedIndex = buttonActionTypesListBindingSource.Position;
 			}
 		}
 

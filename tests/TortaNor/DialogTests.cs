@@ -150,7 +150,7 @@ namespace Tests.TortaNor
         }
 
         [Fact]
-        public void Profiles_EachListedOnceAndOnlyShownBySelecting_ExportImportAndSupportMail()
+        public void Profiles_EachListedOnceAndOnlyShownBySelecting_ExportImportSupportMailAndEditedDetailsSaved()
         {
             // The user's copy of the shipped Desktop, and a profile of another program.
             File.WriteAllText(userCfg + "Desktop.xml", "<AppCfg Default='false'><AppInfo><Name>STR_DESKTOP</Name><ExecutableName>explorer.exe</ExecutableName><Transport>S80</Transport></AppInfo></AppCfg>");
@@ -190,11 +190,29 @@ namespace Tests.TortaNor
                 {
                     mail = (MailDialog)f;
                     Install.Field<System.Windows.Forms.Button>(f, "MailDialog_To3DxSupportButton").PerformClick();
-                    Install.Field<System.Windows.Forms.Button>(f, "MailDialog_CancelButton").PerformClick();
+                    // Mono cannot open the mailto: link; the program goes on.
+                    Install.Field<System.Windows.Forms.Button>(f, "MailDialog_SendButton").PerformClick();
                 }));
                 Assert.Equal(new[] { "support@devicevendor.example", "Profile Clock Profile" }, new[] { mail.To, mail.Subject });
                 Assert.Contains("Clock Profile", mail.Body);
                 Assert.EndsWith("xclock.xml", Install.Field<TextBox>(mail, "MailDialog_AttachmentTextBox").Text);
+                profiles.Close();
+
+                // A user profile's name and executable edited in the dialog go to its own file when it closes.
+                string desktop = File.ReadAllText(userCfg + "Desktop.xml");
+                Modal(() => Install.Call(panel, "ManageProfiles_Button_Click", null, EventArgs.Empty), Step("ManageProfilesForm", f =>
+                {
+                    CfgDetails edited = Install.Field<CfgDetails>(f, "cfgDetails");
+                    Install.Field<TextBox>(edited, "Name_TextBox").Text = "Clock B";
+                    Install.Field<TextBox>(edited, "Executable_TextBox").Text = "oclock";
+                    ((Form)f).CancelButton.PerformClick();
+                }));
+                string clock = File.ReadAllText(userCfg + "xclock.xml");
+                Assert.Contains("<Name>Clock B</Name>", clock);
+                Assert.Contains("<ExecutableName>oclock</ExecutableName>", clock);
+                Assert.Equal(desktop, File.ReadAllText(userCfg + "Desktop.xml"));
+                Install.Call(panel, "CfgFilesChanged", new object[] { null });
+                Assert.Equal(new[] { "Clock B", "Desktop" }, panel.cfgList.FilteredList.Select(c => c.DisplayName));
             });
         }
 

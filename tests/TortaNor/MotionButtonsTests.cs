@@ -180,14 +180,17 @@ namespace Tests.TortaNor
             {
                 SelectButtonTable table = Install.Field<SelectButtonTable>(form, "Buttons_AssignedActions_Table");
                 Label cantEdit = Install.Field<Label>(form, "Buttons_CantEditThis_Label");
+                ComboBox types = Install.Field<ComboBox>(form, "Buttons_ButtonActionTypes_ComboBox");
+                ListBox actions = Install.Field<ListBox>(form, "Buttons_ButtonActions_ListBox");
+                // From the first showing on, the type box names the type of the listed actions.
+                Assert.Equal("Driver", types.SelectedValue);
+                Assert.All(actions.Items.Cast<ButtonAction>(), a => Assert.Equal("Driver", a.Type));
                 DeviceEvent(form, null, 2);
                 Assert.Equal("HIDButton_2", table.SelectedButtonID.Value);
                 Assert.True(cantEdit.Visible);
                 Click(form, "Buttons_UnlockReadOnlyButton");
                 Assert.False(cantEdit.Visible);
 
-                ComboBox types = Install.Field<ComboBox>(form, "Buttons_ButtonActionTypes_ComboBox");
-                ListBox actions = Install.Field<ListBox>(form, "Buttons_ButtonActions_ListBox");
                 types.SelectedValue = "Keyboard";
                 Assert.Equal(new[] { "Kbd_Escape", "Kbd_Alt", "Kbd_Shift", "Kbd_Control" }, actions.Items.Cast<ButtonAction>().Select(a => a.ID));
                 actions.SelectedIndex = 1;

@@ -50,8 +50,8 @@ namespace _eldaLin
 
 
         /// <summary>
-        /// Encodes to BMP in memory; the Bitmap is built inside the using block while the stream is
-        /// still open.
+        /// Encodes to BMP in memory; the Bitmap returned is a copy of the one read from the stream,
+        /// so it stays usable after the stream is closed.
         /// </summary>
         public object ConvertBack(object value, Type targetType,
             object parameter, CultureInfo culture)
@@ -64,7 +64,8 @@ namespace _eldaLin
                 BitmapEncoder enc = new BmpBitmapEncoder();
                 enc.Frames.Add(BitmapFrame.Create(bitmapSource));
                 enc.Save(outStream);
-                bitmap = new System.Drawing.Bitmap(outStream);
+                using (Bitmap streamed = new System.Drawing.Bitmap(outStream))
+                    bitmap = new System.Drawing.Bitmap(streamed);
             }
 
             return bitmap;

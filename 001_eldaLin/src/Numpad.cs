@@ -392,9 +392,9 @@ namespace _eldaLin
                 {
                     // A running fade-in is left alone, so repeated show requests do not restart it
                     // from 0.
-                    if (fadeIn.GetCurrentState() == ClockState.Active)
+                    if (fadeIn.GetCurrentState(this) == ClockState.Active)
                         return;
-                    fadeIn.Stop();
+                    fadeIn.Stop(this);
                 }
             }
             catch
@@ -409,9 +409,9 @@ namespace _eldaLin
                 {
                     // A running fade-out must stop. Otherwise its Completed handler would hide the
                     // window that is being shown.
-                    if (fadeOut.GetCurrentState() != ClockState.Stopped)
+                    if (fadeOut.GetCurrentState(this) != ClockState.Stopped)
                     {
-                        fadeOut.Stop();
+                        fadeOut.Stop(this);
                     }
                 }
             }
@@ -436,9 +436,9 @@ namespace _eldaLin
                 Storyboard fadeOut = m_fadeOut;
                 if (null != fadeOut)
                 {
-                    if (fadeOut.GetCurrentState() == ClockState.Active)
+                    if (fadeOut.GetCurrentState(this) == ClockState.Active)
                         return;
-                    fadeOut.Stop();
+                    fadeOut.Stop(this);
                 }
             }
             catch
@@ -451,9 +451,9 @@ namespace _eldaLin
                 Storyboard fadeIn = m_fadeIn;
                 if (null != fadeIn)
                 {
-                    if (fadeIn.GetCurrentState() != ClockState.Stopped)
+                    if (fadeIn.GetCurrentState(this) != ClockState.Stopped)
                     {
-                        fadeIn.Stop();
+                        fadeIn.Stop(this);
                     }
                 }
             }
@@ -590,7 +590,7 @@ namespace _eldaLin
             {
                 // Stopping a pending fade-out drops its animated opacity, so the pointer coming
                 // back keeps the window shown.
-                m_fadeOut.Stop();
+                m_fadeOut.Stop(this);
             }
             catch
             {

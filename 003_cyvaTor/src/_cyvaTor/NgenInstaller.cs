@@ -63,7 +63,7 @@ namespace _cyvaTor
         /// <summary>
         /// Runs the ngen.exe that belongs to the runtime loading this installer, so the native
         /// images match that framework. With waitForExit false the process is started and left
-        /// running; exit codes are never read.
+        /// running; exit codes are never read. Only the handle is released afterwards.
         /// </summary>
         private static void ngen(string parameters, bool waitForExit)
         {
@@ -81,6 +81,7 @@ namespace _cyvaTor
             {
                 process.WaitForExit();
             }
+            process.Dispose();
         }
     }
 }

@@ -20,7 +20,8 @@ namespace _cyvaTor
         override protected void OnSourceChanged (briteza.Lcdcfg.Reader lcdcfgReader)
         {
             briteza.Lcdcfg.DeviceData device;
-            device = lcdcfgReader.Device (m_pid);
+            // A file with no entry for this pid clears the labels.
+            device = lcdcfgReader.Device (m_pid) ?? new briteza.Lcdcfg.DeviceData ();
 
             text_infoline.Text = device.Infoline;
             text_v3dk_p1.Text = device.Text (brasatra.V3DK.P1);

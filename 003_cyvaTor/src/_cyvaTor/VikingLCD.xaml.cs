@@ -17,9 +17,9 @@ namespace _cyvaTor
 
         protected override void OnSourceChanged(briteza.Lcdcfg.Reader lcdcfgReader)
         {
-            // Device returns null when the file has no entry for this product id; the lines below
-            // assume an entry is present.
-            briteza.Lcdcfg.DeviceData device = lcdcfgReader.Device(m_pid);
+            // Device returns null when the file has no entry for this product id; an empty device
+            // then clears the labels.
+            briteza.Lcdcfg.DeviceData device = lcdcfgReader.Device(m_pid) ?? new briteza.Lcdcfg.DeviceData();
 
             text_infoline.Text = device.Infoline;
 

@@ -25,13 +25,6 @@ namespace _cyvaTor
         private object m_disposed = false;
         public VirtualLCD ()
         {
-            // Width and Height are scaled by the layout transform so the window size covers the
-            // transformed content.
-            Point p = new Point(this.Width, this.Height);
-            Point finalSize = this.LayoutTransform.Value.Transform(p);
-            this.Width = finalSize.X;
-            this.Height = finalSize.Y;
-
             // One-shot retry timer: when reading the config fails, it fires once after 100 ms to
             // try again, and each later failure restarts it.
             m_timer = new System.Timers.Timer(100);
@@ -77,6 +70,18 @@ namespace _cyvaTor
             MouseLeftButtonUp += wndLCD_MouseLeftButtonUp;
             MouseRightButtonUp += wndLCD_MouseRightButtonUp;
             Closing += wndLCD_Closing;
+        }
+
+        protected override void OnInitialized(EventArgs e)
+        {
+            base.OnInitialized(e);
+            // Width and Height are scaled by the layout transform so the window size covers the
+            // transformed content. Both come from the derived window's markup, which is read only
+            // after this base constructor has run.
+            Point p = new Point(this.Width, this.Height);
+            Point finalSize = this.LayoutTransform.Value.Transform(p);
+            this.Width = finalSize.X;
+            this.Height = finalSize.Y;
         }
 
         public void Dispose()
@@ -322,13 +327,13 @@ namespace _cyvaTor
                 {
                     // A fade-in already running is left alone, so repeated show messages do not
                     // restart it.
-                    ClockState state = m_fadeIn.GetCurrentState();    // Can fail ???
+                    ClockState state = m_fadeIn.GetCurrentState(this);    // Can fail ???
                     if (state == ClockState.Active)
                     {
                         return; // Ignore begin if FadeIn is currently executing
                     }
 
-                    m_fadeIn.Stop();
+                    m_fadeIn.Stop(this);
 
                 }
 
@@ -336,9 +341,9 @@ namespace _cyvaTor
             catch { }
             try
             {
-                if (m_fadeOut != null && m_fadeOut.GetCurrentState() != ClockState.Stopped)
+                if (m_fadeOut != null && m_fadeOut.GetCurrentState(this) != ClockState.Stopped)
                 {
-                    m_fadeOut.Stop();
+                    m_fadeOut.Stop(this);
                 }
 
             }
@@ -359,21 +364,21 @@ namespace _cyvaTor
             {
                 if (m_fadeOut != null)
                 {
-                    ClockState state = m_fadeOut.GetCurrentState();
+                    ClockState state = m_fadeOut.GetCurrentState(this);
                     if (state == ClockState.Active)
                     {
                         return; // Ignore begin if FadeOut is currently executing
                     }
 
-                    m_fadeOut.Stop();
+                    m_fadeOut.Stop(this);
                 }
             }
             catch { }
             try
             {
-                if (m_fadeIn != null && m_fadeIn.GetCurrentState() != ClockState.Stopped)
+                if (m_fadeIn != null && m_fadeIn.GetCurrentState(this) != ClockState.Stopped)
                 {
-                    m_fadeIn.Stop();
+                    m_fadeIn.Stop(this);
                 }
             }
             catch { }

@@ -133,7 +133,7 @@ namespace briteza
                     {
                         try
                         {
-                            m_infoLineData.Slider = Convert.ToDouble(child.InnerText);
+                            m_infoLineData.Slider = Convert.ToDouble(child.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                         }
                         catch
                         {

@@ -37,7 +37,7 @@ namespace _galdaZo
             try
             {
                 // Load failures other than a missing file, such as malformed XML or a missing
-                // directory, fall to the last catch without a message and leave every property
+                // directory, fall to the last catch, which shows them, and leave every property
                 // null.
                 this.xmlDocument.Load(fileName);
 
@@ -167,8 +167,10 @@ namespace _galdaZo
                 // Reached when the culture element or a required child is missing.
                 System.Windows.Forms.MessageBox.Show("AppletXml: Missing element: " + exception.Message);
             }
-            catch (Exception)
-            { }
+            catch (Exception exception)
+            {
+                System.Windows.Forms.MessageBox.Show("AppletXml: " + exception.Message, "galdaZo");
+            }
         }
 
         public string Label

@@ -16,7 +16,7 @@ namespace _galdaZo
         private bool showAtStartup;
         private string showAtStartupText;
 
-        public List<Applet> AppletList;
+        public List<Applet> AppletList = new List<Applet>();
 
         public ControlXml()
         {
@@ -67,8 +67,8 @@ namespace _galdaZo
                     
                     string fileName = appletFileNode.InnerText;
                     // A bad number or boolean throws FormatException. Any exception ends loading:
-                    // applets read before it stay in the list, and an error before AppletList is
-                    // created leaves it null.
+                    // applets read before it stay in the list, and an error before this point
+                    // leaves the list empty.
                     int position = Int32.Parse(positionNode.InnerText);
                     bool enabled = Boolean.Parse(enableNode.InnerText);
 
@@ -90,8 +90,10 @@ namespace _galdaZo
             {
                 System.Windows.Forms.MessageBox.Show("galdaZo: Missing element: " + exception.Message);
             }
-            catch (Exception)
-            { }
+            catch (Exception exception)
+            {
+                System.Windows.Forms.MessageBox.Show("galdaZo: " + exception.Message, "galdaZo");
+            }
        }
 
         public int NumberOfEnabledApplets()

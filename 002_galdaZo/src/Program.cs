@@ -21,15 +21,19 @@ namespace _galdaZo {
                 }
             } catch (Exception ex) {
                 const string source = "galdaZo";
-                // The source is registered in the Application log on first use. Registering it
-                // needs administrative rights.
-                if (!EventLog.SourceExists(source))
-                    EventLog.CreateEventSource(source, "Application");
- 
-                EventLog log            = new EventLog();
-                log.Source              = source;
                 string msg              = string.Format("Exception: {0} \n\nStack: {1}", ex.Message, ex.StackTrace);
-                log.WriteEntry(msg, EventLogEntryType.Error);
+                try {
+                    // The source is registered in the Application log on first use. Registering it
+                    // needs administrative rights; without them the error is shown instead.
+                    if (!EventLog.SourceExists(source))
+                        EventLog.CreateEventSource(source, "Application");
+ 
+                    EventLog log            = new EventLog();
+                    log.Source              = source;
+                    log.WriteEntry(msg, EventLogEntryType.Error);
+                } catch (System.Security.SecurityException) {
+                    MessageBox.Show(msg, source);
+                }
             }
         }
     }

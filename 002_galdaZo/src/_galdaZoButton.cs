@@ -49,12 +49,14 @@ namespace _galdaZo
         protected override void OnMouseEnter(EventArgs e)
         {
             base.OnMouseEnter(e);
+            this.Image.Dispose();
             this.Image = Image.FromFile(applet.IconSelectedFileName);
             this.Cursor = Cursors.Hand;
         }
         protected override void OnMouseLeave(EventArgs e)
         {
             base.OnMouseLeave(e);
+            this.Image.Dispose();
             this.Image = Image.FromFile(applet.IconFileName);
             this.Cursor = Cursors.Default;
         }
@@ -64,10 +66,14 @@ namespace _galdaZo
             // A left press briefly shows the normal icon as press feedback. MouseUp restores the
             // selected icon because the pointer is still over the button.
             if (e.Button == MouseButtons.Left)
+            {
+                this.Image.Dispose();
                 this.Image = Image.FromFile(applet.IconFileName);
+            }
         }
         private void _galdaZoButton_MouseUp(object sender, MouseEventArgs e)
         {
+            this.Image.Dispose();
             this.Image = Image.FromFile(applet.IconSelectedFileName);
         }
         private void _galdaZoButton_MouseClick(object sender, MouseEventArgs e)
@@ -126,6 +132,13 @@ namespace _galdaZo
             this._galdaZoButtonContextMenuStrip.ResumeLayout(false);
             this.ResumeLayout(false);
          }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
 
         /// <summary>
         /// The menu holds only the delete item, so any item click disables this applet.

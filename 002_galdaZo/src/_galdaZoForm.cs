@@ -70,8 +70,14 @@ namespace _galdaZo
         {
             ControlFile = new ControlXml();
             // Clearing also removes the designer controls, which is why LayoutPanel adds them back
-            // first.
+            // first. The applet buttons and labels are not used again and are disposed.
+            Control[] removed = Controls.Cast<Control>().Where(c => c is _galdaZoButton || (c is Label && c != ShowAtStartupLabel)).ToArray();
             Controls.Clear();
+            foreach (Control control in removed)
+            {
+                toolTip1.SetToolTip(control, null);
+                control.Dispose();
+            }
             LayoutPanel(ControlFile);
         }
         

@@ -205,6 +205,12 @@ namespace Tests.GaldaZo
             File.Delete(install.Home + "galdaZo/galdaZo.xml");
             Assert.StartsWith("galdaZo:  Missing XML file:", Install.MessagesOf(() => new ControlXml()));
 
+            // A control file that does not parse is reported, and the panel opens with no applets.
+            File.WriteAllText(install.Home + "galdaZo/galdaZo.xml", "<Control><ShowAtStartup>True");
+            _galdaZoForm form = null;
+            Assert.StartsWith("galdaZo: Unexpected end of file", Install.MessagesOf(() => form = Start()));
+            Assert.Empty(Buttons(form));
+
             string file = Write("Broken.xml", "<Applet><en-US><Label>B</Label></en-US></Applet>");
             Assert.StartsWith("AppletXml: Missing element:", Install.MessagesOf(() => new AppletXml(file)));
         }

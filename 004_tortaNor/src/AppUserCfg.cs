@@ -57,10 +57,15 @@ namespace _tortaNor
                     {
                         Thread.Sleep(200);
                     }
+                    catch (XmlException)
+                    {
+                        // Malformed XML does not mend by waiting: it goes to the handler below,
+                        // which names the file and the parse error.
+                        throw;
+                    }
                     catch (Exception) 
                     {
-                        // Any other load failure, such as malformed XML, is retried the same way
-                        // as a busy file.
+                        // Any other load failure is retried the same way as a busy file.
                         Thread.Sleep(200);
                     }
                 }

@@ -217,8 +217,9 @@ namespace _tortaNor
             {
                 MessageBox.Show("BaseCfg: Missing xxxx element: " + ex.Message, "tortaNor");
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("BaseCfg: Exception: " + ex.Message, "tortaNor");
             }
         }
 

@@ -70,8 +70,10 @@ namespace _tortaNor
             bool listChangedCondition = this.RaiseListChangedEvents;
             this.RaiseListChangedEvents = false;
 
-            // clear entire list and rebuild
+            // clear entire list and rebuild. As in the constructor, a saved ID that no longer
+            // matches a profile leaves its lastCfgN field null.
             this.Clear();
+            lastCfg1 = lastCfg2 = lastCfg3 = lastCfg4 = lastCfg5 = null;
             this.Add(new CategorizedListElement(CategorizedListEntryType.CategoryName, "STR_LAST_VIEWED_PROFILES", "Last Viewed Profiles"));
             CfgInfo cfgInfo;
             if ((cfgInfo = cfgList.FindDisplayNameIDCfgInfo(Properties.Settings.Default.LastCfg1)) != null)
@@ -143,7 +145,7 @@ namespace _tortaNor
                 }
             }
             // did not find it with an equals display name id?  bizzarre
-            return selIndex;
+            return -1;
         }
 
         /// <summary>

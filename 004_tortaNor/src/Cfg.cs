@@ -2200,11 +2200,13 @@ namespace _tortaNor
         private bool GetBestButtonAttributes(Device device, Button targetButton,
             AppUserCfg userCfg, AppDefCfg defCfg, BaseCfg baseCfg)
         {
-            // ReadOnly and Hidden are alternatives here. If ReadOnly resolves, Hidden is not
-            // looked up in this call.
+            // ReadOnly and Hidden are each resolved, like the other button properties; the result
+            // tells whether either of them was found.
             if (GetBestButtonAttribute_ReadOnly(device, targetButton,
                 userCfg, defCfg, baseCfg) == true)
             {
+                GetBestButtonAttribute_Hidden(device, targetButton,
+                    userCfg, defCfg, baseCfg);
                 return true;
             }
             else if (GetBestButtonAttribute_Hidden(device, targetButton,
@@ -3964,7 +3966,7 @@ namespace _tortaNor
                     userCfg.SaveElement(userCfg.CreateIfNeeded(fromDevice), axisFilter);
 
                     // update INSERTION icon to override icon
-                    fromDevice.AxisFilter.State = CfgPropertyState.FromUserCfg;
+                    axisFilter.State = CfgPropertyState.FromUserCfg;
 
                     return true;
                 }
@@ -4378,16 +4380,18 @@ namespace _tortaNor
                 Device device = m_appUserCfg.DeviceList[deviceInfo.Name];
                 if (device != null)
                 {
-                    // This searches the device's flat ButtonList, not its banks, so a user button
-                    // stored only inside a bank is not cleared here.
-                    if (device.ButtonList != null)
+                    // The user button is looked up in the device's current bank, where
+                    // SaveButtonOutputActionID stores it.
+                    ButtonBank bank = device.ButtonBankList.SelectCurrent(
+                        device.CurrentButtonBank);
+                    if (bank != null)
                     {
-                        Button btn = device.ButtonList.Select(button);
+                        Button btn = bank.ButtonList.Select(button);
                         if (btn != null)
                         {
                             if (btn.Output.ActionID.State == CfgPropertyState.FromUserCfg)
                             {
-                                btn.Output.ActionID.State = CfgPropertyState.Missing;
+                                bank.ButtonList.Remove(btn);
                                 m_appUserCfg.Save();
                             }
                         }

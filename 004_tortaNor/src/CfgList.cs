@@ -56,11 +56,12 @@ namespace _tortaNor
                 return;
             }
 
-            string[] fullEntries = Directory.GetFiles(strPath + "Cfg", "*.xml");
             String userCfgPath = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\dravaNo\\obviRoWare\\Cfg";
             string fileNameAtException = "unknown";
             try
             {
+                // A missing or unreadable Cfg folder is reported below and keeps the list as it was.
+                string[] fullEntries = Directory.GetFiles(strPath + "Cfg", "*.xml");
                 // Clear the internal list and fill it from file
                 RaiseListChangedEvents = false;
                 this.Clear();
@@ -191,6 +192,7 @@ namespace _tortaNor
             {
                 // Runs even after an error, so bindings refresh with whatever was loaded before
                 // the failure.
+                RaiseListChangedEvents = true;
                 ResetBindings();
             }
         }

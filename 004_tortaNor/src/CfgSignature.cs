@@ -84,10 +84,13 @@ namespace _tortaNor
 
         /// <summary>
         /// All text compares ignore case. The search mode counts only when this caption is
-        /// non-empty, so the check is not symmetric. A null otherSig throws.
+        /// non-empty, so the check is not symmetric. A null otherSig is not equal.
         /// </summary>
         public bool Equals(CfgSignature otherSig)
         {
+            if ((System.Object)otherSig == null)
+                return false;
+
             if (!this.ModuleName.Equals(otherSig.ModuleName, StringComparison.InvariantCultureIgnoreCase))
                 return false;
 

@@ -66,11 +66,11 @@ namespace _tortaNor
 
             // find the selected cfg file
             string cfgFile = "";
-            // Looks up by display name with no break, so if several entries share a display name
-            // the last one is used.
+            // Looks up by file name, so the selected entry is found even when several entries share
+            // a display name.
             foreach (CfgInfo info in UserCfgList)
             {
-                if (info.DisplayName == ((CfgInfo)(UserCfgs_ListBox.SelectedItem)).DisplayName)
+                if (info.FileName == ((CfgInfo)(UserCfgs_ListBox.SelectedItem)).FileName)
                 {
                     cfgFile = info.FileName;
                 }
@@ -82,8 +82,15 @@ namespace _tortaNor
             }
             if (saveFile.FileName.Length > 0)
             {
-                // Overwrites an existing destination file. Copy errors are not caught here.
-                File.Copy(cfgFile, saveFile.FileName, true);
+                // Overwrites an existing destination file. A failed copy is reported, as in Import.
+                try
+                {
+                    File.Copy(cfgFile, saveFile.FileName, true);
+                }
+                catch (Exception ee)
+                {
+                    MessageBox.Show("Exception " + ee.ToString() + " copying file", "tortaNor");
+                }
             }
         }
 

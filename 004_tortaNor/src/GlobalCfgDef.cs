@@ -141,8 +141,8 @@ namespace _tortaNor
                 LEDsEnabled = new BoolWithState(true, CfgPropertyState.Missing);
                 OSDEnabled = new BoolWithState(true, CfgPropertyState.Missing);
                 FileName = Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\dravaNo\\obviRoWare", "Home Directory", "").ToString() + "Cfg\\Global_Def.xml";
-                // Load also throws for bad XML. That error lands in the general catch below with
-                // no message, leaving the built-in values.
+                // Load also throws for bad XML. That error lands in the general catch below, which
+                // shows it and leaves the built-in values.
                 xmlDocument.Load(FileName);
 
                 XmlNode node;
@@ -189,8 +189,9 @@ namespace _tortaNor
             {
                 MessageBox.Show("GlobalDefCfg: Missing element: " + e.Message, "tortaNor");
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show("GlobalDefCfg: Exception: " + e.Message, "tortaNor");
             }
         }
     } // class GlobalDefCfg
@@ -305,8 +306,9 @@ namespace _tortaNor
             {
                 MessageBox.Show("GlobalUserCfg: Missing element: " + e.Message, "tortaNor");
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show("GlobalUserCfg: Exception: " + e.Message, "tortaNor");
             }
         }
 

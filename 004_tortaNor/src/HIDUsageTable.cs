@@ -243,11 +243,11 @@ namespace _tortaNor
             new HIDUsageIDTable_Entry(0x2A, 0x00E, (uint)Keys.Back, (uint)Keys.Back, "Back"),    // Backspace
             new HIDUsageIDTable_Entry(0x2B, 0x00F, (uint)Keys.Tab,  (uint)Keys.Tab,    "Tab"),
             new HIDUsageIDTable_Entry(0x2C, 0x039, (uint)Keys.Space, (uint)Keys.Space,  "Space"),
-            new HIDUsageIDTable_Entry(0x2D, 0x00C, (uint)Keys.OemMinus,   (uint)Keys.OemMinus,    "Subtract"),
+            new HIDUsageIDTable_Entry(0x2D, 0x00C, (uint)Keys.OemMinus,   (uint)Keys.OemMinus,    "OemMinus"),
             new HIDUsageIDTable_Entry(0x2E, 0x00D, (uint)Keys.Oemplus,  (uint)Keys.Oemplus,   "Oemplus"),
             new HIDUsageIDTable_Entry(0x2F, 0x01A, (uint)Keys.OemOpenBrackets, (uint)Keys.OemOpenBrackets,    "OemOpenBrackets"),
             new HIDUsageIDTable_Entry(0x30, 0x01B, (uint)Keys.OemCloseBrackets, (uint)Keys.OemCloseBrackets,   "OemCloseBrackets"),
-            new HIDUsageIDTable_Entry(0x31, 0x02B, (uint)Keys.OemPipe,  (uint)Keys.OemBackslash,     "OemPipe"),
+            new HIDUsageIDTable_Entry(0x31, 0x02B, (uint)Keys.OemPipe,  (uint)Keys.OemPipe,     "OemPipe"),
             new HIDUsageIDTable_Entry(0x32, 0x000, (uint)Keys.None, (uint)Keys.None,   "None"),
             new HIDUsageIDTable_Entry(0x33, 0x027, (uint)Keys.OemSemicolon, (uint)Keys.OemSemicolon,    "OemSemicolon"),
             new HIDUsageIDTable_Entry(0x34, 0x028, (uint)Keys.OemQuotes,    (uint)Keys.OemQuotes,       "OemQuotes"),

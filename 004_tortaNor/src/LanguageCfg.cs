@@ -56,8 +56,9 @@ namespace _tortaNor
             {
                 MessageBox.Show("LanguageDefCfg: Invalid xxxx format: " + e.Message, "tortaNor");
             }
-            catch (IOException)
+            catch (IOException e)
             {
+                MessageBox.Show("LanguageDefCfg:  Missing required LocalizationTables file: " + e.Message, "tortaNor");
             }
             catch (NullReferenceException e)
             {
@@ -168,16 +169,17 @@ namespace _tortaNor
             {
                 MessageBox.Show("LanguageUserCfg: Missing xxxx element: " + e.Message, "tortaNor");
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show("LanguageUserCfg: Exception: " + e.Message, "tortaNor");
             }
         }
 
         internal void Save()
         {
-            // Nothing is written when there are no macros, so an existing user file is left as it
-            // was.
-            if (macroTable.Count == 0)
+            // With no macros and no user file loaded, nothing is written. A loaded file is written
+            // even with no macros left, so deleted macros stay deleted.
+            if (macroTable.Count == 0 && xmlDocument.DocumentElement == null)
                 return;
 
             // With no user file loaded, a minimal root is created so the MacroTable element has a

@@ -41,6 +41,12 @@ namespace _tortaNor
 
         public bool Save()
         {
+            // There is no default password: remote touch is saved as on only once one is set.
+            if (Enabled && Password.Length < 3)
+            {
+                MessageBox.Show("The Password must be 3 or more characters", "tortaNor");
+                return false;
+            }
             return this.WriteXML();
         }
 
@@ -86,8 +92,8 @@ namespace _tortaNor
         {
             get 
             {
-                // A fresh RemoteServerData carries the defaults (machine host name, fixed
-                // password, enabled), so this compares against those.
+                // A fresh RemoteServerData carries the defaults (machine host name, no
+                // password, disabled), so this compares against those.
                 return (m_serverCfg == new RemoteServerData());
             }
         }
@@ -202,9 +208,11 @@ namespace _tortaNor
                     XmlNode enableNode = xmlDocument.DocumentElement.SelectSingleNode(@"//Service/Enable", namespaceManager);
                     if (enableNode != null)
                     {
-                        // Only write the setting if there is a value
-                        if (enableNode.InnerText.Length > 0)
-                            m_cfgCache.Enabled = bool.Parse(enableNode.InnerText);
+                        // Only write the setting if there is a value; one that is not a boolean
+                        // keeps the default too, and Name and Password are still read.
+                        bool enabled;
+                        if (bool.TryParse(enableNode.InnerText, out enabled))
+                            m_cfgCache.Enabled = enabled;
                     }
                     XmlNode nameNode = xmlDocument.DocumentElement.SelectSingleNode(@"//Service/Name", namespaceManager);
                     if (nameNode != null)
@@ -285,6 +293,9 @@ namespace _tortaNor
                     xmlDocument.LoadXml("<?xml version='1.0' encoding='UTF-8' standalone='no'?>"
                                            + "<RemoteServerCfg Default='false' xmlns='' CfgFormatVersion='1.0' ThisFileVersion='1.0'>"
                                            + "</RemoteServerCfg>");
+                    // The skeleton holds only defaults, so every setting that differs from them
+                    // is written, not just the edited ones.
+                    m_cfgCache = new RemoteServerData();
                 }
 
                 WriteToXml(xmlDocument, namespaceManager);
@@ -297,6 +308,11 @@ namespace _tortaNor
                     {
                         xmlDocument.Save(userXmlFileName);
                         tfSaved = true;
+                        // Only a written file refreshes the cache. It must be refreshed before
+                        // IsChanged is reset, otherwise the recomputation in the IsChanged setter
+                        // would still see a difference.
+                        m_cfgCache = (RemoteServerData)ServerCfg.Clone();
+                        IsChanged = false;
                         break;
                     }
                     catch (IOException)
@@ -397,11 +413,6 @@ namespace _tortaNor
                     passwordNode.InnerText = ServerCfg.Password;
                 }
 			}
-			
-			// The cache must be refreshed before IsChanged is reset, otherwise the recomputation
-			// in the IsChanged setter would still see a difference.
-			m_cfgCache = (RemoteServerData)ServerCfg.Clone();
-			IsChanged = false;
 		}
         private class RemoteServerData : ICloneable, IRemoteConfiguration
         {
@@ -409,8 +420,8 @@ namespace _tortaNor
             /// The machine name is the fallback if the host-name call below does not replace it.
             /// </summary>
             private String m_serviceName = Environment.MachineName;
-            private String m_password = "1234";
-            private bool m_enabled = true;
+            private String m_password = "";
+            private bool m_enabled = false;
 
             public RemoteServerData()
             {

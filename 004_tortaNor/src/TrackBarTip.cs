@@ -78,6 +78,11 @@ namespace _tortaNor {
 			set
 			{
 				int semiMax = (Maximum - Minimum + 1)/2;
+				// Values below DomainMin are raised to it, so they land on position 1.
+				if (value < DomainMin)
+				{
+					value = DomainMin;
+				}
 				if ((value >= DomainMin) && (value <= 1))
 				{
 					// Positions of zero or less are raised to 1, so DomainMin itself lands on
@@ -90,8 +95,7 @@ namespace _tortaNor {
 				}
 				else
 				{
-					// Values above DomainMax are clamped; values below DomainMin fall through to
-					// this branch and produce a position under semiMax.
+					// Values above DomainMax are clamped.
 					if (value > DomainMax)    
 					{
 						value = DomainMax;

@@ -25,8 +25,11 @@ namespace _tortaNor
             else if (this.DeviceInfoList.Count == 1)
             {
                 // With a single device there is nothing to choose, so the selector and the
-                // per-device motion and button tabs are hidden.
+                // per-device motion and button tabs are hidden. The hidden selector still holds
+                // the device, which makes it the current device as with several devices.
                 CurrentDevice_ComboBox.Hide();
+                UniqueDeviceInfoList = new DeviceInfoList(DeviceInfoList);
+                deviceInfoListBindingSource.DataSource = UniqueDeviceInfoList;
 
                 // suspend the tab control layout so that we can add/remove tabs 
                 // atomically after changing the CurrentDevice combobox entries
@@ -237,10 +240,11 @@ namespace _tortaNor
                         foreach (DeviceInfo deviceInfo in DeviceInfoList)
                         {
                             // Each device gets its own unmanaged 5124-byte buffer for the event.
-                            // It is freed at the bottom of the loop, or just before the early
-                            // return on a device change. Any new exit path out of this loop has to
-                            // free it too.
+                            // The finally at the bottom of the loop frees it on every way out,
+                            // the early return on a device change and an exception included.
                             IntPtr _3DRetEvt = Marshal.AllocHGlobal(5124);
+                            try
+                            {
                             if (SiApp.SiGetEvent(deviceInfo.DevHdl, 0, ref EventData, _3DRetEvt) == SiApp.SpwRetVal.SI_IS_EVENT)
                             {
                                 // Only the type field is read at first. The same buffer is then
@@ -383,12 +387,11 @@ namespace _tortaNor
                                             CloseAllDevices();
                                             GetDeviceListAndSetCurrentDevice();
 
-							                // The event has already been decoded, so the buffer
-							                // can be released before returning. CloseAllDevices
-							                // and GetDeviceListAndSetCurrentDevice have replaced
+							                // The finally below releases the buffer on this
+							                // return. CloseAllDevices and
+							                // GetDeviceListAndSetCurrentDevice have replaced
 							                // DeviceInfoList, so the foreach must not keep
 							                // iterating over the old list.
-							                Marshal.FreeHGlobal( _3DRetEvt );
                                             // we have received a device change event from the driver, which means that we have to update the lists of available devices
                                             return;
                                         }
@@ -401,8 +404,11 @@ namespace _tortaNor
                                         break;
                                 }
                             }
-
+                            }
+                            finally
+                            {
 							Marshal.FreeHGlobal( _3DRetEvt );
+                            }
                         }
                     }
                 }
@@ -968,9 +974,9 @@ namespace _tortaNor
             DeviceInfo deviceInfo = (DeviceInfo)UniqueDeviceInfoList[e.Index];
             e.ItemHeight = comboBox.ItemHeight;
 
-            // Height and width are used the other way round from the DrawItem scaling. For a 64x32
-            // image and a 16-pixel item, this gives 32*16/64 = 8.
-            e.ItemWidth = (deviceInfo.GetSmallImage().Height * e.ItemHeight) / deviceInfo.GetSmallImage().Width;
+            // The width is scaled to the item height as in DrawItem. For a 64x32 image and a
+            // 16-pixel item, this gives 64*16/32 = 32.
+            e.ItemWidth = (deviceInfo.GetSmallImage().Width * e.ItemHeight) / deviceInfo.GetSmallImage().Height;
 			Console.WriteLine( "CurrentDevice_ComboBox_MeasureItem: Height=" + e.ItemHeight + " Width= " + e.ItemWidth + " for e.Index:" + e.Index );
 		}
 

@@ -715,9 +715,9 @@ namespace _tortaNor
 		{
 			MaskedTextBox textBox = ( MaskedTextBox )sender;
 			Console.WriteLine( "Touch_Password_MaskedTextBox_Validating" );
-			// A password shorter than 3 characters puts the stored one back and keeps focus in the
-			// box.
-			if( textBox.Text.Length < 3 )
+			// While remote touch is enabled, a password shorter than 3 characters puts the stored
+			// one back and keeps focus in the box.
+			if( Touch_Enable_CheckBox.Checked && textBox.Text.Length < 3 )
 			{
 				textBox.Text = remoteServerConfiguration.Password;
 				MessageBox.Show( "The Password must be 3 or more characters", "tortaNor" );

@@ -39,7 +39,9 @@ namespace _tortaNor
             {
                 theForm.AdvancedMotion_SelectAxisTable.SetAxisLists(theForm.CurrentCfg, theForm.CurrentDevice);
                 // Cell painting is hooked here, so the grey bottom row only appears after the
-                // configuration has been loaded into the page.
+                // configuration has been loaded into the page. The hook of an earlier load is
+                // taken off first, so that one stays.
+                theForm.AdvancedMotion_TableLayoutPanel.CellPaint -= new TableLayoutCellPaintEventHandler(OnCellPaint);
                 theForm.AdvancedMotion_TableLayoutPanel.CellPaint += new TableLayoutCellPaintEventHandler(OnCellPaint);
             }
             internal void LayoutAxisActions_App(_tortaNorForm theForm)
@@ -84,8 +86,12 @@ namespace _tortaNor
 
                 // Clearing removes the previous flow panel and the shared option controls. The
                 // shared controls are created once in the constructor and re-added on every
-                // layout, so their settings carry over between axes.
+                // layout, so their settings carry over between axes. The previous flow panel,
+                // always added first, is disposed with its buttons.
+                Control oldActionsFlowPanel = (theForm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? theForm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
                 theForm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
+                if (oldActionsFlowPanel is FlowLayoutPanel)
+                    oldActionsFlowPanel.Dispose();
                 theForm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 theForm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -247,7 +253,10 @@ namespace _tortaNor
                 actionsFlowPanel.WrapContents = false;
                 actionsFlowPanel.Margin = new Padding(5, 0, 0, 0);
 
+                Control oldActionsFlowPanel = (frm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? frm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
+                if (oldActionsFlowPanel is FlowLayoutPanel)
+                    oldActionsFlowPanel.Dispose();
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -327,7 +336,10 @@ namespace _tortaNor
                 actionsFlowPanel.WrapContents = false;
                 actionsFlowPanel.Margin = new Padding(5, 0, 0, 0);
 
+                Control oldActionsFlowPanel = (frm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? frm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
+                if (oldActionsFlowPanel is FlowLayoutPanel)
+                    oldActionsFlowPanel.Dispose();
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -401,7 +413,10 @@ namespace _tortaNor
                 actionsFlowPanel.WrapContents = false;
                 actionsFlowPanel.Margin = new Padding(5, 0, 0, 0);
 
+                Control oldActionsFlowPanel = (frm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? frm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
+                if (oldActionsFlowPanel is FlowLayoutPanel)
+                    oldActionsFlowPanel.Dispose();
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -471,7 +486,10 @@ namespace _tortaNor
                 actionsFlowPanel.WrapContents = false;
                 actionsFlowPanel.Margin = new Padding(5, 0, 0, 0);
 
+                Control oldActionsFlowPanel = (frm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? frm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
+                if (oldActionsFlowPanel is FlowLayoutPanel)
+                    oldActionsFlowPanel.Dispose();
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -528,6 +546,7 @@ namespace _tortaNor
                 {
                     SolidBrush b = new SolidBrush(Color.FromArgb(239,239,239));
                     e.Graphics.FillRectangle(b, e.CellBounds);
+                    b.Dispose();
                 }
 
             }
@@ -640,6 +659,7 @@ namespace _tortaNor
                     if (currentCfg.AppUserCfg != null)
                         currentCfg.AppUserCfg.Save();
                 }
+                manageLaunchApplicationsForm.Dispose();
             }
 
             void Manage_ButtonActions_DLL(Cfg currentCfg)
@@ -650,6 +670,7 @@ namespace _tortaNor
                     if (currentCfg.AppUserCfg != null)
                         currentCfg.AppUserCfg.Save();
                 }
+                manageLaunchDLLForm.Dispose();
             }
 
             private bool Manage_ButtonActions_Macro(Cfg currentCfg)

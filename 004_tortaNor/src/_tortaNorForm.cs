@@ -545,13 +545,13 @@ namespace _tortaNor
         private void FillQualifiersForm(CfgSignature cfgSig)
         {
             qualifiersForm.ExeName = cfgSig.ModuleName;
-            // Empty class name or caption leaves the value already in the form. The caption search
-            // mode is copied only when a caption is present.
-            if (cfgSig.WindowClassName.Length > 0)
-                qualifiersForm.ClassName = cfgSig.WindowClassName;
+            // The class name and caption are copied even when empty, so that no earlier or
+            // cancelled value stays in the form. The caption search mode is copied only when a
+            // caption is present.
+            qualifiersForm.ClassName = cfgSig.WindowClassName;
+            qualifiersForm.Caption = cfgSig.WindowCaption;
             if (cfgSig.WindowCaption.Length > 0)
             {
-                qualifiersForm.Caption = cfgSig.WindowCaption;
                 qualifiersForm.CaptionSearch = cfgSig.WindowCaptionSearch;
             }
         }

@@ -43,8 +43,10 @@ namespace _tortaNor
             #region Load installed Cfg templates in %home%\Cfg.
 
             // Go through all the CFG templates in the obviRoWare\Cfg subdirectory
-            // and load the template's name.
-            String[] homePaths = System.IO.Directory.GetFiles(home + "Cfg", "*.xml");
+            // and load the template's name. A missing subdirectory gives no templates, as
+            // for the user's folder below.
+            String[] homePaths = System.IO.Directory.Exists(home + "Cfg")
+                ? System.IO.Directory.GetFiles(home + "Cfg", "*.xml") : new String[0];
 
             // First go through the templates in the user's Application Data
             // Cfg dir, which may hold extra templates.
@@ -389,10 +391,8 @@ namespace _tortaNor
             if (setPathNode == null)
                 setPathNode = parentNode.AppendChild(parentNode.OwnerDocument.CreateElement(elementName, ""));
 
-            // This overload writes decimal, unlike the hex ToString and Parse, so "1F" read in
-            // comes back out as "31" and will not parse as the same hex value. Use the format
-            // overload with "X" to keep them matching.
-            setPathNode.InnerText = this.Value.ToString();
+            // Written in hex like ToString, so Parse reads the same value back.
+            setPathNode.InnerText = this.Value.ToString("X", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public void WriteToXml(System.Xml.XmlNode parentNode, string elementName, string format, System.Xml.XmlNamespaceManager namespaceManager)
@@ -765,6 +765,7 @@ namespace _tortaNor
 
         public HIDButtonIDWithState()
         {
+            this.Value = new HIDButtonID();
             this.State = CfgPropertyState.Missing;
         }
 

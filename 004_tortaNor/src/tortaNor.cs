@@ -964,13 +964,12 @@ namespace _tortaNor
                 // ButtonID then keeps its earlier value.
                 if (buttonIDNode == null) throw new NullReferenceException();
                 ButtonID = new HIDButtonIDWithState(buttonIDNode.InnerText, state);
-                // A missing Label also lands in the catch, showing the ButtonID message even
-                // though the ID was read.
+                // A missing Label also lands in the catch, after the ID was read.
                 Label = new StringWithState(labelNode.InnerText, state);
             }
             catch (NullReferenceException)
             {
-                MessageBox.Show("ButtonInfoButton:ReadFromXml: Button missing ButtonID node",
+                MessageBox.Show("ButtonInfoButton:ReadFromXml: Button missing either ButtonID or Label node",
                     "tortaNor");
             }
         }

@@ -58,6 +58,8 @@ namespace Tests.TortaNor
             File.WriteAllText(userCfg + "Desktop.xml", string.Format(Profile, "STR_DESKTOP", "explorer.exe", "<Transport>S80</Transport>",
                 "<Devices><Device><Name>SpaceNavigator</Name><VendorID>046D</VendorID><ProductID>C626</ProductID><CurrentButtonBank>Default</CurrentButtonBank>" +
                 "<Axis><Input><ActionID>HIDMultiAxis_X</ActionID><Min>-350</Min><Max>350</Max></Input><Output><ActionID>HIDMultiAxis_X</ActionID><Reversed>true</Reversed></Output></Axis>" +
+                "</Device><Device><Name>SpaceMouse Pro</Name><VendorID>046D</VendorID><ProductID>C62B</ProductID>" +
+                "<ButtonBank Default='true'><ID>Default</ID><Button ReadOnly='true' Hidden='false'><Input><ActionID>HIDButton_1</ActionID></Input><Output><ActionID>Driver_Fit</ActionID></Output></Button></ButtonBank>" +
                 "</Device></Devices>"));
             File.WriteAllText(userCfg + "Global_User.xml", "<Global><Settings><OverallScale>2</OverallScale></Settings></Global>");
 
@@ -77,6 +79,10 @@ namespace Tests.TortaNor
             Assert.Equal(2.0, y.Output.Scale.Value);
             Assert.Equal(CfgPropertyState.FromDefaultCfg, y.Output.Scale.State);
             Assert.Equal(15, cfg.FullDeviceList["SpaceMouse Pro"].ButtonList.Count);
+            // Not the current device, so only the merge has filled its buttons: both flags come from the user.
+            Button pro1 = cfg.FullDeviceList["SpaceMouse Pro"].ButtonList.Select(new ButtonInputActionID("HIDButton_1", CfgPropertyState.Unknown));
+            Assert.True(pro1.ReadOnly.Value);
+            Assert.Equal(CfgPropertyState.FromUserCfg, pro1.Hidden.State);
             Assert.Equal("Driver_Menu", cfg.ButtonAssignmentList.First().ButtonActionID.Value);
 
             Assert.Equal(2.0, cfg.OverallScale.Value);
@@ -102,10 +108,14 @@ namespace Tests.TortaNor
             cfg.ButtonAssignmentList.First().ButtonActionID = new ButtonActionID("Driver_Top");
             cfg.AppOverallScale.Value = 1.5;
             cfg.AppOverallScale.State = CfgPropertyState.ChangedNotSaved;
+            cfg.AxisFilter.Value = AxisFilter.Dominant;
             Install.Call(cfg, "CreateAppUserCfg");
             MacroEntry macro = new MacroEntry("Copy") { Type = MacroType.KeyStroke, KeyStroke = new MacroKeyStroke("6") };
             cfg.AppUserCfg.macroTable.Add(macro.ID, macro);
             SaveAll(cfg);
+            // The filter that came from the default profile is now the user's; the default's own stays put.
+            Assert.Equal(CfgPropertyState.FromUserCfg, cfg.AxisFilter.State);
+            Assert.Equal(CfgPropertyState.FromDefaultCfg, cfg.AppDefCfg.DeviceList["SpaceNavigator"].AxisFilter.State);
 
             Assert.True(File.Exists(userCfg + "Desktop.xml"));
             Cfg saved = Open(Profiles().FindDisplayNameIDCfgInfo("STR_DESKTOP"), "SpaceNavigator");
@@ -118,13 +128,37 @@ namespace Tests.TortaNor
             Assert.Equal(0.5, savedHalf.Output.Max.Value);
             Assert.Equal("Driver_Top", saved.ButtonAssignmentList.First().ButtonActionID.Value);
             Assert.Equal(1.5, saved.AppOverallScale.Value);
+            Assert.Equal(AxisFilter.Dominant, saved.AxisFilter.Value);
             MacroEntry savedMacro = (MacroEntry)saved.AppUserCfg.macroTable["Copy"];
             Assert.Equal(MacroType.KeyStroke, savedMacro.Type);
             Assert.Equal(6, savedMacro.KeyStroke.UsageID);
+            // Macros deleted from the user's language file stay deleted.
+            File.WriteAllText(userCfg + "en-US_User.xml", "<LocalizationTables><MacroTable><MacroEntry><ID>Old</ID><KeyStroke>4</KeyStroke></MacroEntry></MacroTable></LocalizationTables>");
+            LanguageUserCfg language = new LanguageUserCfg(new LanguageDefCfg());
+            language.MacroTable.Clear();
+            Install.Call(language, "Save");
+            Assert.Empty(new LanguageUserCfg(new LanguageDefCfg()).MacroTable);
 
+            Button button1 = saved.FullDeviceList["SpaceNavigator"].ButtonList.Select(new ButtonInputActionID("HIDButton_1", CfgPropertyState.Unknown));
+            Assert.Equal("Driver_Menu", saved.ResetButton(saved.CurrentDevice, button1).Output.ActionID.Value.Value);
             saved.AppOverallScale = saved.Reset_AppOverallScale(saved.AppOverallScale);
             Assert.Equal(CfgPropertyState.Missing, saved.AppOverallScale.State);
             Assert.DoesNotContain("OverallScale", File.ReadAllText(userCfg + "Desktop.xml"));
+            Cfg reset = null;
+            Assert.Equal("", Install.MessagesOf(() => reset = Open(Profiles().FindDisplayNameIDCfgInfo("STR_DESKTOP"), "SpaceNavigator")));
+            Assert.Equal("Driver_Menu", reset.ButtonAssignmentList.First().ButtonActionID.Value);
+        }
+
+        [Fact]
+        public void AxisFilter_SavedOverTheDefaultIsResetToIt()
+        {
+            Cfg cfg = Open(Profiles().FindDisplayNameIDCfgInfo("STR_DESKTOP"), "SpaceNavigator");
+            Assert.Equal(CfgPropertyState.FromDefaultCfg, cfg.AxisFilter.State);
+            cfg.AxisFilter.Value = AxisFilter.Dominant;
+            SaveAll(cfg);
+            cfg.AxisFilter = cfg.ResetAxisFilter(cfg.CurrentDevice, cfg.AxisFilter);
+            Assert.Equal(CfgPropertyState.FromDefaultCfg, cfg.AxisFilter.State);
+            Assert.DoesNotContain("Dominant", File.ReadAllText(userCfg + "Desktop.xml"));
         }
 
         [Fact]
@@ -136,6 +170,8 @@ namespace Tests.TortaNor
 
             CfgInfo found = Profiles().FindCfgSignature(new CfgSignature("gedit.exe", "Gedit", "Untitled Document 1", WindowCaptionSearch.PerfectMatch));
             Assert.Equal("Text editor", found.DisplayNameID);
+            Assert.False(found.CfgSignature == null);
+            Assert.True(found.CfgSignature != null);
             Type exeScore = typeof(Cfg).Assembly.GetType("_tortaNor.ExeScore");
             Func<string, string, int> score = (className, caption) => (int)exeScore.GetProperty("Score").GetValue(
                 Activator.CreateInstance(exeScore, found.CfgSignature, new CfgSignature("gedit.exe", className, caption, WindowCaptionSearch.Anywhere)));
@@ -172,6 +208,27 @@ namespace Tests.TortaNor
             AppUserCfg twice = new AppUserCfg(list.FindDisplayNameIDCfgInfo("Twice"));
             Assert.Equal(4, ((MacroEntry)twice.macroTable["M"]).KeyStroke.UsageID);
             Assert.Empty(twice.DeviceList);
+            // A profile that no row shows is not found, before and after all profiles are shown.
+            CategorizedList rows = new CategorizedList(list);
+            CfgInfo gone = new CfgInfo { DisplayNameID = "Gone" };
+            Assert.Equal(-1, rows.GetSelectIndex(gone, list));
+            Assert.Equal(-1, rows.GetSelectIndex(gone, list));
+
+            // A base file that does not parse is reported.
+            Cfg any = new Cfg(null);
+            File.WriteAllText(install.Home + "Cfg/Base.xml", "<Base><Devices>");
+            Assert.Contains("BaseCfg: ", Install.MessagesOf(() => new Cfg(null)));
+            // A home without its Cfg folder gives no templates, and the profile list reports it.
+            Directory.Move(install.Home + "Cfg", install.Home + "Cfg.gone");
+            Assert.Empty(new CfgTemplateList(any));
+            Assert.Contains("CfgList: RefillList: Exception: ", Install.MessagesOf(() => Profiles()));
+            // A LogLevel written without a format reads back as the same value.
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<Settings/>");
+            new UIntWithState(0x1F, CfgPropertyState.FromUserCfg).WriteToXml(doc.DocumentElement, "LogLevel", new System.Xml.XmlNamespaceManager(doc.NameTable));
+            Assert.Equal(0x1Fu, new UIntWithState().Parse(doc.DocumentElement.InnerText, CfgPropertyState.FromUserCfg).Value);
+            // A new button input clones.
+            Assert.Equal(HIDButtonID.HIDUnspecified, ((ButtonInput)new ButtonInput().Clone()).ActionID.Value.Value);
         }
     }
 }

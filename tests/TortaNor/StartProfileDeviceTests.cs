@@ -200,6 +200,25 @@ namespace Tests.TortaNor
             });
             settings.Reload();
             Assert.Equal("SpaceMouse Pro", settings["LastCurrentDevice"]);
+
+            // With one device there is no selector; that device is still the current one, and a
+            // push on it is taken without an error.
+            string oneDevice = Path.Combine(install.AppData, "OneDevice.txt");
+            File.WriteAllText(oneDevice, "SpaceNavigator|2|USB\\VID_046D&PID_C626|4|32\n");
+            Environment.SetEnvironmentVariable("SIAPP_DEVICES", oneDevice);
+            try
+            {
+                string current = null;
+                string messages = FormTests.RunProgram(form =>
+                {
+                    Queue(Install.Field<DeviceInfoList>(form, "DeviceInfoList")[0], (int)SiApp.SiEventType.SI_MOTION_EVENT, 0, 0, 0, 400);
+                    Deliver(form);
+                    current = form.CurrentDevice == null ? null : form.CurrentDevice.Name;
+                });
+                Assert.Equal("", messages);
+                Assert.Equal("SpaceNavigator", current);
+            }
+            finally { Environment.SetEnvironmentVariable("SIAPP_DEVICES", null); }
         }
 
         [Fact]

@@ -39,44 +39,63 @@ namespace Tests.TortaNor
         public void Touch_EnableNameShortPasswordRefusedRestoreDefaultsAndApplySaves()
         {
             string server = (string)typeof(RemoteServerConfiguration).GetField("userXmlFileName", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            FormTests.RunProgram(form =>
+            // A first start, with no saved server settings: remote touch is off and has no
+            // password until the user sets one.
+            File.Delete(server);
+            string refused = FormTests.RunProgram(form =>
             {
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "touchPage");
-                Control<CheckBox>(form, "Touch_Enable_CheckBox").Checked = false;
+                CheckBox enable = Control<CheckBox>(form, "Touch_Enable_CheckBox");
+                MaskedTextBox password = Control<MaskedTextBox>(form, "Touch_Password_MaskedTextBox");
+                Assert.Equal(new object[] { false, "", false, false }, new object[] { enable.Checked, password.Text, password.Enabled, form.ChangesMadeNotSaved });
+                enable.Checked = true;
+                Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
+                Assert.False(File.Exists(server));
+                password.Text = "abcd";
+                Validate(password);
                 Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
             });
-            Assert.Contains("<Enable>False</Enable>", File.ReadAllText(server));
+            Assert.Equal("The Password must be 3 or more characters\n", refused);
+            Assert.Contains("<Enable>True</Enable>", File.ReadAllText(server));
             string messages = FormTests.RunProgram(form =>
             {
                 Install.Field<System.Windows.Forms.TabControl>(form, "tabControl").SelectedTab = Control<TabPage>(form, "touchPage");
                 CheckBox enable = Control<CheckBox>(form, "Touch_Enable_CheckBox");
                 TextBox name = Control<TextBox>(form, "Touch_ServerName_TextBox");
                 MaskedTextBox password = Control<MaskedTextBox>(form, "Touch_Password_MaskedTextBox");
-                // Disabled and saved: the next start shows the fields locked, with nothing to save.
-                Assert.Equal(new[] { false, false, false, false }, new[] { enable.Checked, name.Enabled, password.Enabled, form.ChangesMadeNotSaved });
-                enable.Checked = true;
-                Assert.True(name.Enabled && password.Enabled);
+                // Enabled and saved: the next start shows the fields open, with nothing to save.
+                Assert.Equal(new[] { true, true, true, false }, new[] { enable.Checked, name.Enabled, password.Enabled, form.ChangesMadeNotSaved });
 
                 name.Text = "myserver";
                 Validate(name);
-                password.Text = "abcd";
+                password.Text = "wxyz";
                 Validate(password);
                 password.Text = "ab";
                 Validate(password);
-                Assert.Equal("abcd", password.Text);
+                Assert.Equal("wxyz", password.Text);
                 Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
                 string saved = File.ReadAllText(server);
                 Assert.Contains("<Name>myserver</Name>", saved);
-                Assert.Contains("<Password>abcd</Password>", saved);
+                Assert.Contains("<Password>wxyz</Password>", saved);
+                // A save that cannot write (another holder of the file) keeps the edit pending,
+                // and the next Apply writes it.
+                password.Text = "efgh";
+                Validate(password);
+                using (new FileStream(server, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
+                Assert.True(Install.Field<RemoteServerConfiguration>(form, "remoteServerConfiguration").IsChanged);
+                Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
+                Assert.Contains("<Password>efgh</Password>", File.ReadAllText(server));
 
                 Control<System.Windows.Forms.Button>(form, "Touch_RestoreDefaults_Button").PerformClick();
-                Assert.Equal("1234", password.Text);
+                Assert.Equal(new object[] { false, "" }, new object[] { enable.Checked, password.Text });
                 Assert.NotEqual("myserver", name.Text);
                 Control<System.Windows.Forms.Button>(form, "Apply_Button").PerformClick();
                 Assert.DoesNotContain("<Password>", File.ReadAllText(server));
                 Assert.DoesNotContain("<Name>", File.ReadAllText(server));
+                Assert.DoesNotContain("<Enable>", File.ReadAllText(server));
             });
-            Assert.Equal("The Password must be 3 or more characters\n", messages);
+            Assert.Equal("The Password must be 3 or more characters\nRemoteServerConfiguration.WriteXML: Failed to write file. Another process is using it?  Try to save again.\n", messages);
         }
 
         [Fact]

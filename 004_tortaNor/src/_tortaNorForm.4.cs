@@ -86,12 +86,8 @@ namespace _tortaNor
 
                 // Clearing removes the previous flow panel and the shared option controls. The
                 // shared controls are created once in the constructor and re-added on every
-                // layout, so their settings carry over between axes. The previous flow panel,
-                // always added first, is disposed with its buttons.
-                Control oldActionsFlowPanel = (theForm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? theForm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
-                theForm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
-                if (oldActionsFlowPanel is FlowLayoutPanel)
-                    oldActionsFlowPanel.Dispose();
+                // layout, so their settings carry over between axes.
+                ClearActionsTable(theForm.AdvancedMotion_TableLayoutPanel);
                 theForm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 theForm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -253,10 +249,7 @@ namespace _tortaNor
                 actionsFlowPanel.WrapContents = false;
                 actionsFlowPanel.Margin = new Padding(5, 0, 0, 0);
 
-                Control oldActionsFlowPanel = (frm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? frm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
-                frm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
-                if (oldActionsFlowPanel is FlowLayoutPanel)
-                    oldActionsFlowPanel.Dispose();
+                ClearActionsTable(frm.AdvancedMotion_TableLayoutPanel);
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -336,10 +329,7 @@ namespace _tortaNor
                 actionsFlowPanel.WrapContents = false;
                 actionsFlowPanel.Margin = new Padding(5, 0, 0, 0);
 
-                Control oldActionsFlowPanel = (frm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? frm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
-                frm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
-                if (oldActionsFlowPanel is FlowLayoutPanel)
-                    oldActionsFlowPanel.Dispose();
+                ClearActionsTable(frm.AdvancedMotion_TableLayoutPanel);
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -413,10 +403,7 @@ namespace _tortaNor
                 actionsFlowPanel.WrapContents = false;
                 actionsFlowPanel.Margin = new Padding(5, 0, 0, 0);
 
-                Control oldActionsFlowPanel = (frm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? frm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
-                frm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
-                if (oldActionsFlowPanel is FlowLayoutPanel)
-                    oldActionsFlowPanel.Dispose();
+                ClearActionsTable(frm.AdvancedMotion_TableLayoutPanel);
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -486,10 +473,7 @@ namespace _tortaNor
                 actionsFlowPanel.WrapContents = false;
                 actionsFlowPanel.Margin = new Padding(5, 0, 0, 0);
 
-                Control oldActionsFlowPanel = (frm.AdvancedMotion_TableLayoutPanel.Controls.Count > 0) ? frm.AdvancedMotion_TableLayoutPanel.Controls[0] : null;
-                frm.AdvancedMotion_TableLayoutPanel.Controls.Clear();
-                if (oldActionsFlowPanel is FlowLayoutPanel)
-                    oldActionsFlowPanel.Dispose();
+                ClearActionsTable(frm.AdvancedMotion_TableLayoutPanel);
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(actionsFlowPanel, 0, 0);
                 frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(actionsFlowPanel, 1);
 
@@ -535,6 +519,18 @@ namespace _tortaNor
 
             public void OnPaint(object sender, System.Windows.Forms.PaintEventArgs e)
             {
+            }
+
+            /// <summary>
+            /// Clears the table for a new layout. The previous flow panel, always added first, is
+            /// disposed with its buttons; the shared option controls are kept.
+            /// </summary>
+            static void ClearActionsTable(TableLayoutPanel table)
+            {
+                Control oldActionsFlowPanel = (table.Controls.Count > 0) ? table.Controls[0] : null;
+                table.Controls.Clear();
+                if (oldActionsFlowPanel is FlowLayoutPanel)
+                    oldActionsFlowPanel.Dispose();
             }
 
             void OnCellPaint(object sender, TableLayoutCellPaintEventArgs e)

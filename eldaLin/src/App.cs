@@ -50,8 +50,8 @@ namespace _eldaLin
 
 				if (e.Args[i].StartsWith(szPort,StringComparison.OrdinalIgnoreCase))
 				{
-					string szPID = e.Args[i].Substring(szPort.Length);
-					int    szRunAs = szPID.LastIndexOf('\\')+1;
+					string portName = e.Args[i].Substring(szPort.Length);
+					int    portNameStart = portName.LastIndexOf('\\')+1;
 				}
 
 				else if (e.Args[i].StartsWith(szLang, StringComparison.OrdinalIgnoreCase))
@@ -66,7 +66,7 @@ namespace _eldaLin
 
 				else if (e.Args[i].StartsWith(szAction, StringComparison.OrdinalIgnoreCase))
 				{
-					string s = e.Args[i].Substring(szPid.Length).ToLower();
+					string s = e.Args[i].Substring(szAction.Length).ToLower();
 					s.Trim();
 
 					if (s.Contains("show"))
@@ -132,9 +132,9 @@ namespace _eldaLin
 
 			// Send the appropriate action to the running instance
 			if (action == ActionType.Show)
-				NativeMethods.PostMessage(hwnd, (NativeMethods.WindowMessages)wm_ShowWindow, (IntPtr)(hwndSpacenav), (IntPtr)0);
+				NativeMethods.PostMessage(hwnd, (NativeMethods.WindowMessages)wm_ShowWindow, (IntPtr)(hwndSpacenav), IntPtr.Zero);
 			else if (action == ActionType.Hide)
-				NativeMethods.PostMessage(hwnd, (NativeMethods.WindowMessages)wm_HideWindow, (IntPtr)(hwndSpacenav), (IntPtr)0);
+				NativeMethods.PostMessage(hwnd, (NativeMethods.WindowMessages)wm_HideWindow, (IntPtr)(hwndSpacenav), IntPtr.Zero);
 
 			// close the app if it is a secondary instance
 			if (!bFirst)

@@ -78,8 +78,7 @@ namespace _eldaLin
                 m_hHook = NativeMethods.SetWindowsHookEx(NativeMethods.WindowsHooks.WH_MOUSE_LL, m_mouseProc, Marshal.GetHINSTANCE(GetType().Module), 0);
                 if (m_hHook == IntPtr.Zero)
                 {
-                    int err = Marshal.GetLastWin32Error();
-                    throw new Win32Exception(err);
+                    throw new Win32Exception(Marshal.GetLastWin32Error());
                 }
             }
 
@@ -158,13 +157,6 @@ namespace _eldaLin
             if (nCode < 0)
                 return NativeMethods.CallNextHookEx(m_hHook, nCode, wParam, lParam);
 
-            // Marshal the data from the callback.
-            NativeMethods.MSLLHookStruct hookStruct = (NativeMethods.MSLLHookStruct)Marshal.PtrToStructure(
-                lParam, typeof(NativeMethods.MSLLHookStruct));
-
-            // hook procedure must pass the hook.
-            IntPtr ret = m_hHook;
-
             if ((int)wParam == WM_LBUTTONUP)
             {
                 if (!this.IsMouseOver)
@@ -180,7 +172,7 @@ namespace _eldaLin
             }
 
             // Every mouse message is passed on, so the hook never swallows input.
-            return NativeMethods.CallNextHookEx(ret, nCode, wParam, lParam);
+            return NativeMethods.CallNextHookEx(m_hHook, nCode, wParam, lParam);
         }
 
         private void m_fadeOut_Completed(object sender, EventArgs e)
@@ -245,10 +237,8 @@ namespace _eldaLin
 
         void SetInitialPosition()
         {
-            Point position;
-
             // This saved position is kept unless the cursor-based modes replace it below.
-            position = new Point(Preferences.Position.X, Preferences.Position.Y);
+            Point position = Preferences.Position;
 
             if (Preferences.InitialPosition == Preferences.eInitialPosition.NextToInputCursor ||
                 Preferences.InitialPosition == Preferences.eInitialPosition.NearToMouseCursor)
@@ -278,7 +268,7 @@ namespace _eldaLin
                     guiThreadInfo.cbSize = Marshal.SizeOf(guiThreadInfo);
                     NativeMethods.GetGUIThreadInfo(0, out guiThreadInfo);
 
-                    if (guiThreadInfo.hwndCaret != (IntPtr)0)
+                    if (guiThreadInfo.hwndCaret != IntPtr.Zero)
                     {
                         // The caret's left-bottom corner places the window just below the text
                         // line. It is in client coordinates until ClientToScreen.
@@ -541,7 +531,7 @@ namespace _eldaLin
             System.Windows.Forms.SendKeys.SendWait("{SUBTRACT}");
         }
 
-        private void btnNull_Click(object sender, RoutedEventArgs e)
+        private void btnZero_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.SendKeys.SendWait("0");
         }
@@ -605,10 +595,8 @@ namespace _eldaLin
         private void wndNumpad_Closing(object sender, CancelEventArgs e)
         {
             // Position and size are written out on every close.
-            Point position = new Point(Left, Top);
-            Properties.Settings.Default.Position = position;
-            Point size = new Point(this.Width, this.Height);
-            Properties.Settings.Default.Size = size;
+            Properties.Settings.Default.Position = new Point(Left, Top);
+            Properties.Settings.Default.Size = new Point(this.Width, this.Height);
             Properties.Settings.Default.Save();
         }
 
@@ -673,14 +661,12 @@ namespace _eldaLin
                 if (value)
                 {
                     btnClose.Style = (Style)this.TryFindResource("OpaqueCloseButton");
-                    ImageBrush brush = (ImageBrush)this.TryFindResource("TransparentWindowBackground");
-                    this.Background = brush;
+                    this.Background = (ImageBrush)this.TryFindResource("TransparentWindowBackground");
                 }
                 else
                 {
                     btnClose.Style = (Style)this.TryFindResource("CloseButton");
-                    ImageBrush brush = (ImageBrush)this.TryFindResource("WindowBackground");
-                    this.Background = brush;
+                    this.Background = (ImageBrush)this.TryFindResource("WindowBackground");
                 }
             }
         }

@@ -26,7 +26,7 @@ namespace _galdaZo
         /// Later sources override the command: Command, then LocaleSpecificCommand, then OpenURL.
         /// Registry prefixes are applied afterwards, to whichever of these is set.
         /// </summary>
-        public Applet(AppletXml appletXml, string appletFileName, int yourPosition, string _galdaZoDir, bool enabled)
+        public Applet(AppletXml appletXml, string appletFileName, int position, string _galdaZoDir, bool enabled)
         {
             AppletFileName = appletFileName;
 
@@ -34,7 +34,7 @@ namespace _galdaZo
             IconFileName = _galdaZoDir + appletXml.IconFileName;
             IconSelectedFileName = _galdaZoDir + appletXml.IconSelectedFileName;
             ToolTip = appletXml.ToolTip;
-            Position = yourPosition;
+            Position = position;
             Enabled = enabled;
             // This is the default working directory; the locale folder or a registry path can
             // replace it below.
@@ -139,11 +139,11 @@ namespace _galdaZo
         /// </summary>
         private string GetLocaleDir()
         {
-            string _galdaZoDir = Registry.GetValue(
+            string homeDir = Registry.GetValue(
                     "HKEY_LOCAL_MACHINE\\SOFTWARE\\dravaNo\\obviRoWare",
                         "Home Directory", "").ToString();
             string locale = Thread.CurrentThread.CurrentUICulture.ToString();
-            return _galdaZoDir + locale + "\\";
+            return homeDir + locale + "\\";
         }
                
 

@@ -32,18 +32,18 @@ namespace _galdaZo
                     "HKEY_LOCAL_MACHINE\\SOFTWARE\\dravaNo\\obviRoWare",
                         "Home Directory", "").ToString() + "galdaZo\\";
 
-                string do_appDataDir_file = appDataDir + "galdaZo.xml" ;
-                string do_APPDIR_file = _galdaZoDir + "galdaZo.xml" ;
-                string do_file;
+                string appDataFile = appDataDir + "galdaZo.xml" ;
+                string installFile = _galdaZoDir + "galdaZo.xml" ;
+                string controlFile;
 
                 // The per-user copy wins over the install default. Save always writes the per-user
                 // path, so after the first save the default file is no longer read.
-                if (File.Exists(do_appDataDir_file))
-                    do_file = do_appDataDir_file;
+                if (File.Exists(appDataFile))
+                    controlFile = appDataFile;
                 else
-                    do_file = do_APPDIR_file ;
+                    controlFile = installFile ;
 
-                this.xmlDocument.Load(do_file);
+                this.xmlDocument.Load(controlFile);
 
                 XmlNode showAtStartupNode = xmlDocument.DocumentElement.SelectSingleNode("//ShowAtStartup", namespaceManager);
                 this.ShowAtStartup = bool.Parse(showAtStartupNode.InnerText);
@@ -147,7 +147,7 @@ namespace _galdaZo
         {
             string appDataDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
                 "\\dravaNo\\obviRoWare\\galdaZo\\";
-            string appDataDir_file = appDataDir + "galdaZo.xml";
+            string appDataFile = appDataDir + "galdaZo.xml";
 
             if (xmlDocument.DocumentElement != null)
                 xmlDocument.DocumentElement.RemoveAll();
@@ -176,28 +176,28 @@ namespace _galdaZo
 
             foreach (Applet applet in AppletList)
             {
-                XmlNode ACApplet = xmlAppletList.AppendChild
+                XmlNode xmlApplet = xmlAppletList.AppendChild
                     (xmlDocument.CreateElement("Applet", ""));
                         
-                XmlNode ACAFileName = ACApplet.AppendChild
+                XmlNode xmlAppletName = xmlApplet.AppendChild
                     (xmlDocument.CreateElement("Name", ""));
                 // The file name is stored, not the label, so the next load resolves the same
                 // applet XML.
-                ACAFileName.InnerText = applet.AppletFileName;
+                xmlAppletName.InnerText = applet.AppletFileName;
 
-                XmlNode ACAPosition = ACApplet.AppendChild
+                XmlNode xmlAppletPosition = xmlApplet.AppendChild
                      (xmlDocument.CreateElement("Position", ""));
-                ACAPosition.InnerText = applet.Position.ToString();
+                xmlAppletPosition.InnerText = applet.Position.ToString();
 
-                XmlNode ACAState = ACApplet.AppendChild
+                XmlNode xmlAppletEnabled = xmlApplet.AppendChild
                     (xmlDocument.CreateElement("Enabled", ""));
                 // bool.ToString gives "True" or "False", which Boolean.Parse reads back.
-                ACAState.InnerText = applet.Enabled.ToString();
+                xmlAppletEnabled.InnerText = applet.Enabled.ToString();
             }
 
             if (!Directory.Exists(appDataDir)) 
                 Directory.CreateDirectory(appDataDir);
-            xmlDocument.Save(appDataDir_file);
+            xmlDocument.Save(appDataFile);
         }
         
         public bool ShowAtStartup

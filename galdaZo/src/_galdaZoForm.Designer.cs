@@ -94,11 +94,11 @@ namespace _galdaZo {
             this.ShowInTaskbar                                = false;
             this.Text                                          = "3D Mouse Home";
             this.TransparencyKey                              = System.Drawing.Color.Magenta;
-            this.Load                                          += new System.EventHandler(this.Form1_Load);
-            this.MouseUp                                     += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseUp);
-            this.MouseDown                                  += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseDown);
+            this.Load                                          += new System.EventHandler(this._galdaZoForm_Load);
+            this.MouseUp                                     += new System.Windows.Forms.MouseEventHandler(this._galdaZoForm_MouseUp);
+            this.MouseDown                                  += new System.Windows.Forms.MouseEventHandler(this._galdaZoForm_MouseDown);
             this.FormClosing                                += new System.Windows.Forms.FormClosingEventHandler(this._galdaZoForm_FormClosing);
-            this.MouseMove                                  += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseMove);
+            this.MouseMove                                  += new System.Windows.Forms.MouseEventHandler(this._galdaZoForm_MouseMove);
             ((System.ComponentModel.ISupportInitialize)(this.CloseBoxButton)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ShowAtStartupCheckBoxPictureBox)).EndInit();
             this._galdaZoContextMenuStrip.ResumeLayout(false);

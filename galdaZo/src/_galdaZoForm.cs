@@ -56,7 +56,7 @@ namespace _galdaZo
             SystemEvents.DisplaySettingsChanged += SystemEvents_DisplaySettingsChanged;
         }
         
-        private void Form1_Load(object sender, EventArgs e)
+        private void _galdaZoForm_Load(object sender, EventArgs e)
         {
             ControlFile = new ControlXml();
             LayoutPanel(ControlFile);
@@ -105,11 +105,11 @@ namespace _galdaZo
            
             // It is passed by ref, so each GetNextApplet call starts from where the previous one
             // left it.
-            int searchIndex                                = -1;
+            int lastAppletPos                              = -1;
             int enabledApplets                             = controlFile.NumberOfEnabledApplets();
             for (int controlIndex = 0; controlIndex < enabledApplets; ++controlIndex)
             {
-                Applet applet                              = controlFile.GetNextApplet(ref searchIndex);
+                Applet applet                              = controlFile.GetNextApplet(ref lastAppletPos);
                 // The grid is three columns wide. Index 4 gives row 1, column 1, so x = 24 + 96 =
                 // 120 and y = 72 + 112 = 184.
                 int row                                    = controlIndex / 3;
@@ -138,7 +138,7 @@ namespace _galdaZo
             }
         }
         
-        private void Form1_MouseDown(object sender, MouseEventArgs e)
+        private void _galdaZoForm_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -150,7 +150,7 @@ namespace _galdaZo
             }
         }
 
-        private void Form1_MouseMove(object sender, MouseEventArgs e)
+        private void _galdaZoForm_MouseMove(object sender, MouseEventArgs e)
         {
             if (mouseDown)
             {
@@ -161,7 +161,7 @@ namespace _galdaZo
             }
         }
 
-        private void Form1_MouseUp(object sender, MouseEventArgs e)
+        private void _galdaZoForm_MouseUp(object sender, MouseEventArgs e)
         {
             mouseDown = false;
         }
@@ -257,10 +257,8 @@ namespace _galdaZo
         
         private void VerifyLocation()
         {
-            Point location      = this.Location;
-            // Despite its name, this holds the form's top-left corner, not its centre.
-            Point center        = new Point(location.X, this.Location.Y);
-            Screen screen       = Screen.FromPoint(center);
+            Point topLeft       = this.Location;
+            Screen screen       = Screen.FromPoint(topLeft);
             Rectangle workArea  = screen.WorkingArea;
  
           // Sometimes display properties changes cause the working area to actual be "empty"
@@ -272,34 +270,34 @@ namespace _galdaZo
           }
        
       // found the best matching screen - let's make sure we fit on it
-            if (!workArea.Contains(center))
+            if (!workArea.Contains(topLeft))
             {
                 // start by making sure we're on some display before we bother to try to fit on any one of the displays
-                while (center.X < workArea.Left)
-                    center.X += workArea.Width;
+                while (topLeft.X < workArea.Left)
+                    topLeft.X += workArea.Width;
  
-                while (center.X > workArea.Right)
-                    center.X -= workArea.Width;
+                while (topLeft.X > workArea.Right)
+                    topLeft.X -= workArea.Width;
  
-                while (center.Y < workArea.Top)
-                    center.Y += workArea.Height;
+                while (topLeft.Y < workArea.Top)
+                    topLeft.Y += workArea.Height;
  
-                while (center.Y > workArea.Bottom)
-                    center.Y -= workArea.Height;
+                while (topLeft.Y > workArea.Bottom)
+                    topLeft.Y -= workArea.Height;
             }
  
         // The form is then pulled in to fit completely. X 1840 with Width 320 is past 1920, so it
         // becomes 1600.
-        if (center.X + Width > workArea.Right) // if we're off the screen in the horizontal, start by making sure we fit width-wise on the display
-                center.X = workArea.Right - Width;
+        if (topLeft.X + Width > workArea.Right) // if we're off the screen in the horizontal, start by making sure we fit width-wise on the display
+                topLeft.X = workArea.Right - Width;
  
-            if (center.Y + Height > workArea.Bottom)
-                center.Y = workArea.Bottom - Height;
+            if (topLeft.Y + Height > workArea.Bottom)
+                topLeft.Y = workArea.Bottom - Height;
  
             // Location is assigned only when it differs, avoiding a needless move.
-            if (Location != center)
+            if (Location != topLeft)
             {
-                Location = center;
+                Location = topLeft;
             }
         }
     }

@@ -45,7 +45,7 @@ namespace _cyvaTor
 			// instance shut down.
 			string strDeviceId = "c62b";
 
-			int port = 0;
+			int deviceId = 0;
 			for (int i = 0; i != e.Args.Length; i++)
 			{
 				if (e.Args[i].StartsWith(cmdLinePort, StringComparison.OrdinalIgnoreCase))
@@ -62,7 +62,7 @@ namespace _cyvaTor
 				else if (e.Args[i].StartsWith(cmdLineAction, StringComparison.OrdinalIgnoreCase))
 				{
 					// Toggle will show/hide the cyvaTor window, depending on current state.
-					string actionStr = e.Args[i].Substring(cmdLinePid.Length).ToLower();
+					string actionStr = e.Args[i].Substring(cmdLineAction.Length).ToLower();
 					actionStr.Trim();
 					if (actionStr.Contains("show"))
 						action = ActionType.Show;
@@ -99,7 +99,7 @@ namespace _cyvaTor
 
 				// The other instance may hold the mutex but not have titled its window yet.
 				// Waiting 10 ms on the mutex doubles as the poll delay.
-				if ((IntPtr)0 == hWnd)
+				if (IntPtr.Zero == hWnd)
 				{
 					try
 					{
@@ -166,14 +166,14 @@ namespace _cyvaTor
 			}
 
 			// Parse the numerical device id
-			Int32.TryParse(strDeviceId, NumberStyles.AllowHexSpecifier, null, out port);
+			Int32.TryParse(strDeviceId, NumberStyles.AllowHexSpecifier, null, out deviceId);
 
 			//Send a message to show or hide the VikingLCD window.
 			//Only the cyvaTor process responds to these messages
 			if (ActionType.Show == action)
-				NativeMethods.PostMessage(hWnd, (NativeMethods.WindowMessages)wm_ShowWindow, (IntPtr)(port), (IntPtr)0);
+				NativeMethods.PostMessage(hWnd, (NativeMethods.WindowMessages)wm_ShowWindow, (IntPtr)(deviceId), IntPtr.Zero);
 			else if (action == ActionType.Hide)
-				NativeMethods.PostMessage(hWnd, (NativeMethods.WindowMessages)wm_HideWindow, (IntPtr)(port), (IntPtr)0);
+				NativeMethods.PostMessage(hWnd, (NativeMethods.WindowMessages)wm_HideWindow, (IntPtr)(deviceId), IntPtr.Zero);
 
 			// A relaying instance never owned the mutex and has no window, so it ends here.
 			if (!createNewWindow)

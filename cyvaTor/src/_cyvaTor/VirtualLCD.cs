@@ -5,9 +5,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
-using DictIntInt = System.Collections.Generic.Dictionary<int, int>;
-using DictIntStr = System.Collections.Generic.Dictionary<string, System.Windows.Media.ImageSource>;
-using DictStrArray = System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>;
 
 namespace _cyvaTor
 {
@@ -146,7 +143,7 @@ namespace _cyvaTor
 
             Point pt = _cyvaTor.Properties.Settings.Default.Position;
 
-            location = new System.Drawing.Point((int)pt.X, (int)Properties.Settings.Default.Position.Y);
+            location = new System.Drawing.Point((int)pt.X, (int)pt.Y);
             this.Left = location.X;
             this.Top = location.Y;
             // Starts hidden at the saved position; it only shows when the show message arrives.
@@ -202,7 +199,6 @@ namespace _cyvaTor
             // 1920 wide and an origin at x = -100, x becomes 1820.
             Point p = this.PointToScreen(new Point(0, 0));
             System.Drawing.Point po = new System.Drawing.Point((int)p.X, (int)p.Y);
-            ;
 
             System.Windows.Forms.Screen scr = System.Windows.Forms.Screen.FromPoint(po);
             System.Drawing.Rectangle workingArea = scr.WorkingArea;
@@ -250,15 +246,15 @@ namespace _cyvaTor
 
             // Then pulls the window back so its right and bottom edges stay inside the screen
             // bounds.
-            Point workArea = this.PointFromScreen(new Point(scr.Bounds.Right, scr.Bounds.Bottom));
-            if(this.ActualWidth > workArea.X)
+            Point bottomRight = this.PointFromScreen(new Point(scr.Bounds.Right, scr.Bounds.Bottom));
+            if(this.ActualWidth > bottomRight.X)
             {
-                pos.X -= (this.ActualWidth - workArea.X);
+                pos.X -= (this.ActualWidth - bottomRight.X);
             }
 
-            if (this.ActualHeight> workArea.Y)
+            if (this.ActualHeight> bottomRight.Y)
             {
-                pos.Y -= (this.ActualHeight- workArea.Y);
+                pos.Y -= (this.ActualHeight- bottomRight.Y);
             }
 
             this.Left = pos.X;

@@ -53,8 +53,8 @@ namespace briteza
             {
                 // Child tags are lowercased but nothing is stored, so layout content has no
                 // effect.
-                XmlNodeList infolineChildren = m_node.ChildNodes;
-                foreach (XmlNode child in infolineChildren)
+                XmlNodeList layoutChildren = m_node.ChildNodes;
+                foreach (XmlNode child in layoutChildren)
                 {
                     string strXmlTag = child.LocalName.ToLower();
                 }
@@ -201,8 +201,8 @@ namespace briteza
 
             private void read()
             {
-                XmlNodeList infolineChildren = m_node.ChildNodes;
-                foreach (XmlNode child in infolineChildren)
+                XmlNodeList filtersChildren = m_node.ChildNodes;
+                foreach (XmlNode child in filtersChildren)
                 {
                     string strXmlTag = child.LocalName.ToLower();
                     if (strXmlTag == "rotation")
@@ -311,8 +311,8 @@ namespace briteza
 
             private void read()
             {
-                XmlNodeList infolineChildren = m_node.ChildNodes;
-                foreach (XmlNode child in infolineChildren)
+                XmlNodeList buttonChildren = m_node.ChildNodes;
+                foreach (XmlNode child in buttonChildren)
                 {
                     string strXmlTag = child.LocalName.ToLower();
                     if (strXmlTag == "id")

@@ -33,7 +33,7 @@ install() {
 case "${1:-}" in
     --install) install "$(cd "$2" && pwd)"; exit 0 ;;
     galdaZo) exe="$here/galdaZo/bin/Debug/net48/galdaZo.exe" ;;
-    tortaNor) exe="$here/004_tortaNor/bin/Debug/net48/tortaNor.exe" ;;
+    tortaNor) exe="$here/tortaNor/bin/Debug/net48/tortaNor.exe" ;;
     *) echo "usage: $0 galdaZo | tortaNor | --install DIR" >&2; exit 2 ;;
 esac
 shift

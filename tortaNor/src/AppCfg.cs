@@ -1,5 +1,4 @@
 using System;
-using CfgData = _tortaNor;
 using System.Collections;
 using System.Xml;
 
@@ -37,12 +36,12 @@ namespace _tortaNor
         protected void ReadFromXml(CfgPropertyState state, ref string errStr)
         {
             /* set the appCfgOverallScale property */
-            XmlNode userOverallScaleNode = xmlDocument.DocumentElement.SelectSingleNode(errStr = "//Settings/OverallScale", namespaceManager);
-            if (userOverallScaleNode != null)
+            XmlNode overallScaleNode = xmlDocument.DocumentElement.SelectSingleNode(errStr = "//Settings/OverallScale", namespaceManager);
+            if (overallScaleNode != null)
             {
                 // The value is marked with this layer's state, so a user Save writes it back
                 // instead of removing it.
-                AppOverallScale.Parse(userOverallScaleNode.InnerText, state);
+                AppOverallScale.Parse(overallScaleNode.InnerText, state);
             }
 
             // errStr is set inside the call, so it names this section as soon as the query
@@ -187,13 +186,13 @@ namespace _tortaNor
                 XmlNode productIDNode = deviceNode.SelectSingleNode("ProductID", namespaceManager);
                 XmlNode axisFilterNode = deviceNode.SelectSingleNode("AxisFilter", namespaceManager);
                 XmlNode grabNode = deviceNode.SelectSingleNode("Grab", namespaceManager);
-                XmlNode currentButtonBank = deviceNode.SelectSingleNode("CurrentButtonBank", namespaceManager);
+                XmlNode currentButtonBankNode = deviceNode.SelectSingleNode("CurrentButtonBank", namespaceManager);
 
                 // Name, VendorID and ProductID are required. AxisFilter, Grab and
                 // CurrentButtonBank fall back to empty strings.
                 DeviceList.Add(device = new Device(nameNode.InnerText, vendorIDNode.InnerText, productIDNode.InnerText, 
                             axisFilterNode != null ? axisFilterNode.InnerText : "", grabNode != null ? grabNode.InnerText : "",
-                            currentButtonBank != null ? currentButtonBank.InnerText : "",
+                            currentButtonBankNode != null ? currentButtonBankNode.InnerText : "",
                             state));
 
                 // Axes, button info and banks are read after the device is added, so a failure
@@ -215,7 +214,7 @@ namespace _tortaNor
             {
                 // The placeholder ID is overwritten by ReadFromXml. It only gives the constructor
                 // a value to start from.
-                Axis axis = new Axis(new CfgData.HIDAxisID("HIDUnspecified"), state);
+                Axis axis = new Axis(new HIDAxisID("HIDUnspecified"), state);
                 axis.ReadFromXml(axisNode, state, namespaceManager);
                 device.AxisList.Add(axis);
             }
@@ -227,7 +226,7 @@ namespace _tortaNor
             foreach (XmlNode buttonNode in buttonNodeList)
             {
                 // The placeholder button ID and state are replaced by ReadFromXml.
-                ButtonInfoButton button = new ButtonInfoButton(new CfgData.HIDButtonIDWithState("HIDUnspecified", state), state);
+                ButtonInfoButton button = new ButtonInfoButton(new HIDButtonIDWithState("HIDUnspecified", state), state);
                 button.ReadFromXml(buttonNode, state, namespaceManager);
                 device.ButtonInfoList.Add(button);
             }
@@ -235,8 +234,8 @@ namespace _tortaNor
 
         void ReadButtonBanks(XmlNode deviceNode, Device device, CfgPropertyState state)
         {
-            XmlNodeList buttonBankList = deviceNode.SelectNodes("ButtonBank", namespaceManager);
-            foreach (XmlNode buttonBankNode in buttonBankList)
+            XmlNodeList buttonBankNodeList = deviceNode.SelectNodes("ButtonBank", namespaceManager);
+            foreach (XmlNode buttonBankNode in buttonBankNodeList)
             {
                 // The placeholder name and ID remain if the bank element lacks them.
                 ButtonBank buttonBank = new ButtonBank(new ButtonBankName("UnknownName", state), new ButtonBankName("UnknownID", state), state);

@@ -1,5 +1,4 @@
 using System;
-using CfgData = _tortaNor;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -13,13 +12,13 @@ namespace _tortaNor
 	/// xml data structures to represent Kachina.AppUsrCfg and the Kachina.SysUsrCfg Actions part;
 	/// and routine to read those files
 	/// </summary>
-	public class AppUserCfg : CfgData.AppCfg
+	public class AppUserCfg : AppCfg
     {
         /// <summary>
         /// Constructor sets cfgInfo and loads information from an Xml file.
         /// </summary>
         /// <param name="appInfo">Information from a certain working folder</param>
-        public AppUserCfg(CfgData.CfgInfo appInfo)
+        public AppUserCfg(CfgInfo appInfo)
 		{
             // Holds the XPath of the section being read, so a NullReferenceException from a
             // missing child element can be reported with the section it came from.
@@ -70,7 +69,7 @@ namespace _tortaNor
                     }
                 }
 
-                ReadFromXml(CfgData.CfgPropertyState.FromUserCfg, ref errStr);
+                ReadFromXml(CfgPropertyState.FromUserCfg, ref errStr);
             }
 			catch (FileNotFoundException e)
 			{
@@ -95,7 +94,7 @@ namespace _tortaNor
         /// <summary>
         /// create a new device based on info given for device and baseCfg
         /// </summary>
-        public Device CreateIfNeeded(CfgData.DeviceInfo searchFor, BaseCfg baseCfg)
+        public Device CreateIfNeeded(DeviceInfo searchFor, BaseCfg baseCfg)
         {
             Device returnDevice;
 
@@ -135,7 +134,7 @@ namespace _tortaNor
             // is added only for a new input range.
             if ((returnAxis = device.AxisList.Select(searchFor)) == null)
             {
-                device.AxisList.Add(returnAxis = new Axis(searchFor, CfgData.CfgPropertyState.FromUserCfg));
+                device.AxisList.Add(returnAxis = new Axis(searchFor, CfgPropertyState.FromUserCfg));
             }
 
             return returnAxis;
@@ -148,13 +147,13 @@ namespace _tortaNor
             // check on this path.
             if (searchFor == null)
             {
-                device.ButtonBankList.Add(returnButtonBank = new ButtonBank(new ButtonBankName("STR_DEFAULT_BUTTONBANK", CfgData.CfgPropertyState.FromUserCfg), new ButtonBankName("Default", CfgData.CfgPropertyState.FromUserCfg), CfgData.CfgPropertyState.FromUserCfg));
+                device.ButtonBankList.Add(returnButtonBank = new ButtonBank(new ButtonBankName("STR_DEFAULT_BUTTONBANK", CfgPropertyState.FromUserCfg), new ButtonBankName("Default", CfgPropertyState.FromUserCfg), CfgPropertyState.FromUserCfg));
             }
             else
             {
                 if ((returnButtonBank = device.ButtonBankList.Select(searchFor)) == null)
                 {
-                    device.ButtonBankList.Add(returnButtonBank = new ButtonBank(searchFor.Name, searchFor.ID, CfgData.CfgPropertyState.FromUserCfg));
+                    device.ButtonBankList.Add(returnButtonBank = new ButtonBank(searchFor.Name, searchFor.ID, CfgPropertyState.FromUserCfg));
                 }
             }
 
@@ -168,7 +167,7 @@ namespace _tortaNor
             {
                 // A new button is built only from the input action ID of searchFor. Its other
                 // settings are left at the constructor defaults.
-                buttonBank.ButtonList.Add(returnButton = new Button(searchFor.Input.ActionID.Value, CfgData.CfgPropertyState.FromUserCfg));
+                buttonBank.ButtonList.Add(returnButton = new Button(searchFor.Input.ActionID.Value, CfgPropertyState.FromUserCfg));
             }
 
             return returnButton;
@@ -183,7 +182,7 @@ namespace _tortaNor
         }
 
         /* begin save table calls */
-        public void SaveElement(Device device, Axis axis, CfgData.OutputScale outputScale)
+        public void SaveElement(Device device, Axis axis, OutputScale outputScale)
         {
             if (device == null || axis == null)
             {
@@ -191,145 +190,145 @@ namespace _tortaNor
             }
             // A clone is stored, so later edits to the caller's object do not reach the user
             // configuration. Marking it FromUserCfg makes Save write it.
-            axis.Output.Scale = (CfgData.OutputScale)outputScale.Clone();
-            axis.Output.Scale.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Output.Scale = (OutputScale)outputScale.Clone();
+            axis.Output.Scale.State = CfgPropertyState.FromUserCfg;
         }
 
 
-        public void SaveElement(Device device, Axis axis, CfgData.OutputRepeatStyle outputRepeatStyle)
+        public void SaveElement(Device device, Axis axis, OutputRepeatStyle outputRepeatStyle)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Output.RepeatStyle = (CfgData.OutputRepeatStyle)outputRepeatStyle.Clone();
-            axis.Output.RepeatStyle.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Output.RepeatStyle = (OutputRepeatStyle)outputRepeatStyle.Clone();
+            axis.Output.RepeatStyle.State = CfgPropertyState.FromUserCfg;
         }
 
 
-        public void SaveElement(Device device, Axis axis, CfgData.OutputMaxEventRate outputMaxEventRate)
+        public void SaveElement(Device device, Axis axis, OutputMaxEventRate outputMaxEventRate)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Output.MaxEventRate = (CfgData.OutputMaxEventRate)outputMaxEventRate.Clone();
-            axis.Output.MaxEventRate.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Output.MaxEventRate = (OutputMaxEventRate)outputMaxEventRate.Clone();
+            axis.Output.MaxEventRate.State = CfgPropertyState.FromUserCfg;
         }
 
 
-        public void SaveElement(Device device, Axis axis, CfgData.OutputModifierMask outputModifierMask)
+        public void SaveElement(Device device, Axis axis, OutputModifierMask outputModifierMask)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Output.ModifierMask = (CfgData.OutputModifierMask)outputModifierMask.Clone();
-            axis.Output.ModifierMask.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Output.ModifierMask = (OutputModifierMask)outputModifierMask.Clone();
+            axis.Output.ModifierMask.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, Axis axis, CfgData.OutputKeystroke outputKeystroke)
+        public void SaveElement(Device device, Axis axis, OutputKeystroke outputKeystroke)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Output.Keystroke = (CfgData.OutputKeystroke)outputKeystroke.Clone();
-            axis.Output.Keystroke.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Output.Keystroke = (OutputKeystroke)outputKeystroke.Clone();
+            axis.Output.Keystroke.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, Axis axis, CfgData.InputMin inputMin)
+        public void SaveElement(Device device, Axis axis, InputMin inputMin)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Input.Min = (CfgData.InputMin)inputMin.Clone();
-            axis.Input.Min.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Input.Min = (InputMin)inputMin.Clone();
+            axis.Input.Min.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, Axis axis, CfgData.InputMax inputMax)
+        public void SaveElement(Device device, Axis axis, InputMax inputMax)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Input.Max = (CfgData.InputMax)inputMax.Clone();
-            axis.Input.Max.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Input.Max = (InputMax)inputMax.Clone();
+            axis.Input.Max.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, Axis axis, CfgData.InputDeadband inputDeadband)
+        public void SaveElement(Device device, Axis axis, InputDeadband inputDeadband)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Input.Deadband = (CfgData.InputDeadband)inputDeadband.Clone();
-            axis.Input.Deadband.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Input.Deadband = (InputDeadband)inputDeadband.Clone();
+            axis.Input.Deadband.State = CfgPropertyState.FromUserCfg;
         }
 
         /// <summary>
         /// This overload has no axis, so only device and axisFilter are checked.
         /// </summary>
-        public void SaveElement(Device device, CfgData.AxisFilterWithState axisFilter)
+        public void SaveElement(Device device, AxisFilterWithState axisFilter)
         {
             if (device == null || axisFilter == null)
             {
                 throw new Exception("SaveElement: device or axisFilter is null");
             }
-            device.AxisFilter = (CfgData.AxisFilterWithState)axisFilter.Clone();
-            device.AxisFilter.State = CfgData.CfgPropertyState.FromUserCfg;
+            device.AxisFilter = (AxisFilterWithState)axisFilter.Clone();
+            device.AxisFilter.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, Axis axis, CfgData.OutputReversed outputReversed)
+        public void SaveElement(Device device, Axis axis, OutputReversed outputReversed)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Output.Reversed = (CfgData.OutputReversed)outputReversed.Clone();
-            axis.Output.Reversed.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Output.Reversed = (OutputReversed)outputReversed.Clone();
+            axis.Output.Reversed.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, Axis axis, CfgData.Enabled enabled)
+        public void SaveElement(Device device, Axis axis, Enabled enabled)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Enabled = (CfgData.Enabled)enabled.Clone();
-            axis.Enabled.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Enabled = (Enabled)enabled.Clone();
+            axis.Enabled.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, Axis axis, CfgData.AxisOutputActionID outputActionID)
+        public void SaveElement(Device device, Axis axis, AxisOutputActionID outputActionID)
         {
             if (device == null || axis == null)
             {
                 throw new Exception("SaveElement: device or axis is null");
             }
-            axis.Output.ActionID = (CfgData.AxisOutputActionID)outputActionID.Clone();
-            axis.Output.ActionID.State = CfgData.CfgPropertyState.FromUserCfg;
+            axis.Output.ActionID = (AxisOutputActionID)outputActionID.Clone();
+            axis.Output.ActionID.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, ButtonBank buttonBank, Button button, CfgData.BoolWithState readOnlyFlag)
+        public void SaveElement(Device device, ButtonBank buttonBank, Button button, BoolWithState readOnlyFlag)
         {
             if (device == null || buttonBank == null || button == null)
             {
                 throw new Exception("SaveElement: device, buttonBank or button is null");
             }
             // buttonBank is checked but not used; the button object is the one changed.
-            button.ReadOnly = (CfgData.BoolWithState)readOnlyFlag.Clone();
-            button.ReadOnly.State = CfgData.CfgPropertyState.FromUserCfg;
+            button.ReadOnly = (BoolWithState)readOnlyFlag.Clone();
+            button.ReadOnly.State = CfgPropertyState.FromUserCfg;
         }
 
-        public void SaveElement(Device device, ButtonBank buttonBank, Button button, CfgData.ButtonOutputActionID outputActionID)
+        public void SaveElement(Device device, ButtonBank buttonBank, Button button, ButtonOutputActionID outputActionID)
         {
             if (device == null || buttonBank == null || button == null)
             {
                 throw new Exception("SaveElement: device, buttonBank or button is null");
             }
-            button.Output.ActionID = (CfgData.ButtonOutputActionID)outputActionID.Clone();
-            button.Output.ActionID.State = CfgData.CfgPropertyState.FromUserCfg;
+            button.Output.ActionID = (ButtonOutputActionID)outputActionID.Clone();
+            button.Output.ActionID.State = CfgPropertyState.FromUserCfg;
         }
         /* end save table calls*/
 
@@ -399,7 +398,7 @@ namespace _tortaNor
             }
         }
 
-        public void WriteToXml(XmlDocument xmlDocument, XmlNamespaceManager namespaceManager, CfgData.AppOverallScale appOverallScale)
+        public void WriteToXml(XmlDocument xmlDocument, XmlNamespaceManager namespaceManager, AppOverallScale appOverallScale)
         {
             // The "//" query finds a Settings element at any depth, not only under the root.
             XmlNode settingsNode = xmlDocument.DocumentElement.SelectSingleNode("//Settings", namespaceManager);
@@ -410,7 +409,7 @@ namespace _tortaNor
 
             // A Missing value (a reset) deletes the user override, so the default value applies
             // again next time. Any other state leaves the node as it is.
-            if (appOverallScale.State == CfgData.CfgPropertyState.Missing)
+            if (appOverallScale.State == CfgPropertyState.Missing)
             {
                 // remove user node
                 XmlNode userOverallScaleNode = xmlDocument.DocumentElement.SelectSingleNode("//Settings/OverallScale", namespaceManager);
@@ -420,7 +419,7 @@ namespace _tortaNor
                 }
             }
 
-            if (appOverallScale.State == CfgData.CfgPropertyState.FromUserCfg)
+            if (appOverallScale.State == CfgPropertyState.FromUserCfg)
             {
                 XmlNode userOverallScaleNode = xmlDocument.DocumentElement.SelectSingleNode("//Settings/OverallScale", namespaceManager);
                 if (userOverallScaleNode == null)

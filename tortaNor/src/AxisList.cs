@@ -1,5 +1,4 @@
 using System;
-using CfgData = _tortaNor;
 using System.Collections.Generic;
 using System.Xml;
 
@@ -19,7 +18,7 @@ namespace _tortaNor
         /// Matches on the input action only, so the first axis in list order wins whatever its
         /// range or state.
         /// </summary>
-        public Axis Select(CfgData.InputActionID searchFor)
+        public Axis Select(InputActionID searchFor)
         {
             foreach (Axis i in this)
             {
@@ -58,8 +57,8 @@ namespace _tortaNor
                 if (i.Input.ActionID.Value.Value == searchFor.Input.ActionID.Value.Value &&
                     i.Input.Min.Value == searchFor.Input.Min.Value &&
                     i.Input.Max.Value == searchFor.Input.Max.Value &&
-                    (i.Input.ActionID.State == CfgData.CfgPropertyState.FromUserCfg ||
-                    i.Input.ActionID.State == CfgData.CfgPropertyState.ChangedNotSaved))
+                    (i.Input.ActionID.State == CfgPropertyState.FromUserCfg ||
+                    i.Input.ActionID.State == CfgPropertyState.ChangedNotSaved))
                 {
                     return i;
                 }
@@ -74,7 +73,7 @@ namespace _tortaNor
                 if (i.Input.ActionID.Value.Value == searchFor.Input.ActionID.Value.Value &&
                     i.Input.Min.Value == searchFor.Input.Min.Value &&
                     i.Input.Max.Value == searchFor.Input.Max.Value &&
-                    i.Input.ActionID.State == CfgData.CfgPropertyState.FromUserCfg)
+                    i.Input.ActionID.State == CfgPropertyState.FromUserCfg)
                 {
                     return i;
                 }
@@ -89,7 +88,7 @@ namespace _tortaNor
                 if (i.Input.ActionID.Value.Value == searchFor.Input.ActionID.Value.Value &&
                     i.Input.Min.Value == searchFor.Input.Min.Value &&
                     i.Input.Max.Value == searchFor.Input.Max.Value &&
-                    i.Input.ActionID.State == CfgData.CfgPropertyState.ChangedNotSaved)
+                    i.Input.ActionID.State == CfgPropertyState.ChangedNotSaved)
                 {
                     return i;
                 }
@@ -123,22 +122,22 @@ namespace _tortaNor
         {
             foreach (Axis i in this)
             {
-                if (i.Input.ActionID.State == CfgData.CfgPropertyState.ChangedNotSaved)
+                if (i.Input.ActionID.State == CfgPropertyState.ChangedNotSaved)
                     return i;
             }
             foreach (Axis i in this)
             {
-                if (i.Input.ActionID.State == CfgData.CfgPropertyState.FromUserCfg)
+                if (i.Input.ActionID.State == CfgPropertyState.FromUserCfg)
                     return i;
             }
             foreach (Axis i in this)
             {
-                if (i.Input.ActionID.State == CfgData.CfgPropertyState.FromDefaultCfg)
+                if (i.Input.ActionID.State == CfgPropertyState.FromDefaultCfg)
                     return i;
             }
             foreach (Axis i in this)
             {
-                if (i.Input.ActionID.State == CfgData.CfgPropertyState.FromBaseCfg)
+                if (i.Input.ActionID.State == CfgPropertyState.FromBaseCfg)
                     return i;
             }
             return null;
@@ -156,13 +155,13 @@ namespace _tortaNor
         /// when an unsaved axis covers only one half of the input range (-512..0 or 0..511),
         /// delete the user axes with the same input that cover the whole range (-512..511)
         /// </summary>
-        internal void Cleanup(CfgData.DeviceInfo currentDevice, AppUserCfg appUserCfg)
+        internal void Cleanup(DeviceInfo currentDevice, AppUserCfg appUserCfg)
         {
             for ( int index = 0; index < this.Count; index++ )
             {
                 Axis axis = this[ index ];
                 Console.WriteLine( "Cleanup: axis: Input: " + axis.Input.ActionID.ToString() + " Output: " + axis.Output.ActionID.ToString() + " State: " + axis.Input.ActionID.State );
-                if (axis.Input.ActionID.State == CfgData.CfgPropertyState.ChangedNotSaved)
+                if (axis.Input.ActionID.State == CfgPropertyState.ChangedNotSaved)
                 {
                     // Only the exact bounds count; for example -512..-1 does not trigger the
                     // cleanup.
@@ -174,7 +173,7 @@ namespace _tortaNor
                         {
                             Axis otherAxis = this[i];
                             if (otherAxis.Input.ActionID.Value.Value == axis.Input.ActionID.Value.Value &&
-                                otherAxis.Input.ActionID.State == CfgData.CfgPropertyState.FromUserCfg &&
+                                otherAxis.Input.ActionID.State == CfgPropertyState.FromUserCfg &&
                                 otherAxis.Input.Min.Value == -512 &&
                                 otherAxis.Input.Max.Value == 511)
                             {

@@ -56,7 +56,7 @@ namespace _tortaNor
 			childNode.InnerText = Value.ToString();
 		}
 
-		#region battrtibutes
+		#region Attributes
 
 		private bool value;
 		public bool Value

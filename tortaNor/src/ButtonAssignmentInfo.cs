@@ -44,16 +44,16 @@ namespace _tortaNor
                                                                               cfg.BaseCfg, cfg.LanguageUserCfg));
         }
 
-        public ButtonAssignmentInfo(Cfg m_currentCfg, HIDButtonID buttonID, string buttonName, ButtonActionID id)
+        public ButtonAssignmentInfo(Cfg cfg, HIDButtonID buttonID, string buttonName, ButtonActionID id)
         {
             m_buttonID = buttonID;
             m_buttonActionID = id;
             m_button = new Button(buttonID, CfgPropertyState.Missing);
             m_buttonName = buttonName;
             // we don't have to use the localization resource object because the button action name is localized with common.xml
-            m_assignment = m_currentCfg.LocalizeString(m_currentCfg.GetBestButtonActionName(id, 
-                                                        m_currentCfg.AppUserCfg, m_currentCfg.AppDefCfg, 
-                                                        m_currentCfg.BaseCfg, m_currentCfg.LanguageUserCfg));
+            m_assignment = cfg.LocalizeString(cfg.GetBestButtonActionName(id, 
+                                                        cfg.AppUserCfg, cfg.AppDefCfg, 
+                                                        cfg.BaseCfg, cfg.LanguageUserCfg));
         }
 
         public ButtonAssignmentInfo(HIDButtonID buttonID, string buttonName, string ID)

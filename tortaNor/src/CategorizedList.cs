@@ -224,7 +224,7 @@ namespace _tortaNor
             {
                 CfgSignature cs;
                 ExeScore exeScore;
-                bool keepGoing;
+                bool alreadyListed;
 
                 Process[] processes = Process.GetProcesses();
                 foreach (Process p in processes)
@@ -249,17 +249,17 @@ namespace _tortaNor
                                     // this process.
                                     if (exeScore.Score != 0)
                                     {
-                                        // keepGoing becomes true when a profile with the same
+                                        // alreadyListed becomes true when a profile with the same
                                         // signature is already listed. In that case the new
                                         // profile is not added again, so two processes matching
                                         // one profile give one row.
-                                        keepGoing = false;
+                                        alreadyListed = false;
                                         foreach (CfgInfo info in runningProcessCfgList)
                                         {
                                             if (info.CfgSignature == cfgInfo.CfgSignature)
-                                                keepGoing = true;
+                                                alreadyListed = true;
                                         }
-                                        if (!keepGoing)
+                                        if (!alreadyListed)
                                             runningProcessCfgList.Add(cfgInfo);
                                     }
                                 }

@@ -84,7 +84,7 @@ namespace _tortaNor
         /// <summary>
         /// The "full" LEDsEnabled property.
         /// </summary>
-        private BoolWithState lEDsOn;
+        private BoolWithState ledsEnabled;
 
         /// <summary>
         /// The "full" OSDEnabled property.
@@ -1931,23 +1931,23 @@ namespace _tortaNor
         /// <summary>
         /// Returns the best action name from the specified cfg sources.
         /// </summary>
-        /// <param name="buttonID"></param>
+        /// <param name="buttonActionID"></param>
         /// <param name="userCfg"></param>
         /// <param name="defCfg"></param>
         /// <param name="baseCfg"></param>
-        public string GetBestButtonActionName(ButtonActionID buttonID,
+        public string GetBestButtonActionName(ButtonActionID buttonActionID,
             AppUserCfg userCfg, AppDefCfg defCfg, BaseCfg baseCfg,
             LanguageUserCfg languageUserCfg)
         {
             // check app User cfg first ...
             if (userCfg != null)
             {
-                MacroEntry macroEntry = (MacroEntry) userCfg.macroTable[buttonID.Value];
+                MacroEntry macroEntry = (MacroEntry) userCfg.macroTable[buttonActionID.Value];
                 if (macroEntry  != null)
                 {
                     return macroEntry.ID;
                 }
-                ButtonAction ba = userCfg.buttonActionList.Select(buttonID.Value);
+                ButtonAction ba = userCfg.buttonActionList.Select(buttonActionID.Value);
                 if (ba != null)
                 {
                     return ba.Name;
@@ -1957,7 +1957,7 @@ namespace _tortaNor
             // if App User cfg doesn't known the device, check defaults ...
             if (defCfg != null)
             {
-                ButtonAction ba = defCfg.buttonActionList.Select(buttonID.Value);
+                ButtonAction ba = defCfg.buttonActionList.Select(buttonActionID.Value);
                 if (ba != null)
                 {
                     return ba.Name;
@@ -1967,7 +1967,7 @@ namespace _tortaNor
             // if all else fails, use base button actions ...
             if (baseCfg != null)
             {
-                ButtonAction ba = baseCfg.buttonActionList.Select(buttonID.Value);
+                ButtonAction ba = baseCfg.buttonActionList.Select(buttonActionID.Value);
                 if (ba != null)
                 {
                     return ba.Name;
@@ -4650,8 +4650,8 @@ namespace _tortaNor
         /// </summary>
         public BoolWithState LEDsEnabled
         {
-            get { return lEDsOn; }
-            set { lEDsOn = value; }
+            get { return ledsEnabled; }
+            set { ledsEnabled = value; }
         }
 
         /// <summary>

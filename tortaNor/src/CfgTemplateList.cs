@@ -49,18 +49,18 @@ namespace _tortaNor
 
             // First go through the templates in the user's Application Data
             // Cfg dir, which may hold extra templates.
-            String signaturesDir = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) 
+            String userCfgDir = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) 
                 + @"\dravaNo\obviRoWare\Cfg";
             // Only used to name the file in the error messages below. The per-file catches swallow
             // every exception, so these messages only appear for failures outside a single file's
             // load, such as enumerating the user folder.
             string debugLastProcessedFileName = "unknown";
             try {
-                if (System.IO.Directory.Exists(signaturesDir)) {
-                    String[] sigPaths = System.IO.Directory.GetFiles(signaturesDir, "*.xml");
+                if (System.IO.Directory.Exists(userCfgDir)) {
+                    String[] userPaths = System.IO.Directory.GetFiles(userCfgDir, "*.xml");
 
-                    foreach (String sPath in sigPaths) {
-                        debugLastProcessedFileName = sPath;
+                    foreach (String userPath in userPaths) {
+                        debugLastProcessedFileName = userPath;
 
                         XmlDocument xmlDocument = new XmlDocument();
                         // This namespace manager lets this code omit namespaces for reading elements.
@@ -75,13 +75,13 @@ namespace _tortaNor
                         // Don't do validation -- skip that part.
 
                         try {
-                            xmlDocument.Load(sPath);
+                            xmlDocument.Load(userPath);
 
                             // Only process templates of Cfgs -- that's all we want
                             // from this folder.
                             if (xmlDocument.DocumentElement.Name == "AppCfgTemplate") {
                                 CfgInfo cfgInfo = new CfgInfo();
-                                cfgInfo.ReadFromXml(xmlDocument, namespaceManager, sPath);
+                                cfgInfo.ReadFromXml(xmlDocument, namespaceManager, userPath);
                                 cfgInfo.DisplayName = CurrentCfg.LocalizeString(cfgInfo.DisplayNameID);
 
                                 AddSorted(cfgInfo);

@@ -149,17 +149,17 @@ namespace _tortaNor
                 currentButtonBankNode.InnerText = this.CurrentButtonBank.ToString();
             }
 
-            XmlNodeList axisDevices = deviceNode.SelectNodes("Axis", namespaceManager);
+            XmlNodeList axisNodes = deviceNode.SelectNodes("Axis", namespaceManager);
             // The old Axis and ButtonBank children are removed before rewriting, so the lists
             // replace rather than merge. An empty list leaves none at all.
-            foreach (XmlNode nodeToDelete in axisDevices) {
+            foreach (XmlNode nodeToDelete in axisNodes) {
                 deviceNode.RemoveChild(nodeToDelete);
             }
             if (this.AxisList.Count > 0) {
                 this.AxisList.WriteToXml(deviceNode, namespaceManager);
             }
-            XmlNodeList buttonBankDevices = deviceNode.SelectNodes("ButtonBank", namespaceManager);
-            foreach (XmlNode nodeToDelete in buttonBankDevices) {
+            XmlNodeList buttonBankNodes = deviceNode.SelectNodes("ButtonBank", namespaceManager);
+            foreach (XmlNode nodeToDelete in buttonBankNodes) {
                 deviceNode.RemoveChild(nodeToDelete);
             }
             if (this.ButtonBankList.Count > 0) {

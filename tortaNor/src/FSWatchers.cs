@@ -26,16 +26,16 @@ namespace _tortaNor
 
         public FSWatchers(ISynchronizeInvoke synchronizingObject)
         {
-            string appDataCfgPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\dravaNo\\obviRoWare";
-            string appSettingsPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\dravaNo\\obviRoWare\\Cfg";
+            string appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\dravaNo\\obviRoWare";
+            string appDataCfgPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\dravaNo\\obviRoWare\\Cfg";
 
             // FileSystemWatcher throws if its folder does not exist, so the user Cfg folder is
             // created first. Creating it also creates its parent folder, which the first watcher
             // needs.
-            if (!Directory.Exists(appSettingsPath))
-                Directory.CreateDirectory(appSettingsPath);
-            appdataWatcher = new FileSystemWatcher(appDataCfgPath, "*.xml");
-            appdataCfgWatcher = new FileSystemWatcher(appSettingsPath, "*.xml");
+            if (!Directory.Exists(appDataCfgPath))
+                Directory.CreateDirectory(appDataCfgPath);
+            appdataWatcher = new FileSystemWatcher(appDataPath, "*.xml");
+            appdataCfgWatcher = new FileSystemWatcher(appDataCfgPath, "*.xml");
             // The home directory value is used as a direct prefix, so it must end with a separator
             // for "Cfg" to become a subfolder. If the value is missing, the path is just "Cfg" and
             // the watcher fails.

@@ -332,13 +332,13 @@ namespace _tortaNor
                     xmlDocument.LoadXml(@"<?xml version='1.0' encoding='UTF-8' standalone='no'?><Global Default='false' xmlns=''></Global>");
                 }
 
-                XmlNode rootNode;
+                XmlNode settingsNode;
                 // The search spans the whole document, but new elements are appended under this
                 // Settings node, so later lookups find them.
-                rootNode = xmlDocument.DocumentElement.SelectSingleNode("//Settings", namespaceManager);
-                if (rootNode == null)
+                settingsNode = xmlDocument.DocumentElement.SelectSingleNode("//Settings", namespaceManager);
+                if (settingsNode == null)
                     // {Not translatable}
-                    rootNode = xmlDocument.DocumentElement.AppendChild(xmlDocument.CreateElement("Settings", ""));
+                    settingsNode = xmlDocument.DocumentElement.AppendChild(xmlDocument.CreateElement("Settings", ""));
 
                 // ------------------- OverallScale ------------------
                 // Delete if value doesn't exist
@@ -349,7 +349,7 @@ namespace _tortaNor
                     // elsewhere in the document throws.
                     if (node != null)
                         // {Not translatable}
-                        rootNode.RemoveChild(node);
+                        settingsNode.RemoveChild(node);
                 }
 
                 // case 1: value exist in User scope.
@@ -358,7 +358,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/OverallScale", namespaceManager);
                     if (node == null)
                         // {Not translatable}
-                        node = rootNode.AppendChild(xmlDocument.CreateElement("OverallScale", ""));
+                        node = settingsNode.AppendChild(xmlDocument.CreateElement("OverallScale", ""));
                     node.InnerText = OverallScale.ToString();
                 }
 
@@ -369,7 +369,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/Deadband", namespaceManager);
                     if (node != null)
                         // {Not translatable}
-                        rootNode.RemoveChild(node);
+                        settingsNode.RemoveChild(node);
                 }
 
                 // case 1: value exist in User scope.
@@ -378,7 +378,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/Deadband", namespaceManager);
                     if (node == null)
                         // {Not translatable}
-                        node = rootNode.AppendChild(xmlDocument.CreateElement("Deadband", ""));
+                        node = settingsNode.AppendChild(xmlDocument.CreateElement("Deadband", ""));
                     node.InnerText = Deadband.ToString();
                 }
 
@@ -389,7 +389,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/ResponseCurve", namespaceManager);
                     if (node != null)
                         // {Not translatable}
-                        rootNode.RemoveChild(node);
+                        settingsNode.RemoveChild(node);
                 }
 
                 // case 1: value exist in User scope.
@@ -398,7 +398,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/ResponseCurve", namespaceManager);
                     if (node == null)
                         // {Not translatable}
-                        node = rootNode.AppendChild(xmlDocument.CreateElement("ResponseCurve", ""));
+                        node = settingsNode.AppendChild(xmlDocument.CreateElement("ResponseCurve", ""));
                     node.InnerText = ResponseCurve.ToString();
                 }
 
@@ -409,7 +409,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/SystrayIcon", namespaceManager);
                     if (node != null)
                         // {Not translatable}
-                        rootNode.RemoveChild(node);
+                        settingsNode.RemoveChild(node);
                 }
 
                 // case 1: value exist in User scope.
@@ -418,7 +418,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/SystrayIcon", namespaceManager);
                     if (node == null)
                         // {Not translatable}
-                        node = rootNode.AppendChild(xmlDocument.CreateElement("SystrayIcon", ""));
+                        node = settingsNode.AppendChild(xmlDocument.CreateElement("SystrayIcon", ""));
                     node.InnerText = SystrayIcon.ToString();
                 }
 
@@ -427,7 +427,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/LogLevel", namespaceManager);
                     if (node != null)
                         // {Not translatable}
-                        rootNode.RemoveChild(node);
+                        settingsNode.RemoveChild(node);
                 }
 
                 // case 1: value exist in User scope.
@@ -436,7 +436,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/LogLevel", namespaceManager);
                     if (node == null)
                         // {Not translatable}
-                        node = rootNode.AppendChild(xmlDocument.CreateElement("LogLevel", ""));
+                        node = settingsNode.AppendChild(xmlDocument.CreateElement("LogLevel", ""));
                     node.InnerText = LogLevel.ToString();
                 }
 
@@ -445,7 +445,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/LEDsEnabled", namespaceManager);
                     if (node != null)
                         // {Not translatable}
-                        rootNode.RemoveChild(node);
+                        settingsNode.RemoveChild(node);
                 }
 
                 // case 1: value exist in User scope.
@@ -454,7 +454,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/LEDsEnabled", namespaceManager);
                     if (node == null)
                         // {Not translatable}
-                        node = rootNode.AppendChild(xmlDocument.CreateElement("LEDsEnabled", ""));
+                        node = settingsNode.AppendChild(xmlDocument.CreateElement("LEDsEnabled", ""));
                     node.InnerText = LEDsEnabled.ToString();
                 }
 
@@ -463,7 +463,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/OnScreenDisplayEnabled", namespaceManager);
                     if (node != null)
                         // {Not translatable}
-                        rootNode.RemoveChild(node);
+                        settingsNode.RemoveChild(node);
                 }
 
                 // case 1: value exist in User scope.
@@ -472,7 +472,7 @@ namespace _tortaNor
                     XmlNode node = xmlDocument.DocumentElement.SelectSingleNode("//Settings/OnScreenDisplayEnabled", namespaceManager);
                     if (node == null)
                         // {Not translatable}
-                        node = rootNode.AppendChild(xmlDocument.CreateElement("OnScreenDisplayEnabled", ""));
+                        node = settingsNode.AppendChild(xmlDocument.CreateElement("OnScreenDisplayEnabled", ""));
                     node.InnerText = OSDEnabled.ToString();
                 }
 

@@ -1,5 +1,4 @@
 using System;
-using OutputActionModifierMask = _tortaNor.ModifierMask;
 using System.Xml;
 
 namespace _tortaNor
@@ -42,46 +41,46 @@ namespace _tortaNor
             // Each set bit adds one Modifier element, in the fixed order Control, Shift, Alt,
             // Windows, LeftMouse, MiddleMouse, RightMouse. A mask of Control plus Alt writes two
             // elements, Control then Alt; a zero mask leaves an empty Modifiers element.
-            if ((Value & ((int) OutputActionModifierMask.Control)) != 0)
+            if ((Value & ((int) ModifierMask.Control)) != 0)
             {
                 XmlNode control = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
                 control.InnerText = "Control";
             }
 
-            if ((Value & ((int) OutputActionModifierMask.Shift)) != 0)
+            if ((Value & ((int) ModifierMask.Shift)) != 0)
             {
                 XmlNode shift = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
                 shift.InnerText = "Shift";
             }
 
-            if ((Value & ((int)OutputActionModifierMask.Alt)) != 0)
+            if ((Value & ((int)ModifierMask.Alt)) != 0)
             {
                 XmlNode alt = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
                 alt.InnerText = "Alt";
             }
 
-            if ((Value & ((int)OutputActionModifierMask.Windows)) != 0)
+            if ((Value & ((int)ModifierMask.Windows)) != 0)
             {
-                XmlNode alt = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
-                alt.InnerText = "Windows";
+                XmlNode windows = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
+                windows.InnerText = "Windows";
             }
 
-            if ((Value & ((int)OutputActionModifierMask.LeftMouse)) != 0)
+            if ((Value & ((int)ModifierMask.LeftMouse)) != 0)
             {
-                XmlNode alt = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
-                alt.InnerText = "LeftMouse";
+                XmlNode leftMouse = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
+                leftMouse.InnerText = "LeftMouse";
             }
 
-            if ((Value & ((int)OutputActionModifierMask.MiddleMouse)) != 0)
+            if ((Value & ((int)ModifierMask.MiddleMouse)) != 0)
             {
-                XmlNode alt = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
-                alt.InnerText = "MiddleMouse";
+                XmlNode middleMouse = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
+                middleMouse.InnerText = "MiddleMouse";
             }
 
-            if ((Value & ((int)OutputActionModifierMask.RightMouse)) != 0)
+            if ((Value & ((int)ModifierMask.RightMouse)) != 0)
             {
-                XmlNode alt = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
-                alt.InnerText = "RightMouse";
+                XmlNode rightMouse = modifiersNode.AppendChild(outputNode.OwnerDocument.CreateElement("Modifier"));
+                rightMouse.InnerText = "RightMouse";
             }
         }
 
@@ -92,19 +91,19 @@ namespace _tortaNor
         {
             get
             {
-                return ((Value & (int)OutputActionModifierMask.RightMouse) != 0);
+                return ((Value & (int)ModifierMask.RightMouse) != 0);
             }
             set
             {
                 if (value == true)
                 {
-                    Value = Value | ((int)OutputActionModifierMask.RightMouse);
+                    Value = Value | ((int)ModifierMask.RightMouse);
                 }
                 else
                 {
                     // Clearing uses AND with the complement, so clearing a bit that is already
                     // clear changes nothing.
-                    Value = Value & ~((int)OutputActionModifierMask.RightMouse);
+                    Value = Value & ~((int)ModifierMask.RightMouse);
                 }
             }
         }
@@ -113,17 +112,17 @@ namespace _tortaNor
         {
             get
             {
-                return ((Value & (int)OutputActionModifierMask.LeftMouse) != 0);
+                return ((Value & (int)ModifierMask.LeftMouse) != 0);
             }
             set
             {
                 if (value == true)
                 {
-                    Value = Value | ((int)OutputActionModifierMask.LeftMouse);
+                    Value = Value | ((int)ModifierMask.LeftMouse);
                 }
                 else
                 {
-                    Value = Value & ~((int)OutputActionModifierMask.LeftMouse);
+                    Value = Value & ~((int)ModifierMask.LeftMouse);
                 }
             }
         }
@@ -132,17 +131,17 @@ namespace _tortaNor
         {
             get
             {
-                return ((Value & (int)OutputActionModifierMask.MiddleMouse) != 0);
+                return ((Value & (int)ModifierMask.MiddleMouse) != 0);
             }
             set
             {
                 if (value == true)
                 {
-                    Value = Value | ((int)OutputActionModifierMask.MiddleMouse);
+                    Value = Value | ((int)ModifierMask.MiddleMouse);
                 }
                 else
                 {
-                    Value = Value & ~((int)OutputActionModifierMask.MiddleMouse);
+                    Value = Value & ~((int)ModifierMask.MiddleMouse);
                 }
             }
         }
@@ -150,17 +149,17 @@ namespace _tortaNor
         {
             get
             {
-                return ((Value & (int)OutputActionModifierMask.Control) != 0);
+                return ((Value & (int)ModifierMask.Control) != 0);
             }
             set
             {
                 if (value == true)
                 {
-                    Value = Value | ((int)OutputActionModifierMask.Control);
+                    Value = Value | ((int)ModifierMask.Control);
                 }
                 else
                 {
-                    Value = Value & ~((int)OutputActionModifierMask.Control);
+                    Value = Value & ~((int)ModifierMask.Control);
                 }
             }
         }
@@ -168,17 +167,17 @@ namespace _tortaNor
         {
             get
             {
-                return ((Value & (int)OutputActionModifierMask.Shift) != 0);
+                return ((Value & (int)ModifierMask.Shift) != 0);
             }
             set
             {
                 if (value == true)
                 {
-                    Value = Value | ((int)OutputActionModifierMask.Shift);
+                    Value = Value | ((int)ModifierMask.Shift);
                 }
                 else
                 {
-                    Value = Value & ~((int)OutputActionModifierMask.Shift);
+                    Value = Value & ~((int)ModifierMask.Shift);
                 }
             }
 
@@ -187,17 +186,17 @@ namespace _tortaNor
         {
             get
             {
-                return ((Value & (int)OutputActionModifierMask.Alt) != 0);
+                return ((Value & (int)ModifierMask.Alt) != 0);
             }
             set
             {
                 if (value == true)
                 {
-                    Value = Value | ((int)OutputActionModifierMask.Alt);
+                    Value = Value | ((int)ModifierMask.Alt);
                 }
                 else
                 {
-                    Value = Value & ~((int)OutputActionModifierMask.Alt);
+                    Value = Value & ~((int)ModifierMask.Alt);
                 }
             }
         }
@@ -206,17 +205,17 @@ namespace _tortaNor
         {
             get
             {
-                return ((Value & (int)OutputActionModifierMask.Windows) != 0);
+                return ((Value & (int)ModifierMask.Windows) != 0);
             }
             set
             {
                 if (value == true)
                 {
-                    Value = Value | ((int)OutputActionModifierMask.Windows);
+                    Value = Value | ((int)ModifierMask.Windows);
                 }
                 else
                 {
-                    Value = Value & ~((int)OutputActionModifierMask.Windows);
+                    Value = Value & ~((int)ModifierMask.Windows);
                 }
             }
         }

@@ -130,12 +130,12 @@ namespace _tortaNor
         /// <summary>
         /// Only ActionID and NameID are written for a button output.
         /// </summary>
-        public void WriteToXml(XmlNode axisNode, XmlNamespaceManager namespaceManager)
+        public void WriteToXml(XmlNode buttonNode, XmlNamespaceManager namespaceManager)
         {
-            XmlNode nodeOutput = axisNode.SelectSingleNode("Output", namespaceManager);
+            XmlNode nodeOutput = buttonNode.SelectSingleNode("Output", namespaceManager);
             if (nodeOutput == null)
             {
-                nodeOutput = axisNode.AppendChild(axisNode.OwnerDocument.CreateElement("Output", ""));
+                nodeOutput = buttonNode.AppendChild(buttonNode.OwnerDocument.CreateElement("Output", ""));
             }
 
             ActionID.WriteToXml(nodeOutput, namespaceManager);

@@ -58,7 +58,7 @@ namespace _tortaNor
 			childNode.InnerText = Value.ToString();
 		}
 
-		#region battrtibutes
+		#region Attributes
 
 		private string value = "";
 		public String Value

@@ -12,7 +12,7 @@ namespace _tortaNor
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.dxConfigFormBindingSource = new System.Windows.Forms.BindingSource(this.components);
+			this._tortaNorFormBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.buttonActionTypesListBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.buttonActionsListViewBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.deviceInfoListBindingSource = new System.Windows.Forms.BindingSource(this.components);
@@ -113,7 +113,7 @@ namespace _tortaNor
 			this.CfgMgt_SaveButton = new Button();
 			this.CfgMgt_DeleteButton = new Button();
 			this.toolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
-			((System.ComponentModel.ISupportInitialize)(this.dxConfigFormBindingSource)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this._tortaNorFormBindingSource)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.buttonActionTypesListBindingSource)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.buttonActionsListViewBindingSource)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.deviceInfoListBindingSource)).BeginInit();
@@ -776,7 +776,7 @@ namespace _tortaNor
 			this.CfgMgt_QualifiersButton.Click += new System.EventHandler(this.CfgMgt_QualifiersButton_Click);
 			this.CfgMgt_SaveButton.Click += new System.EventHandler(this.CfgMgt_SaveButton_Click);
 			this.CfgMgt_DeleteButton.Click += new System.EventHandler(this.CfgMgt_DeleteButton_Click);
-			((System.ComponentModel.ISupportInitialize)(this.dxConfigFormBindingSource)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this._tortaNorFormBindingSource)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.buttonActionTypesListBindingSource)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.buttonActionsListViewBindingSource)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.deviceInfoListBindingSource)).EndInit();

@@ -240,11 +240,11 @@ namespace _tortaNor
 		/// Compares by Type only. The result is one entry per action type, and the first action of
 		/// each type stands for it.
 		/// </summary>
-		private bool OutputActionTypeInList( IList list, OutputAction actionType )
+		private bool OutputActionTypeInList( IList list, OutputAction action )
 		{
 			foreach( OutputAction x in list )
 			{
-				if( x.Type == actionType.Type )
+				if( x.Type == action.Type )
 				{
 					return true;
 				}

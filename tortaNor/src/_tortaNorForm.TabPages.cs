@@ -24,13 +24,13 @@ namespace _tortaNor
             /// Both option controls live for the page's lifetime and are reused by every
             /// LayoutAxisActions_* method rather than rebuilt.
             /// </summary>
-            ActiveSpeedReverseDeadZone ActiveSpeedReverseDirection;
+            ActiveSpeedReverseDeadZone ActiveSpeedReverseDeadZone;
 
             AdditionalModifierKeys AdditionalModifierKeys;
             public AdvancedMotionPage()
             {
-                ActiveSpeedReverseDirection = new ActiveSpeedReverseDeadZone();
-                ActiveSpeedReverseDirection.ActiveChanged += new ActiveChangedEventHandler(ActiveSpeedReverseDirection_ActiveChanged);
+                ActiveSpeedReverseDeadZone = new ActiveSpeedReverseDeadZone();
+                ActiveSpeedReverseDeadZone.ActiveChanged += new ActiveChangedEventHandler(ActiveSpeedReverseDeadZone_ActiveChanged);
 
                 AdditionalModifierKeys = new AdditionalModifierKeys();
             }
@@ -93,7 +93,7 @@ namespace _tortaNor
 
                 Axis axis = theForm.CurrentAxis;
 
-                bool enableABSoptions = false;
+                bool enableAxisOptions = false;
 
                 // A translation axis lists only actions whose ID maps to a translation axis. Every
                 // other axis lists only rotation actions, so the two sets are never offered
@@ -119,7 +119,7 @@ namespace _tortaNor
                             buttonR.Checked = tAxis.Output.ActionID.Value.Value == axis.Output.ActionID.Value.Value;
                             if (buttonR.Checked)
                             {
-                                enableABSoptions = true;
+                                enableAxisOptions = true;
                             }
 
                             // The handler is attached only after Checked has been set from the
@@ -145,7 +145,7 @@ namespace _tortaNor
                             buttonR.Checked = tAxis.Output.ActionID.Value.Value == axis.Output.ActionID.Value.Value;
                             if (buttonR.Checked)
                             {
-                                enableABSoptions = true;
+                                enableAxisOptions = true;
                             }
 
                             buttonR.CheckedChanged += RBI_CheckedChanged;
@@ -159,13 +159,13 @@ namespace _tortaNor
                 // PerformLayout below size the panel in one pass.
                 actionsFlowPanel.ResumeLayout(false);
 
-                ActiveSpeedReverseDirection.Axis = axis;
+                ActiveSpeedReverseDeadZone.Axis = axis;
                 // The speed, reverse and dead-zone options are enabled only when the axis already
                 // drives one of the listed actions. Choosing an action turns them on in
                 // RBI_CheckedChanged.
-                ActiveSpeedReverseDirection.Enabled = enableABSoptions;
-                theForm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDirection, 0, 1);
-                theForm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDirection, 2);
+                ActiveSpeedReverseDeadZone.Enabled = enableAxisOptions;
+                theForm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDeadZone, 0, 1);
+                theForm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDeadZone, 2);
 
                 // PerformLayout forces a pass even if nothing changed since SuspendLayout, so the
                 // rebuilt cells are placed right away.
@@ -196,7 +196,7 @@ namespace _tortaNor
                 frm.CurrentAxis.Output.ActionID.State = CfgPropertyState.ChangedNotSaved;
                 frm.ChangesMadeNotSaved = true;
 
-                ActiveSpeedReverseDirection.Enabled = true;
+                ActiveSpeedReverseDeadZone.Enabled = true;
                 AdditionalModifierKeys.Enabled = true;
 
                 AdditionalModifierKeys.Init(frm.CurrentAxis);
@@ -255,7 +255,7 @@ namespace _tortaNor
 
                 Axis axis = frm.CurrentAxis;
 
-                bool enableABSoptions = false;
+                bool enableAxisOptions = false;
 
 
                 foreach (AxisAction axisAction in frm.CurrentCfg.AxisActionsList)
@@ -274,7 +274,7 @@ namespace _tortaNor
                     buttonR.Checked = axisAction.ID == axis.Output.ActionID.Value.Value;
                     if (buttonR.Checked)
                     {
-                        enableABSoptions = true;
+                        enableAxisOptions = true;
                     }
                     buttonR.CheckedChanged += RBI_CheckedChanged;
                     actionsFlowPanel.Controls.Add(buttonR);
@@ -285,15 +285,15 @@ namespace _tortaNor
                 // Init runs before Enabled is set, so the control holds the current axis before it
                 // is shown or disabled.
                 AdditionalModifierKeys.Init(axis);
-                AdditionalModifierKeys.Enabled = enableABSoptions;
+                AdditionalModifierKeys.Enabled = enableAxisOptions;
                 // Only the mouse layout shows the modifier-key options, in the top-right cell
                 // beside the action list.
                 frm.AdvancedMotion_TableLayoutPanel.Controls.Add(AdditionalModifierKeys, 1, 0);
 
-                ActiveSpeedReverseDirection.Axis = axis;
-                ActiveSpeedReverseDirection.Enabled = enableABSoptions;
-                frm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDirection, 0, 1);
-                frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDirection, 2);
+                ActiveSpeedReverseDeadZone.Axis = axis;
+                ActiveSpeedReverseDeadZone.Enabled = enableAxisOptions;
+                frm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDeadZone, 0, 1);
+                frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDeadZone, 2);
 
                 frm.AdvancedMotion_TableLayoutPanel.ResumeLayout();
                 frm.AdvancedMotion_TableLayoutPanel.PerformLayout();
@@ -335,7 +335,7 @@ namespace _tortaNor
 
                 Axis axis = frm.CurrentAxis;
 
-                bool enableABSoptions = false;
+                bool enableAxisOptions = false;
 
 
                 foreach (AxisAction axisAction in frm.CurrentCfg.AxisActionsList)
@@ -356,7 +356,7 @@ namespace _tortaNor
                     buttonR.Checked = axisAction.ID == axis.Output.ActionID.Value.Value;
                     if (buttonR.Checked)
                     {
-                        enableABSoptions = true;
+                        enableAxisOptions = true;
                     }
                     // The handler is attached after Checked is set, as in the other layouts, so
                     // building the list records no change.
@@ -364,10 +364,10 @@ namespace _tortaNor
                 }
                 actionsFlowPanel.ResumeLayout(false);
 
-                ActiveSpeedReverseDirection.Axis = axis;
-                ActiveSpeedReverseDirection.Enabled = enableABSoptions;
-                frm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDirection, 0, 1);
-                frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDirection, 2);
+                ActiveSpeedReverseDeadZone.Axis = axis;
+                ActiveSpeedReverseDeadZone.Enabled = enableAxisOptions;
+                frm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDeadZone, 0, 1);
+                frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDeadZone, 2);
 
                 frm.AdvancedMotion_TableLayoutPanel.ResumeLayout();
                 frm.AdvancedMotion_TableLayoutPanel.PerformLayout();
@@ -409,7 +409,7 @@ namespace _tortaNor
 
                 Axis axis = frm.CurrentAxis;
 
-                bool enableABSoptions = false;
+                bool enableAxisOptions = false;
 
 
                 foreach (AxisAction axisAction in frm.CurrentCfg.AxisActionsList)
@@ -428,16 +428,16 @@ namespace _tortaNor
                     buttonR.Checked = axisAction.ID == axis.Output.ActionID.Value.Value;
                     if (buttonR.Checked)
                     {
-                        enableABSoptions = true;
+                        enableAxisOptions = true;
                     }
                     buttonR.CheckedChanged += RBI_CheckedChanged;
                 }
                 actionsFlowPanel.ResumeLayout(false);
 
-                ActiveSpeedReverseDirection.Axis = axis;
-                ActiveSpeedReverseDirection.Enabled = enableABSoptions;
-                frm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDirection, 0, 1);
-                frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDirection, 2);
+                ActiveSpeedReverseDeadZone.Axis = axis;
+                ActiveSpeedReverseDeadZone.Enabled = enableAxisOptions;
+                frm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDeadZone, 0, 1);
+                frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDeadZone, 2);
 
                 frm.AdvancedMotion_TableLayoutPanel.ResumeLayout();
                 frm.AdvancedMotion_TableLayoutPanel.PerformLayout();
@@ -479,7 +479,7 @@ namespace _tortaNor
 
                 Axis axis = frm.CurrentAxis;
 
-                bool enableABSoptions = false;
+                bool enableAxisOptions = false;
 
 
                 foreach (AxisAction axisAction in frm.CurrentCfg.AxisActionsList)
@@ -498,16 +498,16 @@ namespace _tortaNor
                     buttonR.Checked = axisAction.ID == axis.Output.ActionID.Value.Value;
                     if (buttonR.Checked)
                     {
-                        enableABSoptions = true;
+                        enableAxisOptions = true;
                     }
                     buttonR.CheckedChanged += RBI_CheckedChanged;
                 }
                 actionsFlowPanel.ResumeLayout(false);
 
-                ActiveSpeedReverseDirection.Axis = axis;
-                ActiveSpeedReverseDirection.Enabled = enableABSoptions;
-                frm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDirection, 0, 1);
-                frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDirection, 2);
+                ActiveSpeedReverseDeadZone.Axis = axis;
+                ActiveSpeedReverseDeadZone.Enabled = enableAxisOptions;
+                frm.AdvancedMotion_TableLayoutPanel.Controls.Add(ActiveSpeedReverseDeadZone, 0, 1);
+                frm.AdvancedMotion_TableLayoutPanel.SetColumnSpan(ActiveSpeedReverseDeadZone, 2);
 
                 frm.AdvancedMotion_TableLayoutPanel.ResumeLayout();
                 frm.AdvancedMotion_TableLayoutPanel.PerformLayout();
@@ -548,7 +548,7 @@ namespace _tortaNor
             }
 
 
-            void ActiveSpeedReverseDirection_ActiveChanged(object sender, ActiveChangedEventArgs e)
+            void ActiveSpeedReverseDeadZone_ActiveChanged(object sender, ActiveChangedEventArgs e)
             {
                     UpdateAxisLabels(e.Axis);
             }

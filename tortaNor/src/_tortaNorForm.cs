@@ -123,7 +123,7 @@ namespace _tortaNor
         private TableLayoutPanel AdvancedMotion_TableLayoutPanel;
         private KeystrokeAxisParams AdvancedMotion_PosHalfAxis_KeystrokeAxisParams;
         private ComboBox Buttons_ButtonActionTypes_ComboBox;
-        private BindingSource dxConfigFormBindingSource;
+        private BindingSource _tortaNorFormBindingSource;
         private Button Calibrate_Button;
         private MotionPage motionPage;
         private GroupBox Speed_GroupBox;
@@ -160,7 +160,7 @@ namespace _tortaNor
 
         public BatteryStatus BatteryStatus;
 
-        #region Unused Event Handlers
+        #region Advanced Motion action types
         /// <summary>
         /// Shows the layout for the current axis action's type. If the combo holds a different
         /// type, the combo is set back to that type instead.
@@ -287,12 +287,12 @@ namespace _tortaNor
                 // e.Y = -1.
                 Point cursorPt = Control.MousePosition;
                 IntPtr winPtr = WindowFromPoint(cursorPt);
-                uint processPtr = 0;
-                GetWindowThreadProcessId(winPtr, out processPtr);
+                uint processId = 0;
+                GetWindowThreadProcessId(winPtr, out processId);
                 // GetProcessById and MainModule can throw, for example for a process that has
                 // exited or can't be opened. The catch below swallows this and the drop does
                 // nothing.
-                Process process = Process.GetProcessById((int)processPtr);
+                Process process = Process.GetProcessById((int)processId);
                 String processName = process.MainModule.ModuleName;
                 // A drop onto this tool's own window is ignored.
                 if (processName.CompareTo("tortaNor.exe") != 0)
@@ -343,13 +343,13 @@ namespace _tortaNor
 
         private void CfgMgt_BrowseToExecutableButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileToSaveDialog = new OpenFileDialog();
-            openFileToSaveDialog.DefaultExt = "EXE";
-            openFileToSaveDialog.ShowDialog();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.DefaultExt = "EXE";
+            openFileDialog.ShowDialog();
             // FileName stays empty when the dialog is cancelled, so a cancel changes nothing.
-            if (openFileToSaveDialog.FileName.Length > 0)
+            if (openFileDialog.FileName.Length > 0)
             {
-                string exeName = System.IO.Path.GetFileName(openFileToSaveDialog.FileName);
+                string exeName = System.IO.Path.GetFileName(openFileDialog.FileName);
 
                 UseThisNewExeName(exeName);
             }
@@ -468,7 +468,7 @@ namespace _tortaNor
                 String fileName = appDataPath + System.IO.Path.GetFileNameWithoutExtension(moduleName) + ".xml";
 
                 CfgInfo defaultCfgInfo = null;
-                TransportMechanism tranportMech = GetCfgMgtTransportComboBox();
+                TransportMechanism transportMech = GetCfgMgtTransportComboBox();
                 String displayGroup = "";
                 String displayName = cfgName;
                 String displayID = cfgName;         // any unique displayID should work
@@ -489,7 +489,7 @@ namespace _tortaNor
                     }
                 }
 
-                CfgInfo cfgInfo = new CfgInfo(defaultFlag, fileName, displayID, displayName, displayGroup, tranportMech, cfgSig);
+                CfgInfo cfgInfo = new CfgInfo(defaultFlag, fileName, displayID, displayName, displayGroup, transportMech, cfgSig);
                 if (defaultCfgInfo != null)
                     cfgInfo.DefaultCfg = defaultCfgInfo;        // set reference to base cfg attributes
                 CurrentCfg = new Cfg(cfgInfo);

@@ -155,8 +155,7 @@ namespace _tortaNor
             dialog.ShowDialog();
             if (dialog.FileName.Length > 0)
             {
-                string executableName = dialog.FileName;
-                this.UseThisNewExeName(executableName);
+                this.UseThisNewExeName(dialog.FileName);
             }
         }
 

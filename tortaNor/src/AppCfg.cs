@@ -214,7 +214,7 @@ namespace _tortaNor
             {
                 // The placeholder ID is overwritten by ReadFromXml. It only gives the constructor
                 // a value to start from.
-                Axis axis = new Axis(new HIDAxisID("HIDUnspecified"), state);
+                Axis axis = new Axis(new HIDAxisID(HIDAxisID.HIDUnspecified), state);
                 axis.ReadFromXml(axisNode, state, namespaceManager);
                 device.AxisList.Add(axis);
             }
@@ -226,7 +226,7 @@ namespace _tortaNor
             foreach (XmlNode buttonNode in buttonNodeList)
             {
                 // The placeholder button ID and state are replaced by ReadFromXml.
-                ButtonInfoButton button = new ButtonInfoButton(new HIDButtonIDWithState("HIDUnspecified", state), state);
+                ButtonInfoButton button = new ButtonInfoButton(new HIDButtonIDWithState(HIDButtonID.HIDUnspecified, state), state);
                 button.ReadFromXml(buttonNode, state, namespaceManager);
                 device.ButtonInfoList.Add(button);
             }

@@ -175,10 +175,9 @@ namespace _tortaNor
 
         internal void DeleteAxis(Device device, Axis searchForAxis)
         {
-            Device returnDevice = DeviceList[device.Name];
             // AxisList.Remove matches on action, Min, Max and state, not on the reference, so it
             // removes the first equivalent axis.
-            returnDevice.AxisList.Remove( searchForAxis );
+            DeviceList[device.Name].AxisList.Remove( searchForAxis );
         }
 
         /* begin save table calls */

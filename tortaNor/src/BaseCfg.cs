@@ -231,7 +231,7 @@ namespace _tortaNor
                 // Each axis starts as an unspecified placeholder and takes its real identity from
                 // the XML.
                 Axis axis = new Axis(
-					new HIDAxisID("HIDUnspecified"),
+					new HIDAxisID(HIDAxisID.HIDUnspecified),
                     CfgPropertyState.FromBaseCfg
                 );
                 axis.ReadFromXml(
@@ -250,7 +250,7 @@ namespace _tortaNor
             {
                 // Starts each button as an unspecified placeholder that ReadFromXml overwrites.
                 ButtonInfoButton buttonInfoButton = new ButtonInfoButton(
-                    new HIDButtonIDWithState("HIDUnspecified", CfgPropertyState.FromBaseCfg),
+                    new HIDButtonIDWithState(HIDButtonID.HIDUnspecified, CfgPropertyState.FromBaseCfg),
                     CfgPropertyState.FromBaseCfg
                 );
                 buttonInfoButton.ReadFromXml(

@@ -60,7 +60,7 @@ namespace _tortaNor
             }
             // Returns a fresh unspecified action instead of null, so callers must compare the
             // result rather than test for null.
-            return new ButtonActionID("ButtonActionUnspecified");
+            return new ButtonActionID(ButtonActionID.ButtonActionUnspecified);
         }
 
         /// <summary>

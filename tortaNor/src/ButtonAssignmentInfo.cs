@@ -35,7 +35,7 @@ namespace _tortaNor
             m_button = (Button)button.Clone();
             m_buttonName = buttonName;
             if (m_button.Output.NameID.Value.Length != 0 &&
-                    m_button.Output.ActionID.Value.Value == "App_PassToApplication")
+                    m_button.Output.ActionID.Value.Value == ButtonActionID.App_PassToApplication)
                 // User generated macro - the Name string is stored in ActionString, so pull it out
                 m_assignment = cfg.LocalizeString(m_button.Output.NameID.Value);
             else

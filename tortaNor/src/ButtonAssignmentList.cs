@@ -192,8 +192,7 @@ namespace _tortaNor
             {
                 for (int idx = 0; idx < Count; idx++)
                 {
-                    ButtonAssignmentInfo b = Items[idx];
-                    if (b.Assignment == (string)key)
+                    if (Items[idx].Assignment == (string)key)
                         return idx;
                 }
             }
@@ -201,8 +200,7 @@ namespace _tortaNor
             {
                 for (int idx = 0; idx < Count; idx++)
                 {
-                    ButtonAssignmentInfo b = Items[idx];
-                    if (b.ButtonName == (string)key)
+                    if (Items[idx].ButtonName == (string)key)
                         return idx;
                 }
             }

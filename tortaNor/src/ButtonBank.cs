@@ -60,7 +60,7 @@ namespace _tortaNor
             foreach (XmlNode buttonNode in buttonNodeList)
             {
                 // The placeholder ID is replaced when the button reads its own XML.
-                button = new Button(new HIDButtonID("HIDUnspecified"), state);
+                button = new Button(new HIDButtonID(HIDButtonID.HIDUnspecified), state);
                 button.ReadFromXml(buttonNode, state, namespaceManager);
                 ButtonList.Add(button);
             }

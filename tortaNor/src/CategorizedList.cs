@@ -247,7 +247,7 @@ namespace _tortaNor
                                     exeScore = new ExeScore(cfgInfo.CfgSignature, cs);
                                     // A score of zero means the profile signature does not match
                                     // this process.
-                                    if (exeScore.Score != 0)
+                                    if (exeScore.Score != ExeScore.ExeScoreValue.NoMatch)
                                     {
                                         // alreadyListed becomes true when a profile with the same
                                         // signature is already listed. In that case the new

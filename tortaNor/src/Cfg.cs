@@ -431,14 +431,14 @@ namespace _tortaNor
             Deadband = GetBestDeadband(GlobalUserCfg, GlobalDefCfg);
             // The multiplier is 1, so the stored deadband goes to the editor unchanged;
             // SaveDeadband divides by the same factor, so the two must always match.
-            Deadband.Value *= 1;
+            Deadband.Value *= _tortaNorForm.DEADBAND_TRACKBAR_SCALE;
 
             // response curve
             ResponseCurve = GetBestResponseCurve(GlobalUserCfg, GlobalDefCfg);
             // The editor works with ten times the stored response curve. For example, a stored 0.5
             // is shown as 5.0, and SaveResponseCurve divides by 10 to write 0.5 back. Change both
             // places together.
-            ResponseCurve.Value *= 10;
+            ResponseCurve.Value *= _tortaNorForm.RESPONSE_CURVE_TRACKBAR_SCALE;
 
             // systray icon, on/off
             SystrayIcon = GetBestSystrayIcon(GlobalUserCfg, GlobalDefCfg);
@@ -3749,7 +3749,7 @@ namespace _tortaNor
         {
             // Undoes the factor applied in ExtractFullCfg. Both are 1, so the value is unchanged,
             // but the two must stay in step.
-            double newValue = Deadband.Value / 1;
+            double newValue = Deadband.Value / _tortaNorForm.DEADBAND_TRACKBAR_SCALE;
 
             // saving from user cfg
             if (Deadband.State == CfgPropertyState.FromUserCfg)
@@ -3986,7 +3986,7 @@ namespace _tortaNor
         {
             // Undoes the ×10 applied in ExtractFullCfg. For example, an edited 7.0 is compared and
             // written as 0.7.
-            double newValue = ResponseCurve.Value / 10;
+            double newValue = ResponseCurve.Value / _tortaNorForm.RESPONSE_CURVE_TRACKBAR_SCALE;
 
             // saving from user cfg
             if (ResponseCurve.State == CfgPropertyState.FromUserCfg)

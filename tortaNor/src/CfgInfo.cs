@@ -72,9 +72,8 @@ namespace _tortaNor
 
             // Assign values - start with often required
             DefaultFlag = defaultString.Equals("true", StringComparison.InvariantCultureIgnoreCase);
-            // Also sets the backing field directly, which the property setter would do anyway.
             FileName = fileName;
-            DisplayNameID = displayNameID = displayNameIDNode.InnerText;
+            DisplayNameID = displayNameIDNode.InnerText;
             // Setting ExecutableName also derives ModuleName from its file-name part.
             CfgSignature.ExecutableName = executableNode.InnerText;
             Transport = (TransportMechanism)Enum.Parse(typeof(TransportMechanism), transportNode.InnerText);

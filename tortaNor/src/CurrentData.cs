@@ -55,10 +55,9 @@ namespace _tortaNor
                 UpdateAxis();
 
                 // Notify.
-                CurrentDataEventArgs args = new CurrentDataEventArgs(m_cfg, m_deviceInfo);
                 // Unlike DeviceInfo, this raises the event even when the same Cfg is assigned
                 // again.
-                OnCfgChanged(args);
+                OnCfgChanged(new CurrentDataEventArgs(m_cfg, m_deviceInfo));
             }
         }
         /// <summary>
@@ -82,8 +81,7 @@ namespace _tortaNor
                     UpdateAxis();
 
                     // Notify.
-                    CurrentDataEventArgs args = new CurrentDataEventArgs(m_cfg, m_deviceInfo);
-                    OnDeviceInfoChanged(args);
+                    OnDeviceInfoChanged(new CurrentDataEventArgs(m_cfg, m_deviceInfo));
                 }
             }
         }
@@ -108,18 +106,16 @@ namespace _tortaNor
                     // No current device selection, use the xml settings.
                     Device settingsDevice = m_cfg.FullDeviceList.SettingsDevice;
                     if (settingsDevice != null) {
-                        String deviceName = settingsDevice.Name;
                         // The indexer returns null for an unknown name, and the result is
                         // dereferenced without a check.
-                        m_axis = m_cfg.FullDeviceList[deviceName].AxisList.Select(new InputActionID(Properties.Settings.Default.LastAxisActionID, CfgPropertyState.Missing));
+                        m_axis = m_cfg.FullDeviceList[settingsDevice.Name].AxisList.Select(new InputActionID(Properties.Settings.Default.LastAxisActionID, CfgPropertyState.Missing));
                     } else {
                         // Falls back to the first device and assumes the list is not empty; an
                         // empty list throws ArgumentOutOfRangeException.
                         m_axis = m_cfg.FullDeviceList[0].AxisList.Select(new InputActionID(Properties.Settings.Default.LastAxisActionID, CfgPropertyState.Missing));
                     }
                 } else {
-                    String deviceName = m_deviceInfo.Name;
-                    m_axis = m_cfg.FullDeviceList[deviceName].AxisList.Select(new InputActionID(Properties.Settings.Default.LastAxisActionID, CfgPropertyState.Missing));
+                    m_axis = m_cfg.FullDeviceList[m_deviceInfo.Name].AxisList.Select(new InputActionID(Properties.Settings.Default.LastAxisActionID, CfgPropertyState.Missing));
                 }
             }
         }

@@ -59,7 +59,7 @@ namespace _tortaNor
                     // larger value counts as a match. Examples: class only gives 8|16 = 24, class
                     // plus caption gives 8|16|32 = 56.
                     ExeScoreValue newScore = ScoreQualifiers(this.Score, template, prospect);
-                    if (((int)newScore > (int)this.score))
+                    if (newScore > this.score)
                     {
                         this.Score = newScore;
                     }

@@ -25,7 +25,7 @@ namespace _tortaNor
 				}
 				catch (Exception ex)
 				{
-					Console.WriteLine("ScaleTrackBar.ScaleValue.get: Exception: " + ex.Message.ToString());
+					Console.WriteLine("ScaleTrackBar.ScaleValue.get: Exception: " + ex.Message);
 					// 1 is returned as a fallback when there is no hosting form or no current
 					// profile.
 					return 1;
@@ -57,7 +57,7 @@ namespace _tortaNor
 				}
 				catch (Exception ex)
 				{
-					Console.WriteLine("ScaleTrackBar.ScaleValue.set: Exception: " + ex.Message.ToString());
+					Console.WriteLine("ScaleTrackBar.ScaleValue.set: Exception: " + ex.Message);
 				}
 			}
 		}

@@ -25,7 +25,7 @@ namespace _tortaNor {
                     // the flag alone. Any failure drops the write.
                     if(frm.CurrentCfg.Deadband.Value != value) {
                         frm.ChangesMadeNotSaved = true;
-                        frm.CurrentCfg.Deadband.Value = (int)value;
+                        frm.CurrentCfg.Deadband.Value = value;
                     }
                 }
                 catch (Exception){

@@ -125,10 +125,8 @@ namespace _tortaNor {
 
 		private void DisplayToolTipText ()
 		{
-			double value = TrackBarValue;
 			// Invariant culture keeps the decimal point fixed whatever the user's locale.
-			string toolTipText = value.ToString("0.00", CultureInfo.InvariantCulture);
-			this.toolTip.SetToolTip(this, toolTipText);
+			this.toolTip.SetToolTip(this, TrackBarValue.ToString("0.00", CultureInfo.InvariantCulture));
 		}
 
 		private void InitializeComponent()

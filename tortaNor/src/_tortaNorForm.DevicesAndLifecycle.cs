@@ -11,7 +11,6 @@ namespace _tortaNor
 {
     public partial class _tortaNorForm : Form
     {
-        // Methods
         private void GetDeviceListAndSetCurrentDevice()
         {
             this.DeviceInfoList = new DeviceInfoList(this.Handle);
@@ -936,9 +935,9 @@ namespace _tortaNor
             // The GUI is reloaded only when the device object really changed. Layout changes can
             // raise this event without any change of device.
             if ( (CurrentDevice_ComboBox.SelectedIndex > -1)
-                    && ( CurrentDevice != (DeviceInfo)UniqueDeviceInfoList[CurrentDevice_ComboBox.SelectedIndex] ) )
+                    && ( CurrentDevice != UniqueDeviceInfoList[CurrentDevice_ComboBox.SelectedIndex] ) )
             {
-                CurrentDevice = (DeviceInfo)UniqueDeviceInfoList[CurrentDevice_ComboBox.SelectedIndex];
+                CurrentDevice = UniqueDeviceInfoList[CurrentDevice_ComboBox.SelectedIndex];
                 LoadGUIFromCfg();
             }
         }
@@ -971,7 +970,7 @@ namespace _tortaNor
             if (comboBox == null)
                 return;
             
-            DeviceInfo deviceInfo = (DeviceInfo)UniqueDeviceInfoList[e.Index];
+            DeviceInfo deviceInfo = UniqueDeviceInfoList[e.Index];
             e.ItemHeight = comboBox.ItemHeight;
 
             // The width is scaled to the item height as in DrawItem. For a 64x32 image and a
@@ -989,22 +988,22 @@ namespace _tortaNor
                 // gives the user a visible signal around the moment the zero position is taken.
                 for (int i = 0; i < 4; i++)
                 {
-                    SiApp.SiSetLEDs((IntPtr)CurrentDevice.DevHdl, 0x0);
+                    SiApp.SiSetLEDs(CurrentDevice.DevHdl, 0x0);
                     System.Threading.Thread.Sleep(250);
-                    SiApp.SiSetLEDs((IntPtr)CurrentDevice.DevHdl, 0xffffffff);
+                    SiApp.SiSetLEDs(CurrentDevice.DevHdl, 0xffffffff);
                     System.Threading.Thread.Sleep(250);
                 }
-                SiApp.SiRezero((IntPtr)CurrentDevice.DevHdl);			// Sets zero position.
+                SiApp.SiRezero(CurrentDevice.DevHdl);			// Sets zero position.
                 for (int i = 0; i < 4; i++)
                 {
-                    SiApp.SiSetLEDs((IntPtr)CurrentDevice.DevHdl, 0x0);
+                    SiApp.SiSetLEDs(CurrentDevice.DevHdl, 0x0);
                     System.Threading.Thread.Sleep(250);
-                    SiApp.SiSetLEDs((IntPtr)CurrentDevice.DevHdl, 0xffffffff);
+                    SiApp.SiSetLEDs(CurrentDevice.DevHdl, 0xffffffff);
                     System.Threading.Thread.Sleep(250);
                 }
 
                 // After the flashing, the LEDs go back to the state the current cfg asks for.
-                SiApp.SiSetLEDs((IntPtr)CurrentDevice.DevHdl, (UInt32)(CurrentCfg.LEDsEnabled.Value ? 0xFFFFFFFF : 0x0));
+                SiApp.SiSetLEDs(CurrentDevice.DevHdl, CurrentCfg.LEDsEnabled.Value ? 0xFFFFFFFF : 0x0);
                 MessageBox.Show(Properties.Resources.CalibrationEnded, Properties.Resources.DeviceCalibration, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }

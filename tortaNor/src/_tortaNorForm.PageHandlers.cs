@@ -498,7 +498,7 @@ namespace _tortaNor
 			// Deadband goes back to the global default and the user's override is marked Missing
 			// before the save, so the saved user cfg no longer holds a deadband value.
 			CurrentCfg.Deadband.State = CfgPropertyState.FromDefaultCfg;
-			CurrentCfg.Deadband.Value = CurrentCfg.GlobalDefCfg.Deadband.Value * 1.0;
+			CurrentCfg.Deadband.Value = CurrentCfg.GlobalDefCfg.Deadband.Value * DEADBAND_TRACKBAR_SCALE;
 			CurrentCfg.GlobalUserCfg.Deadband.State = CfgPropertyState.Missing;
 			CurrentCfg.GlobalUserCfg.Save();
 
@@ -742,11 +742,10 @@ namespace _tortaNor
 			{
 				return;
 			}
-			CurrentCfg.LogLevel = new UIntWithState( ( uint )( debugLogCheckBox.Checked ? 0xffffffff : 0x0 ), CfgPropertyState.ChangedNotSaved );
+			CurrentCfg.LogLevel = new UIntWithState( debugLogCheckBox.Checked ? 0xffffffff : 0x0, CfgPropertyState.ChangedNotSaved );
 
 			// set the dirty bit
-			_tortaNorForm _tortaNorForm = ( _tortaNorForm )FindForm();
-			_tortaNorForm.ChangesMadeNotSaved = true;
+			ChangesMadeNotSaved = true;
 		}
 
 		private void Tools_OSDEnabled_CheckBox_CheckedChanged( object sender, EventArgs e )
@@ -760,8 +759,7 @@ namespace _tortaNor
 			CurrentCfg.OSDEnabled = new BoolWithState( checkBox.Checked, CfgPropertyState.ChangedNotSaved );
 
 			// set the dirty bit
-			_tortaNorForm _tortaNorForm = ( _tortaNorForm )FindForm();
-			_tortaNorForm.ChangesMadeNotSaved = true;
+			ChangesMadeNotSaved = true;
 		}
 
 		private void LEDsCheckBox_CheckedChanged( object sender, EventArgs e )
@@ -777,13 +775,12 @@ namespace _tortaNor
 			// set the dirty bit. Hmmm, another call needs to be made to actually do the job.
 			// You could put this following statement in an else clause for the "if", but that would
 			// cause _SiSetLEDs to be called once for each device that has an LED.  That's a waste.
-			_tortaNorForm _tortaNorForm = ( _tortaNorForm )FindForm();
-			_tortaNorForm.ChangesMadeNotSaved = true;
+			ChangesMadeNotSaved = true;
 
 			// Now iterate and call it once per device.
 			foreach( DeviceInfo deviceInfo in DeviceInfoList )
 			{
-				SiApp.SiSetLEDs( deviceInfo.DevHdl, (uint)(checkBox.Checked ? 0xffffffff : 0x0 ) );
+				SiApp.SiSetLEDs( deviceInfo.DevHdl, checkBox.Checked ? 0xffffffff : 0x0 );
 			}
 		}
 

@@ -133,7 +133,7 @@ namespace _tortaNor
             {
                 foreach (DeviceInfo deviceInfo in DeviceInfoList)
                 {
-                    SiApp.SiClose((IntPtr)deviceInfo.DevHdl);
+                    SiApp.SiClose(deviceInfo.DevHdl);
                 }
             }
             DeviceInfoList = null;

@@ -266,8 +266,6 @@ namespace _tortaNor
                         continue;
 
 
-                    Axis tAxis = new Axis(new HIDAxisID(axisAction.ID), CfgPropertyState.Missing);
-
                     var buttonR = new RadioButtonImage();
                     buttonR.Margin = new Padding(0, 0, 0, 1);
                     buttonR.AxisAction = axisAction;
@@ -344,8 +342,6 @@ namespace _tortaNor
                         continue;
 
 
-                    Axis tAxis = new Axis(new HIDAxisID(axisAction.ID), CfgPropertyState.Missing);
-
                     var buttonR = new RadioButtonImage();
                     buttonR.AxisAction = axisAction;
                     buttonR.Margin = new Padding(0, 0, 0, 1);
@@ -418,8 +414,6 @@ namespace _tortaNor
                         continue;
 
 
-                    Axis tAxis = new Axis(new HIDAxisID(axisAction.ID), CfgPropertyState.Missing);
-
                     var buttonR = new RadioButtonImage();
                     buttonR.AxisAction = axisAction;
                     buttonR.Margin = new Padding(0, 0, 0, 1);
@@ -487,8 +481,6 @@ namespace _tortaNor
                     if (axisAction.Type != "Exe")
                         continue;
 
-
-                    Axis tAxis = new Axis(new HIDAxisID(axisAction.ID), CfgPropertyState.Missing);
 
                     var buttonR = new RadioButtonImage();
                     buttonR.AxisAction = axisAction;
@@ -687,7 +679,7 @@ namespace _tortaNor
             #endregion
         }
 
-        #region from headers
+        #region Finder tool and Tools page
 
         /// <summary>
         /// Static, so one instance is shared by every form in the process.

@@ -171,7 +171,7 @@ namespace _tortaNor
             // changes.
             AxisAction currentAxisAction = CurrentCfg.AxisActionsList.Find(CurrentAxis.Output.ActionID.Value);
             AxisAction newAxisAction = (AxisAction)(AdvancedMotion_AxisActionTypes_ComboBox.SelectedItem);
-            AxisAction selectedAxisAction = CurrentCfg.AxisActionsList.Find((OutputAction)newAxisAction);
+            AxisAction selectedAxisAction = CurrentCfg.AxisActionsList.Find(newAxisAction);
 
             if ((currentAxisAction != null) && (selectedAxisAction != null))
             {
@@ -484,7 +484,7 @@ namespace _tortaNor
                         displayName = aCfgInfo.DisplayName;
                         displayID = aCfgInfo.DisplayNameID;     // make this file replace this one if one currently exists
                         if (aCfgInfo.DefaultFlag)               // must be user cfg to allow save
-                            defaultCfgInfo = (CfgInfo)aCfgInfo; // if this cfg does not exist, it will be a new one
+                            defaultCfgInfo = aCfgInfo; // if this cfg does not exist, it will be a new one
                         break;
                     }
                 }

@@ -219,8 +219,7 @@ namespace _tortaNor
 
         private void ManageProfiles_Button_Click(object sender, EventArgs e)
         {
-            ManageProfilesForm ManageProfilesForm = new ManageProfilesForm(this);
-            ManageProfilesForm.ShowDialog(this);
+            new ManageProfilesForm(this).ShowDialog(this);
         }
 
         private void CfgMgt_UserCfgListBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -306,8 +305,7 @@ namespace _tortaNor
                         qualifiersForm.ClassName = GetWindowClassName(winPtr);
                         qualifiersForm.Caption = GetWindowCaption(winPtr);
                         qualifiersForm.CaptionSearch = WindowCaptionSearch.PerfectMatch;
-                        DialogResult results = qualifiersForm.ShowDialog();
-                        if (results == DialogResult.OK)
+                        if (qualifiersForm.ShowDialog() == DialogResult.OK)
                             UseThisNewExeName(processName, qualifiersForm.ClassName, qualifiersForm.Caption, qualifiersForm.CaptionSearch);
                         else  // aborting qualifers
                         {
@@ -356,10 +354,10 @@ namespace _tortaNor
         }
 
         /// <summary>
-        /// The class name, caption and qualifiers are not used here. They reach the save only
+        /// The class name, caption and caption search are not used here. They reach the save only
         /// through qualifiersForm.
         /// </summary>
-        private void UseThisNewExeName(String exeName, String theClassName, String theCaption, WindowCaptionSearch qualifiers)
+        private void UseThisNewExeName(String exeName, String theClassName, String theCaption, WindowCaptionSearch captionSearch)
         {
             CfgMgt_ExecutableNameTextBox.Text = exeName ;
 
@@ -422,8 +420,7 @@ namespace _tortaNor
 
             // Cancelling the dialog reloads the qualifiers from the saved signature and throws
             // away the edits made in it.
-            DialogResult results = qualifiersForm.ShowDialog();
-            if (results != DialogResult.OK)
+            if (qualifiersForm.ShowDialog() != DialogResult.OK)
                 FillQualifiersForm(CurrentCfg.CfgInfo.CfgSignature);    // was not OK - restore previous qualifiers
         }
 
